@@ -1,0 +1,18 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class TutTriggerSc : MonoBehaviour
+{
+	public int Msg;
+
+	/// <summary>
+	/// The object is destroyed right after the coroutine starts, so each trigger shows its hint
+	/// only once; the coroutine runs on NewGuiControlsSc, not here.
+	/// </summary>
+	public virtual void OnTriggerEnter()
+	{
+		StartCoroutine(((NewGuiControlsSc)UnityEngine.GameObject.Find("GuiCamera").GetComponent(typeof(NewGuiControlsSc))).ShowTutMassage(Msg));
+		UnityEngine.Object.Destroy(((UnityEngine.Component)this).gameObject);
+	}
+}

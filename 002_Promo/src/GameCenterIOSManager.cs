@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.SocialPlatforms;
+
+
+/// <summary>
+/// Empty component; it does no work.
+/// </summary>
+public class GameCenterIOSManager : MonoBehaviour
+{
+
+
+}
