@@ -282,6 +282,7 @@ public class DailyUpdaterSc : MonoBehaviour
 	
 	public void UpdateNotificathions ()
 	{
+		Singleton<CommercialController>.Instance.MakeNotify();
 	}
 	
 }

@@ -155,15 +155,15 @@ public class MainMenuSc : MonoBehaviour {
 			if (RndSlot < 3) {
 				string StrSlot = "My_Level"+i2;
 				
-				if (PlayerPrefsEx.GetInt(StrSlot)==0) PlayerPrefsEx.SetInt(StrSlot, 1);
-				else if (PlayerPrefsEx.GetInt(StrSlot)==1) PlayerPrefsEx.SetInt(StrSlot, 2);
-				else if (PlayerPrefsEx.GetInt(StrSlot)==2) PlayerPrefsEx.SetInt(StrSlot, 3);
+				if (SPlayerPrefs.GetInt(StrSlot)==0) SPlayerPrefs.SetInt(StrSlot, 1);
+				else if (SPlayerPrefs.GetInt(StrSlot)==1) SPlayerPrefs.SetInt(StrSlot, 2);
+				else if (SPlayerPrefs.GetInt(StrSlot)==2) SPlayerPrefs.SetInt(StrSlot, 3);
 			}
 			
 		}
 
 
-		((TestStatCellSc)GameObject.Find("txxx").GetComponent(typeof(TestStatCellSc))).DrawingLevel();
+		((StatCellSc)GameObject.Find("txxx").GetComponent(typeof(StatCellSc))).DrawingLevel();
 
 		
 		// Special shops generate

@@ -69,10 +69,12 @@ public class MainmenuCamera : MonoBehaviour
 			(((SoundSc)(GameObject.Find("Sound").GetComponent(typeof(SoundSc)))) as SoundSc).SoundActive = true;
 		}
 		yield return new WaitForSeconds(1.5f);
-		// Only from the second boot on and only while not rated; RatePopUpCall must exceed 4.
+		// Only from the second boot on and only while not rated; each such visit counts, and
+		// RatePopUpCall must exceed 4.
 		if (PlayerPrefs.GetInt("bootCount") > 1 && PlayerPrefs.GetInt("Rated") == 0)
 		{
 			int ratepopupcall = PlayerPrefs.GetInt("RatePopUpCall");
+			PlayerPrefs.SetInt("RatePopUpCall", ratepopupcall + 1);
 			if (ratepopupcall > 4) CallRatePopUp();
 		}
 		if (commercialCounter == 0) commercialCounter = PlayerPrefs.GetInt ("commercialCounter", 0);

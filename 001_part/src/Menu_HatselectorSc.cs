@@ -364,5 +364,7 @@ public partial class Menu_HatselectorSc : MonoBehaviour
 		UpdateState();
 	}
 	public void BtnsUpdate() {
+		if (BtnsSc[0].Active) PressBtn0();
+		if (BtnsSc[1].Active) PressBtn1();
 	}
 }

@@ -48,6 +48,33 @@ public class NewRessurectionSc : MonoBehaviour
 
 	public void UpdateBtns()
 	{
+		if (Btn_SkullRes.Active)
+		{
+			Btn_SkullRes.Active = false;
+			RessSkull();
+		}
+		if (Btn_RVRes.Active)
+		{
+			Btn_RVRes.Active = false;
+			RessFromBtnRV();
+		}
+		if (Btn_Skip.Active)
+		{
+			Btn_Skip.Active = false;
+			RessFalse();
+		}
+	}
+
+	public void RessActive()
+	{
+		Active = true;
+		Time.timeScale = 0;
+		Time.fixedDeltaTime = 0.02F * Time.timeScale;
+		menuHolder.FindChild("RessurectMeText").gameObject.SetActive(true);
+
+		Btn_Skip.gameObject.SetActive(true);
+		Btn_SkullRes.gameObject.SetActive(true);
+		Btn_RVRes.gameObject.SetActive(true);
 	}
 
 	public void RessDeactivate()

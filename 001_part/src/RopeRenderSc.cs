@@ -175,6 +175,11 @@ public class RopeRenderSc : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>
+	/// A rope without lanterns is drawn: the step counter is cleared, as after the lanterns, so step 4
+	/// is not run again.
+	/// </summary>
 	public	virtual	void cleanup() {
+		Callculate = 0;
 	}
 }

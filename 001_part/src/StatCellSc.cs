@@ -2,7 +2,6 @@ using UnityEngine;
 
 [System.Serializable]
 public class StatCellSc : MonoBehaviour {
-	public enum CellType{UpArrow,DownArrow,Character,UseAbility,InAppShopItem}
 	public CellType cellType;
 	Transform GlobalMenuHolder;
 	public float ScaleFactor;
@@ -79,7 +78,7 @@ public class StatCellSc : MonoBehaviour {
 	}
 	
 	public virtual void DrawingLevel () {		
-		if (cellType == CellType.UpArrow) {
+		if (cellType == CellType.Ability) {
 			Level = PlayerPrefs.GetInt(MyKey);
 			
 			// The bar texture offset shrinks as the level rises: level 0 uses 1, level 1 uses
