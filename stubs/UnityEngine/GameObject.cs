@@ -133,6 +133,9 @@ namespace UnityEngine
 
 		public void SendMessage (string methodName, object value, SendMessageOptions options)
 		{
+			// Messages are not sent to inactive objects.
+			if (!activeInHierarchy)
+				return;
 			bool received = false;
 			foreach (Component c in components.ToList())
 				received |= Deliver(c, methodName, value);
