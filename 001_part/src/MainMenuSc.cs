@@ -175,8 +175,9 @@ public class MainMenuSc : MonoBehaviour {
 		// find nothing.
 		GameObject.Destroy(MainMenuSlot);	
 		
-		// This wait runs on scaled time, and timeScale has just been set easing toward 0.0001.
-		yield return new WaitForSeconds(2.99f);
+		// This wait runs on real time, as timeScale has just been set easing toward 0.0001.
+		float loadTimer = Time.realtimeSinceStartup + 2.99f;
+		while (loadTimer > Time.realtimeSinceStartup) yield return null;
 		
 		IniState = true;
 		
