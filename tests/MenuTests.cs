@@ -11,7 +11,7 @@ public class MenuTests
 	static GameObject Obj (string name, Transform parent = null)
 	{
 		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
+		go.transform.SetParent(parent, false);
 		return go;
 	}
 
@@ -75,6 +75,162 @@ public class MenuTests
 		TouchControllerSc hub = TestScene.Add<TouchControllerSc>("TouchControl");
 		hub.TouchControlType = type;
 		return hub;
+	}
+
+	static readonly Vector2 Centre = new Vector2(320, 480);
+
+	/// <summary>A collider button straight ahead of "Main Camera", where a tap on the screen's centre lands.</summary>
+	static BottonSc Button (int type)
+	{
+		GameObject go = Obj("Btn");
+		go.tag = "Botton";
+		go.transform.position = new Vector3(0, 0, 5);
+		go.AddComponent<BoxCollider>();
+		go.AddComponent<MeshRenderer>();
+		BottonSc b = go.AddComponent<BottonSc>();
+		b.Type = type;
+		b.MainTexture = new Texture2D();
+		b.PushTexture = new Texture2D();
+		return b;
+	}
+
+	/// <summary>The main menu: the input hub over "Main Camera", with the fades, music and sound it reaches.</summary>
+	static TouchControllerSc MainMenuScene ()
+	{
+		Application.loadedLevelName = "mainMenu";
+		Cam("Main Camera");
+		Cam("GUI Camera");
+		Cam("StatsCamera", false);
+		foreach (string fade in new[] { "WhiteBody", "BlackBody", "GraficsBody", "loading-separate02" })
+			Fade(fade);
+		MusicControlSc music = Audio("Music").gameObject.AddComponent<MusicControlSc>();
+		music.LoopOrder = Enumerable.Repeat(1, 23).ToArray();
+		music.loop1 = new AudioClip { samples = 44100 };
+		Audio("Sound").gameObject.AddComponent<SoundSc>();
+		Obj("CommercialController").AddComponent<CommercialController>();
+		return Hub(2);
+	}
+
+	static Texture Tex (BottonSc b) { return b.renderer.material.GetTexture("_MainTex"); }
+
+	// ---- Menu buttons ----
+
+	[Theory]
+	[InlineData(1, "Main")]
+	[InlineData(2, "ShopTransScene")]
+	[InlineData(13, "mainMenu")]
+	[InlineData(21, "StoreKitTestScene33")]
+	[InlineData(22, "TransScene")]
+	[InlineData(23, "ObjTrans")]
+	[InlineData(31, "Main")]
+	public void SceneButtonsAskForTheirScenesOnce (int type, string scene)
+	{
+		TestScene.Reset();
+		TouchControllerSc hub = MainMenuScene();
+		Button(type);
+		PlayerLoop.Frame();
+
+		Tap(Centre);
+		RunSeconds(1);
+		Assert.Equal(scene, PlayerLoop.RequestedScene);
+		Assert.Equal(type == 2 ? 1 : 0, PlayerPrefs.GetInt("CameFromStat"));
+		Assert.Equal(type == 23 ? 1 : 0, PlayerPrefs.GetInt("CameFromObjMenu"));
+	}
+
+	[Fact]
+	public void MusicAndSoundButtonsFlipTheirSettingAndTextureAndADragCancelsThePress ()
+	{
+		TestScene.Reset();
+		TouchControllerSc hub = MainMenuScene();
+		PlayerPrefs.SetInt("MusicOn", 1);
+		BottonSc music = Button(51);
+		music.ThisIsMusic = true;
+		PlayerLoop.Frame();
+		Assert.Same(music.MainTexture, Tex(music));
+
+		Tap(Centre);
+		Assert.Equal(0, PlayerPrefs.GetInt("MusicOn"));
+		Assert.Same(music.PushTexture, Tex(music));
+		Assert.False(GameObject.Find("Music").audio.enabled);
+		Tap(Centre);
+		Assert.Equal(1, PlayerPrefs.GetInt("MusicOn"));
+		Assert.Same(music.MainTexture, Tex(music));
+		Assert.True(GameObject.Find("Music").GetComponent<MusicControlSc>().Active);
+
+		music.Type = 52;
+		Tap(Centre);
+		Assert.Equal(1, PlayerPrefs.GetInt("SoundOn"));
+		Assert.True(GameObject.Find("Sound").GetComponent<SoundSc>().SoundActive);
+		Tap(Centre);
+		Assert.Equal(0, PlayerPrefs.GetInt("SoundOn"));
+		Assert.False(GameObject.Find("Sound").audio.enabled);
+
+		music.Type = 1;
+		Touch(TouchPhase.Began, Centre);
+		PlayerLoop.Frame();
+		Assert.Same(music.PushTexture, Tex(music));
+		Touch(TouchPhase.Moved, Centre, new Vector2(30, 20));
+		PlayerLoop.Frame();
+		Touch(TouchPhase.Ended, Centre);
+		PlayerLoop.Frame();
+		Assert.Same(music.MainTexture, Tex(music));
+		Assert.Null(PlayerLoop.RequestedScene);
+	}
+
+	[Fact]
+	public void StatsOpenAndCloseLeaderboardAndRateOpenAndQuitAsksFirst ()
+	{
+		TestScene.Reset();
+		TouchControllerSc hub = MainMenuScene();
+		Obj("MainMenuPrefabHolder").AddComponent<PrefabHolderSc>().StatsPrefab = Prefab("StatsScreen");
+		GameObject popUp = Obj("SocialpopUp");
+		popUp.AddComponent<MeshRenderer>();
+		popUp.transform.position = new Vector3(0, 0, -5);
+		foreach (string part in new[] { "SocOk", "SocNo", "PopUpText", "Stars" })
+			Obj(part, popUp.transform).AddComponent<BoxCollider>().gameObject.AddComponent<MeshRenderer>();
+		BottonSc button = Button(25);
+		PlayerLoop.Frame();
+
+		Tap(Centre);
+		Assert.Same(GameObject.Find("StatsCamera").transform, GameObject.Find("Stats").transform.parent);
+		Assert.False(GameObject.Find("Main Camera").camera.enabled);
+		Assert.Equal(2, hub.TouchControlType);
+		hub.StatCamera = GameObject.Find("Main Camera").transform;
+		button.Type = 26;
+		Tap(Centre);
+		Assert.Null(GameObject.Find("Stats"));
+		Assert.True(GameObject.Find("Main Camera").camera.enabled);
+		Assert.Equal(5, hub.TouchControlType);
+
+		hub.TouchControlType = 2;
+		button.Type = 9;
+		Tap(Centre);
+		Assert.Equal(1, Social.leaderboardsShown);
+		button.Type = 55;
+		Tap(Centre);
+		Assert.Equal(new[] { CharactersHolder.rateLink }, Application.openedURLs);
+		Assert.Equal(1, PlayerPrefs.GetInt("Rated"));
+		Assert.False(popUp.renderer.enabled);
+
+		NewGuiPopUp quit = Obj("QuitPopUp").AddComponent<Canvas>().gameObject.AddComponent<NewGuiPopUp>();
+		SetField(quit, "titleText", quit.gameObject.AddComponent<UnityEngine.UI.Text>());
+		SetField(quit, "descrText", Obj("Descr").AddComponent<UnityEngine.UI.Text>());
+		quit.gameObject.SetActive(false);
+		hub.quitGamePopUp = quit;
+		Obj("BackButton").AddComponent<BackButtonStore>().sendMethodname = "FromMainMenu";
+		Input.SetKey(KeyCode.Escape, true);
+		PlayerLoop.Frame();
+		Input.SetKey(KeyCode.Escape, false);
+		PlayerLoop.Frame();
+		Assert.True(quit.gameObject.activeSelf);
+		Assert.False(Application.quitRequested);
+		quit.OnOkPress();
+		Assert.True(Application.quitRequested);
+	}
+
+	static void SetField (object target, string name, object value)
+	{
+		target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
 	}
 
 	// ---- Menu dispatcher ----

@@ -62,6 +62,7 @@ namespace UnityEngine
 			PlayerPrefs.Reset();
 			Application.loadedLevelName = "";
 			Application.openedURLs.Clear();
+			Social.leaderboardsShown = 0;
 			Application.quitRequested = false;
 			AndroidJavaObject.calls.Clear();
 			Random.seed = 0;

@@ -3,7 +3,10 @@ namespace UnityEngine
 {
 	public static class Social
 	{
-		public static void ShowLeaderboardUI () { }
+		/// <summary>How often the game asked to show the leaderboard (nothing is shown).</summary>
+		public static int leaderboardsShown;
+
+		public static void ShowLeaderboardUI () { leaderboardsShown++; }
 	}
 }
 
