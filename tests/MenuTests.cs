@@ -233,6 +233,59 @@ public class MenuTests
 		target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
 	}
 
+	// ---- Main menu camera ----
+
+	/// <summary>One visit to the main menu: its camera with the objects it places and starts, for 2 s; then the scene is left.</summary>
+	static (bool ad, bool rate) MenuVisit (bool fromSubMenu)
+	{
+		CharactersHolder.Instance.isFromSubMenu = fromSubMenu;
+		MainmenuCamera menuCam = TestScene.Add<Camera>("MenuCamera").gameObject.AddComponent<MainmenuCamera>();
+		menuCam.Guicam = Cam("GUI Camera").camera;
+		menuCam.ZRLogoHolder = Obj("Logo").transform;
+		menuCam.MenuHolder = Obj("Menu").transform;
+		menuCam.SoundHolder = Obj("SoundButtons").transform;
+		menuCam.CamFocus = Obj("Focus").transform;
+		menuCam.MenuMesh = Obj("MenuMesh").transform;
+		menuCam.SocialpopUp = Obj("SocialpopUp");
+		menuCam.SocialpopUp.SetActive(false);
+		Obj("GraficsBody").AddComponent<GUITexture>();
+		Audio("Music").audio.enabled = false;
+		Audio("Sound").audio.enabled = false;
+		GameObject.Find("Sound").AddComponent<SoundSc>();
+		TestScene.Add<TouchControllerSc>("TouchControl");
+		int asked = Prime31.AdMob.interstitialRequests;
+		RunSeconds(2);
+		Assert.Equal(menuCam.SocialpopUp.activeSelf, GameObject.Find("TouchControl").GetComponent<TouchControllerSc>().LevelLoad);
+		Assert.Equal(PlayerPrefs.GetInt("MusicOn") == 1, GameObject.Find("Music").audio.enabled);
+		Assert.Equal(PlayerPrefs.GetInt("SoundOn") == 1, GameObject.Find("Sound").GetComponent<SoundSc>().SoundActive);
+		Assert.False(CharactersHolder.Instance.isFromSubMenu);
+		(bool, bool) seen = (Prime31.AdMob.interstitialRequests > asked, menuCam.SocialpopUp.activeSelf);
+		Application.LoadLevel("mainMenu");
+		PlayerLoop.Frame();
+		return seen;
+	}
+
+	[Fact]
+	public void MenuCameraStartsMusicFromSettingsAsksForAnAdEverySecondVisitAndShowsTheRatePrompt ()
+	{
+		TestScene.Reset();
+		MainmenuCamera.commercialCounter = 0;
+		GameObject services = Obj("Services");
+		services.AddComponent<CharactersHolder>();
+		services.AddComponent<CommercialController>();
+		PlayerPrefs.SetInt("MusicOn", 1);
+		PlayerPrefs.SetInt("bootCount", 2);
+		PlayerPrefs.SetInt("RatePopUpCall", 4);
+
+		Assert.Equal((false, false), MenuVisit(false));
+		Assert.Equal((true, true), MenuVisit(false));
+		Assert.Equal((false, true), MenuVisit(false));
+		PlayerPrefs.SetInt("Rated", 1);
+		PlayerPrefs.SetInt("MusicOn", 0);
+		Assert.Equal((false, false), MenuVisit(true));
+		Assert.Equal(4, PlayerPrefs.GetInt("commercialCounter"));
+	}
+
 	// ---- Menu dispatcher ----
 
 	[Fact]
