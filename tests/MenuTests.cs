@@ -286,6 +286,94 @@ public class MenuTests
 		Assert.Equal(4, PlayerPrefs.GetInt("commercialCounter"));
 	}
 
+	// ---- List scrolling ----
+
+	/// <summary>A list row under "Main Camera" (tagged, so Camera.current finds it): one touchable cell straight ahead.</summary>
+	static Transform List (string name, string cellName)
+	{
+		Transform main = Cam("Main Camera");
+		main.tag = "MainCamera";
+		Transform list = Obj(name).transform;
+		GameObject cell = Obj(cellName, list);
+		cell.tag = "MenuScrolebl";
+		cell.transform.localPosition = new Vector3(0, 0, 5);
+		cell.AddComponent<BoxCollider>().size = new Vector3(20, 40, 1);
+		return list;
+	}
+
+	static float[] Drag (Transform list, Func<Transform, float> axis, Vector2 delta, int glideFrames)
+	{
+		Touch(TouchPhase.Began, Centre);
+		PlayerLoop.Frame();
+		for (int i = 0; i < 3; i++)
+		{
+			Touch(TouchPhase.Moved, Centre, delta);
+			PlayerLoop.Frame();
+		}
+		Touch(TouchPhase.Ended, Centre, delta);
+		PlayerLoop.Frame();
+		Lift();
+		float[] track = new float[glideFrames + 1];
+		track[0] = axis(list);
+		for (int i = 1; i <= glideFrames; i++)
+		{
+			PlayerLoop.Frame();
+			track[i] = axis(list);
+		}
+		return track;
+	}
+
+	static void AssertGlidesAndStops (float[] track, float dragged)
+	{
+		Assert.Equal(dragged, track[0], 3);
+		float first = Mathf.Abs(track[2] - track[1]), late = Mathf.Abs(track[30] - track[29]);
+		Assert.True(first > 0 && late < first);
+		Assert.Equal(track[track.Length - 2], track[track.Length - 1]);
+	}
+
+	[Fact]
+	public void ShopListsDragFlingAndTapSelectACell ()
+	{
+		TestScene.Reset();
+		TouchControllerSc hub = Hub(3);
+		Transform abilities = List("AbilityStatsMassive", "StatsCell");
+		Obj("CharactersMassive");
+		Obj("InAppShopMassive");
+		StatDisplaySc shop = TestScene.Add<StatDisplaySc>("StatsDisplay");
+		shop.enabled = false;
+		shop.ControlActive = true;
+		PlayerLoop.Frame();
+
+		float[] track = Drag(abilities, t => t.localPosition.x, new Vector2(-4, 0), 120);
+		AssertGlidesAndStops(track, -0.15f);
+		Tap(Centre);
+		Assert.Same(abilities.GetChild(0), shop.SelectedCell);
+		Assert.Equal(track[120], abilities.localPosition.x);
+	}
+
+	[Fact]
+	public void ObjectivesAndMenuListsScrollUpAndATapSelects ()
+	{
+		TestScene.Reset();
+		TouchControllerSc hub = Hub(4);
+		Transform objectives = List("ObjMassiveHolder", "ObjCell");
+		objectives.localPosition = new Vector3(0, 2, 0);
+		hub.StatCamera = GameObject.Find("Main Camera").transform;
+		PlayerLoop.Frame();
+		AssertGlidesAndStops(Drag(objectives, t => t.localPosition.y, new Vector2(0, 10), 120), 2.18f);
+
+		TestScene.Reset();
+		Transform menu = List("MenuList", "MenuSelector");
+		menu.GetChild(0).gameObject.AddComponent<MeshRenderer>();
+		SelectorSc selector = menu.GetChild(0).gameObject.AddComponent<SelectorSc>();
+		TestScene.Add<TouchMenuSc>("MenuScroll").target = menu;
+		PlayerLoop.Frame();
+		AssertGlidesAndStops(Drag(menu, t => t.localPosition.y, new Vector2(0, 10), 120), 0.9f);
+		Tap(Centre);
+		Assert.True(selector.selected);
+		Assert.Equal(Color.yellow, selector.renderer.material.GetColor("_Main"));
+	}
+
 	// ---- Menu dispatcher ----
 
 	[Fact]
