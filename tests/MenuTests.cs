@@ -374,6 +374,60 @@ public class MenuTests
 		Assert.Equal(Color.yellow, selector.renderer.material.GetColor("_Main"));
 	}
 
+	// ---- Loading screens ----
+
+	static Texture LoadingScreen (bool objectives)
+	{
+		GameObject cam = Obj("LoadingCamera");
+		cam.AddComponent<Camera>();
+		GUITexture shown = Obj("Picture").AddComponent<GUITexture>();
+		Transform picture = shown.transform, dots = Obj("Dots").transform;
+		if (objectives)
+		{
+			dots.gameObject.AddComponent<GUIText>();
+			ObjTransSc screen = cam.AddComponent<ObjTransSc>();
+			screen.TextHolder = picture;
+			screen.LoadingHolder = dots;
+		}
+		else
+		{
+			dots.gameObject.AddComponent<TextMesh>();
+			TransSceneSc screen = cam.AddComponent<TransSceneSc>();
+			screen.TextHolder = picture;
+			screen.LoadingHolder = dots;
+			screen.Tut = new Texture2D { name = "tut" };
+			screen.Load = new Texture2D { name = "load" };
+		}
+		PlayerLoop.Frame();
+		Assert.Equal(new Rect(160, 320, 320, 320), shown.pixelInset);
+		return shown.texture;
+	}
+
+	[Fact]
+	public void LoadingScreensShowTheTutorialThriceThenMostlyLoadingWithTheBannerAndAskForTheNextScene ()
+	{
+		TestScene.Reset();
+		GameObject services = Obj("Services");
+		services.AddComponent<CharactersHolder>();
+		services.AddComponent<CommercialController>();
+		string[] shown = new string[12];
+		for (int i = 0; i < shown.Length; i++)
+		{
+			Prime31.AdMob.bannerShown = false;
+			shown[i] = LoadingScreen(false).name;
+			Assert.Equal("Main", PlayerLoop.RequestedScene);
+			Assert.True(Prime31.AdMob.bannerShown);
+			Assert.Equal(ThreadPriority.Low, Application.backgroundLoadingPriority);
+		}
+		Assert.Equal(new[] { "tut", "tut", "tut" }, shown.Take(3));
+		Assert.Contains("load", shown.Skip(3));
+		Assert.True(shown.Skip(3).Count(n => n == "load") > shown.Skip(3).Count(n => n == "tut"));
+		Assert.Equal(3, PlayerPrefs.GetInt("tutLoad"));
+
+		LoadingScreen(true);
+		Assert.Equal("ObjectivesEpScene", PlayerLoop.RequestedScene);
+	}
+
 	// ---- Menu dispatcher ----
 
 	[Fact]
