@@ -12,7 +12,8 @@ public class TutTriggerSc : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerEnter()
 	{
-		StartCoroutine(((NewGuiControlsSc)UnityEngine.GameObject.Find("GuiCamera").GetComponent(typeof(NewGuiControlsSc))).ShowTutMassage(Msg));
+		NewGuiControlsSc Gui = (NewGuiControlsSc)UnityEngine.GameObject.Find("GuiCamera").GetComponent(typeof(NewGuiControlsSc));
+		Gui.StartCoroutine(Gui.ShowTutMassage(Msg));
 		UnityEngine.Object.Destroy(((UnityEngine.Component)this).gameObject);
 	}
 }
