@@ -51,6 +51,10 @@ namespace UnityEngine
 		/// <summary>Clears objects, time, input, prefs and what the game asked of the host, for a new run or test.</summary>
 		public static void Reset ()
 		{
+			// The last run's objects are gone: references kept to them (a singleton's Instance) read as null.
+			foreach (GameObject g in objects)
+				foreach (Object o in g.components.Prepend<Object>(g))
+					o.destroyed = true;
 			objects.Clear();
 			routines.Clear();
 			invokes.Clear();
