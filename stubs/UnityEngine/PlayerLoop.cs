@@ -59,6 +59,7 @@ namespace UnityEngine
 			fixedTime = 0;
 			Time.Reset();
 			Input.Reset();
+			Resources.Reset();
 			PlayerPrefs.Reset();
 			Application.loadedLevelName = "";
 			Application.openedURLs.Clear();

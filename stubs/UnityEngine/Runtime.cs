@@ -184,8 +184,20 @@ namespace UnityEngine
 
 		public static T Load<T> (string path) where T : Object { return (T)Load(path, typeof(T)); }
 
-		// The assets of a folder: none are in the repo.
-		public static T[] LoadAll<T> (string path) where T : Object { return new T[0]; }
+		static readonly List<GameObject> prefabs = new List<GameObject>();
+
+		/// <summary>Host: a prefab of the Resources folder that isn't in the repo (e.g. a character), for LoadAll.</summary>
+		public static GameObject AddPrefab (string name)
+		{
+			GameObject prefab = GameObject.Asset(name);
+			prefabs.Add(prefab);
+			return prefab;
+		}
+
+		internal static void Reset () { prefabs.Clear(); }
+
+		// The components of type T on the prefabs the host added; no other assets are in the repo.
+		public static T[] LoadAll<T> (string path) where T : Object { return prefabs.Select(p => p.GetComponent(typeof(T))).OfType<T>().ToArray(); }
 
 		public static void UnloadUnusedAssets () { }
 	}
