@@ -51,6 +51,11 @@ namespace UnityEngine
 		/// <summary>Clears objects, time, input, prefs and what the game asked of the host, for a new run or test.</summary>
 		public static void Reset ()
 		{
+			foreach (GameObject go in objects)
+			{
+				go.destroyed = true;
+				go.components.ForEach(c => c.destroyed = true);
+			}
 			objects.Clear();
 			routines.Clear();
 			invokes.Clear();
