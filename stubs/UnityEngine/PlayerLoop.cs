@@ -51,10 +51,11 @@ namespace UnityEngine
 		/// <summary>Clears objects, time, input, prefs and what the game asked of the host, for a new run or test.</summary>
 		public static void Reset ()
 		{
-			// The last run's objects are gone: references kept to them (a singleton's Instance) read as null.
-			foreach (GameObject g in objects)
-				foreach (Object o in g.components.Prepend<Object>(g))
-					o.destroyed = true;
+			foreach (GameObject go in objects)
+			{
+				go.destroyed = true;
+				go.components.ForEach(c => c.destroyed = true);
+			}
 			objects.Clear();
 			routines.Clear();
 			invokes.Clear();
@@ -63,6 +64,7 @@ namespace UnityEngine
 			fixedTime = 0;
 			Time.Reset();
 			Input.Reset();
+			Resources.Reset();
 			PlayerPrefs.Reset();
 			Application.loadedLevelName = "";
 			Application.openedURLs.Clear();
