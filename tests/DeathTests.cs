@@ -53,8 +53,15 @@ public class DeathTests
 		}
 		// Prefabs are assets, not in the scene: nothing on them runs until they are instantiated.
 		Transform prefabs = Resources.Load<Transform>("Prefabs");
+		// The chosen character, which the characters' holder finds among the resources.
+		PlayerPrefs.SetInt("ActiveChar", 6);
+		Transform model = Resources.AddPrefab("6_Zombie").transform;
+		model.gameObject.AddComponent<Animation>();
+		Go("Render", model, typeof(MeshRenderer));
+		Go("Base HumanHead", model);
 		Go("CharactersHolder", null, typeof(CharactersHolder));
 		Go("CommercialController", null, typeof(CommercialController));
+		Go("Notification", null, typeof(Notification));
 		Transform cam = Go("Main Camera", null, typeof(Camera), typeof(AudioSource), typeof(SoundSc), typeof(CameraFollow));
 		Go("WhiteBody", null, typeof(GUITexture), typeof(WhiteBodySc));
 		s.Touch = Go("TouchControl", null, typeof(TouchControllerSc)).GetComponent<TouchControllerSc>();
@@ -88,7 +95,7 @@ public class DeathTests
 		Transform gameGui = Go("GameGui", null, typeof(GameGuiSc));
 
 		s.Zombie = Go("MainZombie", null, typeof(CharacterControlerSc)).GetComponent<CharacterControlerSc>();
-		Transform ch = Go("Char", s.Zombie.transform, typeof(Rigidbody), typeof(BoxCollider), typeof(SecondCharControlerSc));
+		Transform ch = Go("Char", s.Zombie.transform, typeof(Rigidbody), typeof(BoxCollider), typeof(HatControlSc), typeof(SecondCharControlerSc));
 		s.Char = ch.GetComponent<SecondCharControlerSc>();
 		Go("ZombieGod", null, typeof(ZombieGodSc));
 		s.Zombie.Speed = 30;
@@ -104,9 +111,6 @@ public class DeathTests
 		s.Zombie.santaPromoPopUp = s.Santa.GetComponent<StinkyLeo>();
 		s.Char.AudioFootsteps = Go("Footsteps", ch, typeof(AudioSource));
 		s.Char.AudioSlide = Go("Slide", ch, typeof(AudioSource));
-		s.Char.Audio = cam.GetComponent<SoundSc>();
-		s.Char.AnimTarget = Go("Mesh", ch, typeof(Animation));
-		s.Char.RenderTarget = Go("Render", ch, typeof(MeshRenderer));
 		s.Char.Gui = gameGui;
 		s.Char.Cameramain = s.Char.audPothion = s.Char.MyCamera = cam;
 		s.Char.characterShadow = Go("Shadow", ch, typeof(MeshRenderer));
@@ -114,6 +118,10 @@ public class DeathTests
 		cam.GetComponent<CameraFollow>().Track = Go("CamTrack", ch);
 		cam.GetComponent<CameraFollow>().mainZomby = s.Zombie.transform;
 		Go("CameraTrack", null, typeof(CameraTrack)).GetComponent<CameraTrack>().Track = ch;
+		// The runner stands on a road piece: the physics engine reports the contact.
+		Transform piece = Go("ground-base-Road", null, typeof(BoxCollider));
+		piece.position = new Vector3(40, -50, 3);
+		s.Char.SendMessage("OnCollisionEnter", new Collision { collider = piece.GetComponent<Collider>() });
 
 		// The revive offer: three collider buttons seen through an orthographic GUI camera.
 		Transform rc = Go("RessurectControl", null, typeof(NewRessurectionSc));
@@ -198,11 +206,13 @@ public class DeathTests
 		s.Char.SendMessage("OnTriggerEnter", skill);
 	}
 
-	// Runs, falls, and skips the revive: the results open.
+	// Runs, takes a bonus brain, falls, and skips the revive: the results open.
 	static Scene FinalDeath ()
 	{
 		Scene s = Build();
-		PlayerLoop.Run(60);
+		PlayerLoop.Run(30);
+		BonusBrain(s);
+		PlayerLoop.Run(30);
 		s.Char.SendMessage("OnTriggerEnter", Tagged("Fall"));
 		PlayerLoop.Run(95);
 		Assert.True(s.Skip.gameObject.activeSelf);
@@ -219,9 +229,6 @@ public class DeathTests
 		Scene s = Build();
 		PlayerLoop.Run(30);
 		Assert.True(s.Zombie.Distance > 5 && s.Zombie.transform.position.x > 10);
-		Transform piece = Go("ground-base-Road", null, typeof(BoxCollider));
-		piece.position = new Vector3(40, -50, 3);
-		s.Char.SendMessage("OnCollisionEnter", new Collision { collider = piece.GetComponent<Collider>() });
 		s.Char.SendMessage("OnTriggerEnter", Tagged("Barrier"));
 		Assert.True(s.Zombie.Dead);
 		Assert.False(s.Skull.gameObject.activeSelf);
@@ -252,15 +259,6 @@ public class DeathTests
 		AdMob.interstitialReady = true;
 		foreach (int k in new[] { 1, 2, 3, 4, 5, 6 })
 			PlayerPrefs.SetInt("Sk_" + k, 1);
-		// Today's challenge, day 1: run 5 m.
-		PlayerPrefs.SetString("ChallengesLastTime", (DateTime.Now - TimeSpan.FromHours(13)).ToString());
-		PlayerPrefs.SetString("ChallengesLastTimeWeek", DateTime.Now.ToString());
-		PlayerPrefs.SetInt("ChallengesProgression", 1);
-		PlayerPrefs.SetInt("ChallengesTypeDay1", 2);
-		PlayerPrefs.SetInt("ChallengesValueDay1", 5);
-		for (int w = 1; w < 4; w++)
-			PlayerPrefs.SetInt("ChallengesCompleteWeekly" + w, 1);
-
 		Scene s = FinalDeath();
 		int run = Mathf.FloorToInt(s.Objectives.LocalRun), score = Mathf.CeilToInt(s.Objectives.LocalScore);
 		Assert.True(run > 20);
@@ -268,12 +266,9 @@ public class DeathTests
 		Assert.Equal(2, s.Touch.TouchControlType);
 		Assert.Equal(score.ToString(), s.Results.ScoreText.text);
 		Assert.Equal(run + "m", s.Results.DistanceText.text);
-		foreach (var (key, value) in new[] { ("Sta_GG", 1), ("Sta_HS", score), ("Sta_LR", run), ("Sta_GR", run), ("Chal_LastScore", score), ("Chal_PoolDistanceWeek", run), ("LS_1", 1), ("LB_2", 1), ("LR_1", 0), ("Sta_GM", 12) })
+		foreach (var (key, value) in new[] { ("Sta_GG", 1), ("Sta_HS", score), ("Sta_LR", run), ("Sta_GR", run), ("Sta_MC", 25), ("Sta_GC", 25), ("Cpu_Serial", 25), ("Chal_LastScore", score), ("Chal_PoolDistanceDay", run), ("Chal_PoolDistanceWeek", run), ("LS_1", 1), ("LB_2", 1), ("LR_1", 0), ("Sta_GM", 12) })
 			Assert.Equal(value, PlayerPrefs.GetInt(key));
-		// The day's challenge is done: 250 coins and the next day.
-		Assert.Equal(250, PlayerPrefs.GetInt("Cpu_Serial"));
-		Assert.Equal(2, PlayerPrefs.GetInt("ChallengesProgression"));
-		Assert.Equal(new[] { "Day 1 Completed", "Name LS_1", "Name LB_2" }, Enumerable.Range(0, s.DeathObj.CellArray.length).Select(i => ((Transform)s.DeathObj.CellArray[i]).FindChild("NameSlot").GetComponent<TextMesh>().text));
+		Assert.Equal(new[] { "Name LS_1", "Name LB_2" }, Listed(s));
 		PlayerLoop.Run(300);
 		Assert.Equal("12X", s.DeathObj.MultyCount.GetComponent<TextMesh>().text);
 		int month = DateTime.Now.Month;
@@ -290,8 +285,35 @@ public class DeathTests
 		PlayerLoop.Run(2);
 		Assert.Equal(1, AdMob.interstitialsDisplayed);
 		Assert.Equal(2, PlayerPrefs.GetInt("Sta_GG"));
+		Assert.Equal(50, PlayerPrefs.GetInt("Cpu_Serial"));
 		Assert.Equal(run + Mathf.FloorToInt(s.Objectives.LocalRun), PlayerPrefs.GetInt("Sta_GR"));
 		Assert.Equal(Math.Max(score, Mathf.CeilToInt(s.Objectives.LocalScore)), PlayerPrefs.GetInt("Sta_HS"));
+	}
+
+	static string[] Listed (Scene s)
+	{
+		return Enumerable.Range(0, s.DeathObj.CellArray.length).Select(i => ((Transform)s.DeathObj.CellArray[i]).FindChild("NameSlot").GetComponent<TextMesh>().text).ToArray();
+	}
+
+	[Fact]
+	public void ADailyChallengeDoneInTheRunIsPaidAtTheResultsAndWaitsOnTopOfTheListToBeCollected ()
+	{
+		TestScene.Reset();
+		// Today's challenge, day 1: run 5 m.
+		PlayerPrefs.SetString("ChallengesLastTime", (DateTime.Now - TimeSpan.FromHours(13)).ToString());
+		PlayerPrefs.SetString("ChallengesLastTimeWeek", DateTime.Now.ToString());
+		PlayerPrefs.SetInt("ChallengesProgression", 1);
+		PlayerPrefs.SetInt("ChallengesTypeDay1", 2);
+		PlayerPrefs.SetInt("ChallengesValueDay1", 5);
+		for (int w = 1; w < 4; w++)
+			PlayerPrefs.SetInt("ChallengesCompleteWeekly" + w, 1);
+		Scene s = FinalDeath();
+		Assert.Equal(250, PlayerPrefs.GetInt("Cpu_Serial"));
+		Assert.Equal(2, PlayerPrefs.GetInt("ChallengesProgression"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Chal_PoolDistanceDay"));
+		Assert.Equal(new[] { "Day 1 Completed", "Name LS_1" }, Listed(s));
+		PlayerLoop.Run(120);
+		Assert.Equal("10X", s.DeathObj.MultyCount.GetComponent<TextMesh>().text);
 	}
 
 	[Fact]
