@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Android bridge: there is no Android here, so each call returns its type's default
-// (the partner-app check answers "not installed"); the calls are recorded for the host.
+// (the partner-app check answers "not installed") or, for a Java object, a stand-in one; the calls are recorded for the host.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -17,6 +17,11 @@ namespace UnityEngine
 			Record("<init>", args);
 		}
 
+		AndroidJavaObject (string className, bool record) { this.className = className; }
+
+		// A Java object comes back as a stand-in named after the call, so calls made on it are recorded too.
+		T Result<T> (string name) { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className + "." + name, false) : default(T); }
+
 		void Record (string method, object[] args) { calls.Add(className + "." + method + "(" + string.Join(", ", args.Select(a => a is AndroidJavaObject j ? j.className : a)) + ")"); }
 
 		public void Call (string methodName, params object[] args) { Record(methodName, args); }
@@ -24,7 +29,7 @@ namespace UnityEngine
 		public T Call<T> (string methodName, params object[] args)
 		{
 			Record(methodName, args);
-			return default(T);
+			return Result<T>(methodName);
 		}
 
 		public void CallStatic (string methodName, params object[] args) { Record(methodName, args); }
@@ -32,13 +37,13 @@ namespace UnityEngine
 		public T CallStatic<T> (string methodName, params object[] args)
 		{
 			Record(methodName, args);
-			return default(T);
+			return Result<T>(methodName);
 		}
 
 		public T GetStatic<T> (string fieldName)
 		{
 			Record(fieldName, new object[0]);
-			return default(T);
+			return Result<T>(fieldName);
 		}
 	}
 

@@ -103,7 +103,8 @@ namespace UnityEngine
 						invokes.Remove(i);
 					else
 						i.at += Math.Max(i.rate, 1e-4f);
-					if (IsLive(i.owner))
+					// As in Unity, an invoke is called on a disabled or inactive behaviour too, until it is destroyed.
+					if (!i.owner.destroyed)
 						Call(i.owner, i.method);
 				}
 			foreach (MonoBehaviour b in Behaviours())
