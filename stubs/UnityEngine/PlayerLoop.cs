@@ -60,6 +60,7 @@ namespace UnityEngine
 			Time.Reset();
 			Input.Reset();
 			PlayerPrefs.Reset();
+			Resources.Reset();
 			Application.loadedLevelName = "";
 			Application.openedURLs.Clear();
 			Application.quitRequested = false;

@@ -184,8 +184,15 @@ namespace UnityEngine
 
 		public static T Load<T> (string path) where T : Object { return (T)Load(path, typeof(T)); }
 
-		// The assets of a folder: none are in the repo.
-		public static T[] LoadAll<T> (string path) where T : Object { return new T[0]; }
+		static readonly List<Object> provided = new List<Object>();
+
+		/// <summary>Host: puts an asset (art or a prefab, none are in the repo) in the Resources folder.</summary>
+		public static void Provide (Object asset) { provided.Add(asset); }
+
+		internal static void Reset () { provided.Clear(); }
+
+		// The assets of a folder: only those the host provided.
+		public static T[] LoadAll<T> (string path) where T : Object { return provided.OfType<T>().ToArray(); }
 
 		public static void UnloadUnusedAssets () { }
 	}
