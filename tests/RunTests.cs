@@ -97,10 +97,10 @@ public class RunTests
 	static CharacterControlerSc Runner ()
 	{
 		PlayerPrefs.SetInt("ActiveChar", 6);
-		Transform model = Prefab("6_Zombie", typeof(Animation));
+		Transform model = Resources.AddPrefab("6_Zombie").transform;
+		model.gameObject.AddComponent<Animation>();
 		Child(model, "Render").gameObject.AddComponent<MeshRenderer>();
 		Child(model, "Base HumanHead");
-		Resources.Provide(model.GetComponent<Animation>());
 		TestScene.Add<CharactersHolder>("CharactersHolder");
 		CharacterControlerSc runner = TestScene.Add<CharacterControlerSc>("MainZombie");
 		runner.Speed = 28;

@@ -184,15 +184,20 @@ namespace UnityEngine
 
 		public static T Load<T> (string path) where T : Object { return (T)Load(path, typeof(T)); }
 
-		static readonly List<Object> provided = new List<Object>();
+		static readonly List<GameObject> prefabs = new List<GameObject>();
 
-		/// <summary>Host: puts an asset (art or a prefab, none are in the repo) in the Resources folder.</summary>
-		public static void Provide (Object asset) { provided.Add(asset); }
+		/// <summary>Host: a prefab of the Resources folder that isn't in the repo (e.g. a character), for LoadAll.</summary>
+		public static GameObject AddPrefab (string name)
+		{
+			GameObject prefab = GameObject.Asset(name);
+			prefabs.Add(prefab);
+			return prefab;
+		}
 
-		internal static void Reset () { provided.Clear(); }
+		internal static void Reset () { prefabs.Clear(); }
 
-		// The assets of a folder: only those the host provided.
-		public static T[] LoadAll<T> (string path) where T : Object { return provided.OfType<T>().ToArray(); }
+		// The components of type T on the prefabs the host added; no other assets are in the repo.
+		public static T[] LoadAll<T> (string path) where T : Object { return prefabs.Select(p => p.GetComponent(typeof(T))).OfType<T>().ToArray(); }
 
 		public static void UnloadUnusedAssets () { }
 	}
