@@ -217,6 +217,8 @@ public class MenuTests
 		SetField(quit, "descrText", Obj("Descr").AddComponent<UnityEngine.UI.Text>());
 		quit.gameObject.SetActive(false);
 		hub.quitGamePopUp = quit;
+		NewGuiPopUp.IsMenuActive = 0;
+		FreePotionMenu.IsMenuActive = false;
 		Obj("BackButton").AddComponent<BackButtonStore>().sendMethodname = "FromMainMenu";
 		Input.SetKey(KeyCode.Escape, true);
 		PlayerLoop.Frame();
