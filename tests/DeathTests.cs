@@ -11,7 +11,7 @@ public class DeathTests
 	// ObjectiveHolderSc awards by these indices, so the inspector array holds the keys in this order.
 	static readonly string[] Keys = "LR_1 LP_1 LS_1 LR_2 LA_1 LP_2 LS_2 LB_1 LB_2 LP_3 LB_3 LB_4 LB_5 LB_6 LB_7 LB_8 LB_9 LR_3 LS_3 LA_2 LB_11 LS_4 LP_4 LB_10 LR_4 GC_1 GR_1 LS_5 GC_2 LS_6 LS_7".Split(' ');
 
-	class Scene
+	internal class Scene
 	{
 		public CharacterControlerSc Zombie;
 		public SecondCharControlerSc Char;
@@ -41,7 +41,7 @@ public class DeathTests
 	}
 
 	// The run scene ("Main") with the objects the scripts find by name and the fields its inspector sets.
-	static Scene Build ()
+	internal static Scene Build ()
 	{
 		Scene s = new Scene();
 		if (PlayerPrefs.GetString("ChallengesLastTime") == "")

@@ -50,12 +50,16 @@ public class MenuTests
 	/// <summary>The run scene's menu dispatcher with the sounds, cameras and fades it drives; the runner stays still.</summary>
 	static MainMenuSc Dispatcher (Transform parent)
 	{
-		TestScene.Add<CharacterControlerSc>("MainZombie").enabled = false;
-		Transform main = Cam("Main Camera");
+		if (GameObject.Find("MainZombie") == null)
+		{
+			TestScene.Add<CharacterControlerSc>("MainZombie").enabled = false;
+			Cam("Main Camera");
+			Cam("DeathStatsCamera", false);
+			Fade("WhiteBody");
+		}
+		Transform main = GameObject.Find("Main Camera").transform;
 		Cam("PauseCamera", false);
 		Cam("ObjCamera", false);
-		Cam("DeathStatsCamera", false);
-		Fade("WhiteBody");
 		MainMenuSc menu = Obj("MainMenuGroup", parent).AddComponent<MainMenuSc>();
 		menu.MusicSlot = Audio("Music");
 		menu.SoundMain = Audio("Sound");
@@ -430,6 +434,94 @@ public class MenuTests
 		Assert.Equal("ObjectivesEpScene", PlayerLoop.RequestedScene);
 	}
 
+	// ---- Run controls ----
+
+	static void Swipe (Vector2 from, Vector2 to)
+	{
+		Touch(TouchPhase.Began, from);
+		PlayerLoop.Frame();
+		Touch(TouchPhase.Moved, to, to - from);
+		PlayerLoop.Frame();
+		Touch(TouchPhase.Ended, to);
+		PlayerLoop.Frame();
+		Lift();
+	}
+
+	static void Enter (SecondCharControlerSc runner, string name, string tag)
+	{
+		GameObject other = new GameObject(name) { tag = tag };
+		other.AddComponent<BoxCollider>().isTrigger = true;
+		runner.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
+	}
+
+	static DeathTests.Scene RunScene ()
+	{
+		TestScene.Reset();
+		PlayerPrefs.SetInt("Sk_8", 1);
+		DeathTests.Scene run = DeathTests.Build();
+		run.Zombie.HeadStart1 = TestScene.Add<MeshRenderer>("HeadStartIcon").transform;
+		TouchControllerSc hub = run.Touch;
+		hub.TouchControlType = 1;
+		hub.CharMesh = run.Char.transform;
+		hub.PouseZone = new Vector2(560, 80);
+		hub.HeadZone1 = new Vector2(0, 300);
+		hub.HeadZone2 = new Vector2(200, 100);
+		PlayerLoop.Run(30);
+		return run;
+	}
+
+	[Fact]
+	public void SwipesTurnJumpSlideAndBumpTwiceKillsAndTheCornerTapPauses ()
+	{
+		DeathTests.Scene run = RunScene();
+		MainMenuSc menu = Dispatcher(Obj("MainMenu").transform);
+		Vector2 up = Centre + new Vector2(0, 100), down = Centre - new Vector2(0, 100), left = Centre - new Vector2(200, 0);
+		Enter(run.Char, "ControlZone", "ControlZone");
+		Enter(run.Char, "Swamp_Road_Lturn", "Lroad");
+		Swipe(Centre, left);
+		PlayerLoop.Run(30);
+		Assert.Equal(270f, run.Zombie.transform.eulerAngles.y, 1);
+		Swipe(Centre, down);
+		Assert.True(run.Zombie.Sliding);
+		PlayerLoop.Run(70);
+		Swipe(Centre, up);
+		Assert.True(run.Char.jump);
+
+		Tap(new Vector2(600, 40));
+		PlayerLoop.Run(40);
+		Assert.Equal(2, run.Touch.TouchControlType);
+		Assert.True(Time.timeScale < 0.01f);
+		Assert.NotNull(GameObject.Find("PauseP(Clone)"));
+		menu.menuSelection = 8;
+		RunSeconds(4);
+		Assert.Equal((1, 1f), (run.Touch.TouchControlType, Time.timeScale));
+
+		foreach (string passed in new[] { "ControlZone", "Swamp_Road_Lturn" })
+			run.Char.SendMessage("OnTriggerExit", GameObject.Find(passed).GetComponent<Collider>());
+		Swipe(Centre, left);
+		RunSeconds(1);
+		Assert.False(run.Zombie.Dead);
+		Assert.True(run.Char.HitTimer > Time.time);
+		Swipe(Centre, left);
+		RunSeconds(1);
+		Assert.True(run.Zombie.Dead);
+	}
+
+	[Fact]
+	public void TheHeadStartZoneStartsTheHeadStartOnlyInTheFirstSixSeconds ()
+	{
+		DeathTests.Scene run = RunScene();
+		Tap(new Vector2(100, 200));
+		Assert.Equal(0, PlayerPrefs.GetInt("Sk_8"));
+		Assert.True(run.Objectives.HeadStartUsed && run.Zombie.SuperRun);
+
+		run = RunScene();
+		RunSeconds(6);
+		Tap(new Vector2(100, 200));
+		Assert.Equal(1, PlayerPrefs.GetInt("Sk_8"));
+		Assert.False(run.Objectives.HeadStartUsed || run.Zombie.SuperRun);
+	}
+
 	// ---- Menu dispatcher ----
 
 	[Fact]
@@ -539,5 +631,27 @@ public class MenuTests
 		menu.menuSelection = 2;
 		PlayerLoop.Frame();
 		Assert.Equal("StoreKitTestScene33", PlayerLoop.RequestedScene);
+	}
+	[Fact]
+	public void DeathAfterTheShopReopensTheResultsAndClosesTheShop ()
+	{
+		TestScene.Reset();
+		DeathTests.Scene run = DeathTests.Build();
+		Transform mainMenu = Obj("MainMenu").transform;
+		Obj("NewShopHolder(Clone)", Obj("ShopCamera", mainMenu).transform);
+		MainMenuSc menu = Dispatcher(mainMenu);
+		SimStatSc sim = TestScene.Add<SimStatSc>("SimStat");
+		sim.CoinCount = 9;
+		PlayerLoop.Run(5);
+
+		menu.menuSelection = 5;
+		PlayerLoop.Run(5);
+		Transform results = GameObject.Find("DeathStatsCamera").transform;
+		Assert.Equal(0, sim.CoinCount);
+		Assert.True(results.camera.enabled);
+		Assert.False(GameObject.Find("Main Camera").camera.enabled);
+		Assert.Equal((2, results), (run.Touch.TouchControlType, run.Touch.StatCamera));
+		Assert.Null(GameObject.Find("NewShopHolder(Clone)"));
+		Assert.Matches("^[0-9]+m$", run.Results.DistanceText.text);
 	}
 }
