@@ -25,14 +25,10 @@ namespace UnityEngine
 
 		internal virtual void ResetState () { awoken = started = false; }
 
-		public bool CompareTag (string tag) { return gameObject.CompareTag(tag); }
 		public Component GetComponent (Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T> () { return gameObject.GetComponent<T>(); }
-		public Component GetComponent (string type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T> () { return gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T> () { return gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T> () { return gameObject.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T> (bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage (string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage (string methodName, object value) { gameObject.SendMessage(methodName, value); }
 		public void SendMessage (string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
@@ -60,8 +56,6 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout = true;
-
 		public Coroutine StartCoroutine (IEnumerator routine) { return PlayerLoop.StartCoroutine(this, routine); }
 
 		public Coroutine StartCoroutine_Auto (IEnumerator routine) { return StartCoroutine(routine); }

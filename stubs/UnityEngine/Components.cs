@@ -94,8 +94,6 @@ namespace UnityEngine
 			startedAt = Time.realtimeSinceStartup;
 		}
 
-		public void Stop () { playing = false; }
-
 		public void PlayOneShot (AudioClip clip) { played.Add(clip); }
 
 		public int timeSamples
@@ -109,12 +107,12 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material sharedMaterial;
+		Material materialValue;
 
 		public Material material
 		{
-			get { return sharedMaterial ?? (sharedMaterial = new Material()); }
-			set { sharedMaterial = value; }
+			get { return materialValue ?? (materialValue = new Material()); }
+			set { materialValue = value; }
 		}
 	}
 
@@ -173,8 +171,7 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public bool useGravity = true;
-		public float mass = 1f;
 
-		public void AddForce (Vector3 force) { velocity += force / mass; }
+		public void AddForce (Vector3 force) { velocity += force; }
 	}
 }

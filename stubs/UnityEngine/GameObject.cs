@@ -79,14 +79,6 @@ namespace UnityEngine
 					PlayerLoop.Deactivate(c);
 		}
 
-		public void SetActiveRecursively (bool state)
-		{
-			foreach (Transform t in transformValue.Tree().ToList())
-				t.gameObject.SetActive(state);
-		}
-
-		public bool CompareTag (string tag) { return this.tag == tag; }
-
 		public Component AddComponent (Type componentType)
 		{
 			Component c = (Component)Activator.CreateInstance(componentType);
@@ -103,8 +95,6 @@ namespace UnityEngine
 
 		public T GetComponent<T> () { return (T)(object)GetComponent(typeof(T)); }
 
-		public Component GetComponent (string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
-
 		public Component[] GetComponents (Type type) { return components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
 
 		public T[] GetComponents<T> () { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
@@ -115,15 +105,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponentInChildren<T> () { return (T)(object)GetComponentInChildren(typeof(T)); }
-
-		public Component[] GetComponentsInChildren (Type type, bool includeInactive)
-		{
-			return transformValue.Tree().Where(t => includeInactive || t.gameObject.activeInHierarchy).SelectMany(t => t.gameObject.GetComponents(type)).ToArray();
-		}
-
-		public T[] GetComponentsInChildren<T> () { return GetComponentsInChildren<T>(false); }
-
-		public T[] GetComponentsInChildren<T> (bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
 
 		public void SendMessage (string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 
@@ -181,10 +162,6 @@ namespace UnityEngine
 			}
 			return PlayerLoop.Objects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
-
-		public static GameObject FindWithTag (string tag) { return FindGameObjectWithTag(tag); }
-
-		public static GameObject FindGameObjectWithTag (string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 
 		public static GameObject[] FindGameObjectsWithTag (string tag)
 		{

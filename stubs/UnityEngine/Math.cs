@@ -71,13 +71,6 @@ namespace UnityEngine
 			return Quaternion.AngleAxis(angle * t, axis) * (a / ma) * Mathf.Lerp(ma, mb, t);
 		}
 
-		public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta)
-		{
-			Vector3 d = target - current;
-			float m = d.magnitude;
-			return m <= maxDistanceDelta || m == 0 ? target : current + d / m * maxDistanceDelta;
-		}
-
 		public static float Angle (Vector3 from, Vector3 to)
 		{
 			float d = from.magnitude * to.magnitude;
@@ -193,8 +186,6 @@ namespace UnityEngine
 
 		public static float Dot (Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
-		public static float Angle (Quaternion a, Quaternion b) { return Mathf.Acos(Mathf.Min(Mathf.Abs(Dot(a, b)), 1)) * 2 * Mathf.Rad2Deg; }
-
 		public static Quaternion Slerp (Quaternion a, Quaternion b, float t)
 		{
 			t = Mathf.Clamp01(t);
@@ -271,17 +262,14 @@ namespace UnityEngine
 		public static float Max (float a, float b) { return a > b ? a : b; }
 		public static int Max (int a, int b) { return a > b ? a : b; }
 		public static float Sqrt (float f) { return (float)Math.Sqrt(f); }
-		public static float Pow (float f, float p) { return (float)Math.Pow(f, p); }
 		public static float Sin (float f) { return (float)Math.Sin(f); }
 		public static float Cos (float f) { return (float)Math.Cos(f); }
 		public static float Tan (float f) { return (float)Math.Tan(f); }
 		public static float Asin (float f) { return (float)Math.Asin(f); }
 		public static float Acos (float f) { return (float)Math.Acos(f); }
 		public static float Atan2 (float y, float x) { return (float)Math.Atan2(y, x); }
-		public static float Sign (float f) { return f >= 0 ? 1 : -1; }
 		public static float Floor (float f) { return (float)Math.Floor(f); }
 		public static float Ceil (float f) { return (float)Math.Ceiling(f); }
-		public static float Round (float f) { return (float)Math.Round(f); }
 		public static int FloorToInt (float f) { return (int)Math.Floor(f); }
 		public static int CeilToInt (float f) { return (int)Math.Ceiling(f); }
 		public static int RoundToInt (float f) { return (int)Math.Round(f); }
@@ -289,7 +277,6 @@ namespace UnityEngine
 		public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp(v, 0, 1); }
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-		public static float InverseLerp (float a, float b, float v) { return a == b ? 0 : Clamp01((v - a) / (b - a)); }
 		public static float Repeat (float t, float length) { return Clamp(t - Floor(t / length) * length, 0, length); }
 		public static float PingPong (float t, float length) { return length - Abs(Repeat(t, length * 2) - length); }
 
@@ -308,12 +295,6 @@ namespace UnityEngine
 			return to * t + from * (1f - t);
 		}
 
-		public static float MoveTowards (float current, float target, float maxDelta)
-		{
-			return Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
-		}
-
-		public static bool Approximately (float a, float b) { return Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), 1e-7f); }
 	}
 
 	public struct Color
@@ -327,7 +308,6 @@ namespace UnityEngine
 		public static Color green { get { return new Color(0, 1, 0); } }
 		public static Color blue { get { return new Color(0, 0, 1); } }
 		public static Color yellow { get { return new Color(1, 0.92156863f, 0.015686275f); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
 		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
 		public static Color Lerp (Color a, Color b, float t)

@@ -14,8 +14,6 @@ namespace UnityEngine
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
-		public int GetInstanceID () { return id; }
-
 		public override string ToString () { return name + " (" + GetType().Name + ")"; }
 
 		static bool IsNull (Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -42,8 +40,6 @@ namespace UnityEngine
 			if (!IsNull(obj))
 				PlayerLoop.ScheduleDestroy(obj, Time.time + t);
 		}
-
-		public static void DestroyImmediate (Object obj) { PlayerLoop.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad (Object target)
 		{

@@ -100,7 +100,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 TransformDirection (Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection (Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate (Vector3 translation) { Translate(translation, Space.Self); }
 		public void Translate (float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
