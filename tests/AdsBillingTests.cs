@@ -298,11 +298,11 @@ public class AdsBillingTests : IDisposable
 	{
 		Reset();
 		TestScene.Add<Notification>("Notification");
-		Assert.False(Notification.Instance.IsAppInstaled("com.TorriTix.SpiritRun"));
+		Assert.False(Notification.Instance.IsAppInstaled("partner.app"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Ch_17") + PlayerPrefs.GetInt("Ch_18"));
 
-		PlayerPrefs.SetInt("com.TorriTix.SpiritRun", 1);
-		Assert.True(Notification.Instance.IsAppInstaled("com.TorriTix.SpiritRun"));
+		PlayerPrefs.SetInt("partner.app", 1);
+		Assert.True(Notification.Instance.IsAppInstaled("partner.app"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Ch_17"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Ch_18"));
 	}
