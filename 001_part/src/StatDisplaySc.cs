@@ -853,6 +853,8 @@ public partial class StatDisplaySc : MonoBehaviour
 		{
 			// Redrawing stops the loading-text cycle in LateUpdate.
 			LoadingSign = 0;
+			// Partner characters unlock only through the partner game, so their buy button is locked.
+			TouchControl.isUseButtonLocked = IsItCrossPromoChart(TargetSc.MyKey) && PlayerPrefs.GetInt(TargetSc.MyKey) == 0;
 			int priceCalc;
 			priceCalc = new int();
 			if( TargetSc.cellType==CellType.Ability )
