@@ -35,7 +35,7 @@ public class MainMenuGUI46 : MonoBehaviour {
 			isFirstCrossPromoShow = true;
 			// This call also writes PlayerPrefs. Once the app has been seen installed, later calls
 			// return true even if it was removed.
-			bool isInstalled = Notification.Instance.IsAppInstaled ("com.EllebexGames.SpiritRun");
+			bool isInstalled = Notification.Instance.IsAppInstaled ("com.TorriTix.SpiritRun");
 
 		// The popup shows once on the first check ever. After that it shows one more time, and
 		// only after the sister app is detected. Both flags are saved, so this holds across
