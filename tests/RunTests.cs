@@ -520,4 +520,40 @@ public class RunTests
 		Assert.False(runner.Immortal);
 		Assert.Equal(1, runner.GhostRiderPowUsed);
 	}
+
+	// What a blast touches: an object with a renderer drawn with the given shader (none: no renderer) under a parent.
+	static Collider Touched (string name, string shader)
+	{
+		Collider c = new GameObject(name).AddComponent<BoxCollider>();
+		c.transform.parent = new GameObject(name + "Parent").transform;
+		if (shader != null)
+			c.gameObject.AddComponent<MeshRenderer>().material.shader = Shader.Find(shader);
+		return c;
+	}
+
+	[Fact]
+	public void ABlastDissolvesWhatIsDrawnWithMyDiffuseAndLeavesTheRest ()
+	{
+		ZombieGodSc god = Director();
+		god.SphCollider = Prefab("SphCollider", typeof(SphereCollider)).gameObject;
+		god.Sphere = Prefab("Sphere").gameObject;
+		TransExploSc blast = TestScene.Add<TransExploSc>("Blast");
+		PlayerLoop.Frame();
+		Assert.Single(Live("SphCollider(Clone)"));
+
+		Collider hut = Touched("Hut", "MyDiffuse"), tree = Touched("Tree", "Other"), rock = Touched("Rock", null);
+		foreach (Collider c in new[] { hut, tree, rock })
+			blast.SendMessage("OnTriggerEnter", c);
+		Assert.NotNull(hut.GetComponent<TransSc>());
+		Assert.Null(tree.GetComponent<TransSc>());
+		Assert.Null(rock.GetComponent<TransSc>());
+		PlayerLoop.Run(50);
+		Assert.True(hut.renderer.material.GetFloat("_Pow") > 5);
+		PlayerLoop.Run(20);
+		Assert.Equal("ExplMat", hut.renderer.material.shader.name);
+		Assert.InRange(Live("Sphere(Clone)").Length, 2, 3);
+		PlayerLoop.Run(70);
+		Assert.True(hut == null && GameObject.Find("HutParent") == null && blast == null);
+		Assert.True(tree && rock && GameObject.Find("TreeParent"));
+	}
 }

@@ -246,6 +246,9 @@ public class SoundMenuTests
 		ActorSc villager = TestScene.Add<ActorSc>("Villager");
 		villager.ActorControl = control.transform;
 		villager.VillageMesh = TestScene.Add<Animation>("VillageMesh").transform;
+		ActorSc villager2 = TestScene.Add<ActorSc>("Villager2");
+		villager2.ActorControl = control.transform;
+		villager2.VillageMesh = villager.VillageMesh;
 
 		PlayerLoop.Run(55);
 		Assert.Empty(Played(sound));
@@ -259,6 +262,12 @@ public class SoundMenuTests
 		Animation villagerMesh = villager.transform.Find("VillageMesh(Clone)").GetComponent<Animation>();
 		Assert.Equal(Mathf.Lerp(0, 1.3f, control.TimeSpeed), heroMesh["Run"].speed);
 		Assert.Equal(Mathf.Lerp(0, 1.3f, control.TimeSpeed), villagerMesh["RunVilla"].speed);
+		// Each villager cloned from the one mesh starts its run at its own time and leaves the mesh's own clip as it was.
+		Animation villager2Mesh = villager2.transform.Find("VillageMesh(Clone)").GetComponent<Animation>();
+		Assert.InRange(villagerMesh["RunVilla"].time, 0.2f, 0.6f);
+		Assert.InRange(villager2Mesh["RunVilla"].time, 0.2f, 0.6f);
+		Assert.NotEqual(villagerMesh["RunVilla"].time, villager2Mesh["RunVilla"].time);
+		Assert.Equal((1f, 0f), (villager.VillageMesh.animation["RunVilla"].speed, villager.VillageMesh.animation["RunVilla"].time));
 		Assert.True(hero.transform.position.x > 2f);
 		Assert.Equal(hero.transform.position.x, villager.transform.position.x, 4);
 	}

@@ -18,7 +18,14 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+
+		// A clone has animation states of its own.
+		internal override void ResetState ()
+		{
+			base.ResetState();
+			states = new Dictionary<string, AnimationState>();
+		}
 
 		/// <summary>The clip asked for last (Play, CrossFade or Blend); the default clip is "".</summary>
 		public string playing { get; private set; }

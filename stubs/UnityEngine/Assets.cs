@@ -44,7 +44,15 @@ namespace UnityEngine
 
 	public class Shader : Object
 	{
-		public static Shader Find (string name) { return new Shader { name = name }; }
+		static readonly Dictionary<string, Shader> found = new Dictionary<string, Shader>();
+
+		// One shader object per name, as the engine hands back.
+		public static Shader Find (string name)
+		{
+			if (!found.TryGetValue(name, out Shader shader))
+				found[name] = shader = new Shader { name = name };
+			return shader;
+		}
 
 		public static void WarmupAllShaders () { }
 	}
