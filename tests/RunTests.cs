@@ -524,8 +524,7 @@ public class RunTests
 	// What a blast touches: an object with a renderer drawn with the given shader (none: no renderer) under a parent.
 	static Collider Touched (string name, string shader)
 	{
-		Collider c = new GameObject(name).AddComponent<BoxCollider>();
-		c.transform.parent = new GameObject(name + "Parent").transform;
+		Collider c = Child(new GameObject(name + "Parent").transform, name).gameObject.AddComponent<BoxCollider>();
 		if (shader != null)
 			c.gameObject.AddComponent<MeshRenderer>().material.shader = Shader.Find(shader);
 		return c;
