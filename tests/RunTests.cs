@@ -540,7 +540,11 @@ public class RunTests
 		PlayerLoop.Frame();
 		Assert.Single(Live("SphCollider(Clone)"));
 
-		Collider hut = Touched("Hut", "MyDiffuse"), tree = Touched("Tree", "Other"), rock = Touched("Rock", null);
+		Transform prefab = Prefab("Hut", typeof(BoxCollider), typeof(MeshRenderer));
+		prefab.renderer.material.shader = Shader.Find("MyDiffuse");
+		Collider hut = Place(prefab, 0).collider, hut2 = Place(prefab, 10).collider;
+		hut.transform.parent = new GameObject("HutParent").transform;
+		Collider tree = Touched("Tree", "Other"), rock = Touched("Rock", null);
 		foreach (Collider c in new[] { hut, tree, rock })
 			blast.SendMessage("OnTriggerEnter", c);
 		Assert.NotNull(hut.GetComponent<TransSc>());
@@ -554,5 +558,12 @@ public class RunTests
 		PlayerLoop.Run(70);
 		Assert.True(hut == null && GameObject.Find("HutParent") == null && blast == null);
 		Assert.True(tree && rock && GameObject.Find("TreeParent"));
+
+		TransExploSc second = TestScene.Add<TransExploSc>("Blast");
+		PlayerLoop.Frame();
+		second.SendMessage("OnTriggerEnter", hut2);
+		Assert.NotNull(hut2.GetComponent<TransSc>());
+		PlayerLoop.Run(140);
+		Assert.True(hut2 == null);
 	}
 }

@@ -65,6 +65,14 @@ namespace UnityEngine
 
 		T Get<T> (string name) { return properties.TryGetValue(name, out object v) ? (T)v : default(T); }
 
+		internal Material Copy ()
+		{
+			Material copy = new Material { name = name, shader = shader };
+			foreach (KeyValuePair<string, object> p in properties)
+				copy.properties[p.Key] = p.Value;
+			return copy;
+		}
+
 		public float GetFloat (string name) { return Get<float>(name); }
 		public void SetFloat (string name, float value) { properties[name] = value; }
 		public Color GetColor (string name) { return Get<Color>(name); }

@@ -114,6 +114,13 @@ namespace UnityEngine
 			get { return materialValue ?? (materialValue = new Material()); }
 			set { materialValue = value; }
 		}
+
+		// A clone draws with its own copy of the material it was cloned with.
+		internal override void ResetState ()
+		{
+			base.ResetState();
+			materialValue = materialValue?.Copy();
+		}
 	}
 
 	public class MeshRenderer : Renderer { }
