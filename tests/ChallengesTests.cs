@@ -140,10 +140,14 @@ public class ChallengesTests
 		Assert.Equal(2600, PlayerPrefs.GetInt("Cpu_Serial"));
 		Assert.Equal(1, PlayerPrefs.GetInt("ChallengesProgression"));
 		Assert.Equal(4, PlayerPrefs.GetInt("ChallengesDay5Reward"));
+		// The new set starts again at day 1.
+		updater.DailyColplete();
+		Assert.Equal(2850, PlayerPrefs.GetInt("Cpu_Serial"));
+		Assert.Equal(2, PlayerPrefs.GetInt("ChallengesProgression"));
 
 		for (int n = 1; n <= 3; n++)
 			updater.WeeklyComplete(n);
-		Assert.Equal(2600 + 1500 + 2500 + 6000, PlayerPrefs.GetInt("Cpu_Serial"));
+		Assert.Equal(2850 + 1500 + 2500 + 6000, PlayerPrefs.GetInt("Cpu_Serial"));
 		Assert.All(new[] { 1, 2, 3 }, n => Assert.Equal(1, PlayerPrefs.GetInt("ChallengesCompleteWeekly" + n)));
 	}
 

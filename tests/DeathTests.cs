@@ -227,10 +227,16 @@ public class DeathTests
 		TestScene.Reset();
 		PlayerPrefs.SetInt("Sk_7", 2);
 		Scene s = Build();
+		// Tilted: the runner steers to the side, at 1.8 along its z.
+		Input.acceleration = new Vector3(-0.3f, 0, 0);
+		s.Zombie.ZSmooth = new AnimationCurve(new Keyframe(0, 0, 1, 1), new Keyframe(10, 10, 1, 1));
 		PlayerLoop.Run(30);
 		Assert.True(s.Zombie.Distance > 5 && s.Zombie.transform.position.x > 10);
 		s.Char.SendMessage("OnTriggerEnter", Tagged("Barrier"));
 		Assert.True(s.Zombie.Dead);
+		// The hit shakes the camera in place, beside the runner.
+		PlayerLoop.Run(6);
+		Assert.Equal(1.8f, GameObject.Find("CameraTrack").transform.localPosition.z, 2);
 		Assert.False(s.Skull.gameObject.activeSelf);
 
 		PlayerLoop.Run(95);

@@ -208,6 +208,11 @@ public class RunTests
 		PlayerLoop.Run(1);
 		Assert.Single(Live("CaveRoadR(Clone)"));
 		Assert.Equal((1, 1, 0), (god.CornerMaze, god.RturnCount, god.LturnCount));
+		// The draw after a corner lays a straight here, and the next corner comes after it.
+		PlayerLoop.Run(1);
+		Assert.Single(Live("Swamp_Road(Clone)"));
+		Assert.Empty(Live("CaveRoadL(Clone)"));
+		god.Character.transform.position = Object.FindObjectOfType<GeneratorSc1>().transform.position;
 		PlayerLoop.Run(1);
 		Assert.Single(Live("CaveRoadL(Clone)"));
 		Assert.Equal(0, god.CornerMaze);
@@ -460,7 +465,13 @@ public class RunTests
 	{
 		TestScene.Reset();
 		PlayerPrefs.SetInt("Sk_3", 2);
+		PlayerPrefs.SetInt("SoundOn", 1);
 		CharacterControlerSc runner = Runner();
+		MagnetSc magnet = runner.Magnet.gameObject.AddComponent<MagnetSc>();
+		runner.Magnet.gameObject.AddComponent<AudioSource>().clip = new AudioClip();
+		magnet.Circle = Child(runner.Magnet, "Circle");
+		magnet.Circle2 = Child(runner.Magnet, "Circle2");
+		magnet.Circle3 = Child(runner.Magnet, "Circle3");
 		SecondCharControlerSc second = Second(runner);
 		GameGuiSc gui = GameObject.Find("GameGui").GetComponent<GameGuiSc>();
 		Touch(second, "Pothion_2(Clone)", "Pothion");
@@ -481,6 +492,8 @@ public class RunTests
 		Assert.Equal(1, runner.SkillCounter);
 		PlayerLoop.Run(24 * 60);
 		Assert.Single(Live("Magnet(Clone)"));
+		// Its looping sound plays on and is not restarted by the sound check.
+		Assert.Single(Live("Magnet(Clone)").Single().audio.played);
 		PlayerLoop.Run(2 * 60);
 		Assert.Empty(Live("Magnet(Clone)"));
 	}
@@ -565,5 +578,22 @@ public class RunTests
 		Assert.NotNull(hut2.GetComponent<TransSc>());
 		PlayerLoop.Run(140);
 		Assert.True(hut2 == null);
+	}
+
+	[Theory]
+	[InlineData(typeof(WaterVer2ScIOS), false)]
+	[InlineData(typeof(WaterVer2ScIOS), true)]
+	[InlineData(typeof(WaterVer2Sc), false)]
+	public void WaterFollowsTheCameraAndStaysTwoAboveItsBase (Type script, bool mainMenu)
+	{
+		TestScene.Reset();
+		Transform cam = TestScene.Add<Camera>("Main Camera").transform;
+		TestScene.Add<ActorControllerSc>("ActorControl");
+		GameObject water = new GameObject("Water", typeof(MeshRenderer), typeof(Animation));
+		water.transform.position = new Vector3(0, -3, 0);
+		script.GetField("MainMenu").SetValue(water.AddComponent(script), mainMenu);
+		cam.position = new Vector3(5, 8, 40);
+		PlayerLoop.Run(30);
+		Assert.Equal(new Vector3(5, -1, 40), water.transform.position);
 	}
 }

@@ -336,4 +336,19 @@ public class ShopTests
 		Tap();
 		Assert.Equal(scene, PlayerLoop.RequestedScene);
 	}
+
+	[Fact]
+	public void BackKeyLeavesTheShopForTheStatsWhenTheSceneHolderSaysItCameFromThem ()
+	{
+		Open(Shop(0));
+		Go("SceneStatHolder", null, typeof(StatHolderSc)).GetComponent<StatHolderSc>().ComeFromStats = true;
+		Go("BackButton", null, typeof(BackButtonStore));
+		NewGuiPopUp.IsMenuActive = 0;
+		FreePotionMenu.IsMenuActive = false;
+		Input.SetKey(KeyCode.Escape, true);
+		PlayerLoop.Frame();
+		Input.SetKey(KeyCode.Escape, false);
+		PlayerLoop.Frame();
+		Assert.Equal("StatScene", PlayerLoop.RequestedScene);
+	}
 }

@@ -83,7 +83,7 @@ public class CameraTrack : MonoBehaviour
                 // A new shake target is picked every camShakeStep hundredths of a second; offsets
                 // scale with ShakePow.
                 cameraTimer = Time.time + camShakeStep * 0.01f;
-                camShackeSlot = new Vector3(MyNextLoc.x, MyNextLoc.y + Random.Range(-0.1f, 0.1f) * 0.1f * ShakePow, 0 + Random.Range(-0.1f, 0.1f) * 0.2f * ShakePow);
+                camShackeSlot = new Vector3(MyNextLoc.x, MyNextLoc.y + Random.Range(-0.1f, 0.1f) * 0.1f * ShakePow, MyNextLoc.z + Random.Range(-0.1f, 0.1f) * 0.2f * ShakePow);
             }
             MyNextLocShake = Vector3.Lerp(MyNextLoc, camShackeSlot, Time.deltaTime * 5);
             MyTransform.localPosition = MyNextLocShake;

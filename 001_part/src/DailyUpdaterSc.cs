@@ -208,6 +208,7 @@ public class DailyUpdaterSc : MonoBehaviour
 
 		PlayerPrefs.SetInt("ChallengesDay5Reward", SelectedCharacter);
 		PlayerPrefs.SetInt("ChallengesProgression", 1);
+		DailyStatus = 1;
 		SysTime_LastDay = DateTime.Now;
 		PlayerPrefs.SetString("ChallengesLastTime", SysTime_LastDay.ToString());
 		

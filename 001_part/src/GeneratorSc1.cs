@@ -471,7 +471,7 @@ public class GeneratorSc1 : MonoBehaviour
                 }
                 // Each corner flips CornerSwitch, so the maze alternates right and left.
                 // CornerMaze counts the corners still to lay.
-                if (this.ZombieGod.CornerSwitch)
+                else if (this.ZombieGod.CornerSwitch)
                 {
                     this.ZombieGod.CornerMaze = this.ZombieGod.CornerMaze - 1;
                     this.ZombieGod.CornerSwitchR = true;

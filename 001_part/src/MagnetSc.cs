@@ -40,7 +40,7 @@ public Transform Circle3;
 		if (PlayerPrefs.GetInt("SoundOn") == 1) {
 			audio.enabled = true;
 			audio.loop = true;
-			audio.Play();
+			if (!audio.isPlaying) audio.Play();
 		} else
 		audio.enabled = false;
 	}

@@ -638,7 +638,7 @@ public class TouchControllerSc : MonoBehaviour
                     ToushTarget = null;
                     StatsDisplay.SelectedCell = null;
 
-                    Ray rOJND = Camera.current.ScreenPointToRay(Input.GetTouch(0).position);
+                    Ray rOJND = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 
                     if (Physics.Raycast(rOJND, out hit))
                     {
@@ -1745,7 +1745,7 @@ public class TouchControllerSc : MonoBehaviour
     {
         if (((StatHolderSc)GameObject.Find("SceneStatHolder").GetComponent(typeof(StatHolderSc))).ComeFromStats)
         {
-            Application.LoadLevel("mainMenu");
+            Application.LoadLevel("StatScene");
         }
         else
         {

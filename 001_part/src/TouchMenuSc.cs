@@ -18,7 +18,7 @@ public class TouchMenuSc : MonoBehaviour {
   public void Update () {
     if (Input.touchCount > 0) {
       if (Input.GetTouch(0).phase == TouchPhase.Began) {
-        Ray ray = Camera.current.ScreenPointToRay (Input.GetTouch(0).position);
+        Ray ray = Camera.main.ScreenPointToRay (Input.GetTouch(0).position);
         if (Physics.Raycast (ray, out hit)) {
           if (hit.collider.tag == "MenuScrolebl") { 
             // Every new grab on the scroll area resets momentum and the tap flag, so an old slide

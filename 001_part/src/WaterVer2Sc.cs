@@ -16,6 +16,7 @@ public class WaterVer2Sc : UnityEngine.MonoBehaviour
     public bool iosWater;
     private float lastframeRT;
     private float curTime;
+    private float baseY;
     public WaterVer2Sc()
     {
     }
@@ -29,6 +30,7 @@ public class WaterVer2Sc : UnityEngine.MonoBehaviour
         Character = UnityEngine.GameObject.Find("Main Camera");
         MainCamera = UnityEngine.GameObject.Find("Main Camera");
         renderer.enabled = true;
+        baseY = transform.position.y;
         if (MainMenu) AC = (ActorControllerSc) UnityEngine.GameObject.Find ("ActorControl").GetComponent (typeof(ActorControllerSc));
     }
     public virtual void LateUpdate()
@@ -54,7 +56,7 @@ public class WaterVer2Sc : UnityEngine.MonoBehaviour
             if (!ground)
             {
                 float temp6;
-                temp6 = transform.position.y + 2;
+                temp6 = baseY + 2;
                 UnityEngine.Vector3 temp7 = transform.position;
                 temp7.y = temp6;
                 transform.position = temp7;
@@ -91,7 +93,7 @@ public class WaterVer2Sc : UnityEngine.MonoBehaviour
             if (!ground)
             {
                 System.Single temp13;
-                temp13 = transform.position.y + 2;
+                temp13 = baseY + 2;
                 UnityEngine.Vector3 temp14 = transform.position;
                 temp14.y = temp13;
                 transform.position = temp14;

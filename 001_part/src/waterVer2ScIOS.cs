@@ -16,6 +16,7 @@ public class WaterVer2ScIOS : MonoBehaviour
     public bool iosWater = false;
     private float lastframeRT;
     private float curTime;
+    private float baseY;
 
     public virtual void Start()
     {
@@ -25,6 +26,7 @@ public class WaterVer2ScIOS : MonoBehaviour
         Character = GameObject.Find("Main Camera");
         MainCamera = GameObject.Find("Main Camera");
         renderer.enabled = true;
+        baseY = transform.position.y;
         if (MainMenu) AC = (ActorControllerSc)GameObject.Find("ActorControl").GetComponent(typeof(ActorControllerSc));
     }
 
@@ -50,7 +52,7 @@ public class WaterVer2ScIOS : MonoBehaviour
             if (!ground)
             {
                 pos = transform.position;
-                pos.y = transform.position.y + 2;
+                pos.y = baseY + 2;
                 transform.position = pos;
                 // The ripple offset tracks the camera's world position, so the pattern stays fixed
                 // in the world while the mesh follows. For example, z = 10 gives test.x = 1.335.
@@ -87,7 +89,7 @@ public class WaterVer2ScIOS : MonoBehaviour
             if (!ground)
             {
                 pos = transform.position;
-                pos.y = transform.position.y + 2;
+                pos.y = baseY + 2;
                 transform.position = pos;
                 test = new Vector2(Character.transform.position.z * .1335f, Character.transform.position.x * .1335f);
                 if (MainCamera) renderer.material.SetTextureOffset("_Reflect", new Vector2(MainCamera.transform.position.z * .055f, MainCamera.transform.position.x * -.055f));

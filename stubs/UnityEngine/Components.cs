@@ -41,8 +41,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static Camera current { get { return main; } }
-
 		float aspect { get { return Screen.width * rect.width / (Screen.height * rect.height); } }
 
 		public void Render () { }
