@@ -775,13 +775,13 @@ public class GeneratorSc1 : MonoBehaviour
                     }
                 }
             }
-            // Shared tail. The generator is spawned before the tile, so when a tile was chosen
-            // InstObj ends up holding the tile for the mirroring below.
+            // Shared tail. The next generator is kept out of InstObj, which ends up holding the
+            // tile for the mirroring below.
             if (this.GenColl)
             {
-                this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
-                this.InstObj.Translate(Vector3.right * 20f);
-                this.InstObj.name = "Generator";
+                Transform NextGenerator = (Transform) Instantiate(Generator, transform.position, transform.rotation);
+                NextGenerator.Translate(Vector3.right * 20f);
+                NextGenerator.name = "Generator";
             }
             // Branches that spawn their own pieces leave RandomObj unset, so this only fires when
             // a tile was chosen.

@@ -180,6 +180,7 @@ public class MainMenuSc : MonoBehaviour {
 		while (loadTimer > Time.realtimeSinceStartup) yield return null;
 		
 		IniState = true;
+		TimerSlot1 = Time.time;
 		
 		GameObject loadTex = (GameObject) Instantiate(Resources.Load("gs_loading_bg", typeof(GameObject)));
 		

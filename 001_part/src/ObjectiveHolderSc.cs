@@ -89,8 +89,8 @@ public class ObjectiveHolderSc : MonoBehaviour
     {
         if (testSave)
         {
-            // Runs before Character is looked up below, so testSave needs Character already set in
-            // the Inspector.
+            // Runs before the lookups below, so it finds the runner itself.
+            Character = (CharacterControlerSc) GameObject.Find("MainZombie").GetComponent(typeof (CharacterControlerSc));
             PlayerPrefs.SetFloat("CpuHexRun", TotalRun + Character.Distance);
             PlayerPrefs.Save();
             testSave = false;

@@ -176,13 +176,13 @@ public class RockSecondGeneratorSc : MonoBehaviour {
 			// 10, placed at a fixed height of 3.8.
 			if (((ZombieGodSc)ZombyGod.GetComponent(typeof(ZombieGodSc))).pothionActive == false && ((ZombieGodSc)ZombyGod.GetComponent(typeof(ZombieGodSc))).pothionPotency > 10 && PothionSnake)
 				{
-					InstObj = (Transform) Instantiate(PothionSnake, transform.position, transform.rotation);
+					Transform Snake = (Transform) Instantiate(PothionSnake, transform.position, transform.rotation);
 					float tempY;
 					Vector3 temp; 
 					tempY 	  = 3.8f;
-					temp  	  = InstObj.transform.position;
+					temp  	  = Snake.transform.position;
 					temp.y    = tempY;
-					InstObj.transform.position = temp;
+					Snake.transform.position = temp;
 				}
 		// Deco is spread over frames to avoid spawning it all in one frame.
 		StartCoroutine(BigDecoSpawn());

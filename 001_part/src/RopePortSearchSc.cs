@@ -44,6 +44,7 @@ public class RopePortSearchSc : MonoBehaviour {
 				if (!targval)
 				{
 					((RopeRenderSc)PerentSc.GetComponent(typeof(RopeRenderSc))).Target2 = other.gameObject.transform;
+					Active = false;
 					// Waits a frame after linking before removing itself.
 					yield return null;
 					Destroy( this.gameObject );

@@ -175,7 +175,7 @@ public partial class StatDisplaySc : MonoBehaviour
 					OnTriggerEnter((Collider)TargetSc.GetComponent(typeof(Collider)));
 				 characterPrevieIn = true;
 				 PlayerPrefs.SetInt("AddSpiritLevel",1);
-				 if (IsItCrossPromoChart(TargetSc.MyKey)) {
+				 if (TargetSc != null && IsItCrossPromoChart(TargetSc.MyKey)) {
 				}
 				 
 			}

@@ -132,7 +132,7 @@ public class TempleSecondGeneratorSc : MonoBehaviour
 						{
 							ZombyGod.ResetSkill();
 							SkillObj = (Transform)UnityEngine.Object.Instantiate(SkillSpawn, base.transform.position, base.transform.rotation);
-							((SkillSpawnerSc)SkillObj.FindChild("SkillSpawner").GetComponent(typeof(SkillSpawnerSc))).SkillType = UnityEngine.Random.Range(1, 6);
+							((SkillSpawnerSc)SkillObj.FindChild("SkillSpawner").GetComponent(typeof(SkillSpawnerSc))).SkillType = UnityEngine.Random.Range(1, 5);
 							float num2 = SkillObj.transform.position.y + 2f;
 							Vector3 position2 = SkillObj.transform.position;
 							position2.y = num2;

@@ -899,6 +899,8 @@ public class TouchControllerSc : MonoBehaviour
                 if (Input.GetTouch(0).phase == TouchPhase.Began)
                 {
                     ToushTarget = null;
+                    tochx = 0;
+                    tochy = 0;
                     Ray rOJND = StatCamera.camera.ScreenPointToRay(Input.GetTouch(0).position);
 
                     if (Physics.Raycast(rOJND, out hit))
@@ -975,6 +977,9 @@ public class TouchControllerSc : MonoBehaviour
                 {
                     if (Input.GetTouch(0).phase == TouchPhase.Moved)
                     {
+                        this.touchDeltaPosition = Input.GetTouch(0).deltaPosition;
+                        tochx += this.touchDeltaPosition.x;
+                        tochy += this.touchDeltaPosition.y;
                         if (ToushTarget)
                         {
                             if (Mathf.Abs(tochx + tochy) > 40)
@@ -1305,12 +1310,12 @@ public class TouchControllerSc : MonoBehaviour
             {
                 StartCoroutine(((WhiteBodySc)GameObject.Find("WhiteBody").GetComponent(typeof(WhiteBodySc))).White());
 
-                // The white fade starts first and runs for 0.3 s before DeathStat restarts. Blocks
-                // after this wait read ToushTarget again, which Update may have changed in the
-                // meantime.
+                // The white fade starts first and runs for 0.3 s before DeathStat restarts. No later
+                // block is for this button, and Update may have changed ToushTarget meanwhile.
                 yield return new WaitForSeconds(0.30f);
 
                 StartCoroutine(((DeathStatSc)GameObject.Find("DeathStat").GetComponent(typeof(DeathStatSc))).iniAfterObj());
+                yield break;
             }
 
             //Stats Tab
