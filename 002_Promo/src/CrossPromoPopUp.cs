@@ -52,6 +52,7 @@ public class CrossPromoPopUp : MonoBehaviour
         if (!Singleton<CharactersHolder>.Instance.IsIosAwailable())
         {
             this.gameObject.SetActive(false);
+            return;
         }
         // The menu underneath stops receiving clicks while the popup is open, and OnDisable gives
         // them back.
@@ -94,7 +95,7 @@ public class CrossPromoPopUp : MonoBehaviour
         {
             dText.gameObject.SetActive(false);
             cText.gameObject.SetActive(true);
-            tryItBtn.GetComponent<UnityEngine.UI.Image>().material.SetColor("_Color2", downloadColor);
+            tryItBtn.GetComponent<UnityEngine.UI.Image>().material.SetColor("_Color2", collectCollor);
             tryItBtn.gameObject.SetActive(false);
             foreach(UnityEngine.UI.Button btn in characterBtns)
             {
@@ -105,7 +106,7 @@ public class CrossPromoPopUp : MonoBehaviour
         {
             dText.gameObject.SetActive(true);
             cText.gameObject.SetActive(false);
-            tryItBtn.GetComponent<UnityEngine.UI.Image>().material.SetColor("_Color2", collectCollor);
+            tryItBtn.GetComponent<UnityEngine.UI.Image>().material.SetColor("_Color2", downloadColor);
             tryItBtn.gameObject.SetActive(true);
             foreach (UnityEngine.UI.Button btn in characterBtns)
             {

@@ -199,6 +199,7 @@ public class DataSender : MonoBehaviour
             // Cleared here so that Start on a later launch does not grant the reward a second
             // time.
             PlayerPrefs.SetInt("TryFB", 0);
+            PlayerPrefs.Save();
             // A quick return, under 7 seconds, is taken to mean the page was not liked and no
             // potions are given.
             if (tt.TotalSeconds < timeToConfirmLike)
@@ -292,9 +293,8 @@ public class DataSender : MonoBehaviour
     /// <returns></returns>
     public string ScreenShotName()
     {
-        // No path separator is added, so the file sits beside the data folder as
-        // "<folder>screen.png", not inside it.
-        return Application.persistentDataPath + "screen.png";
+        // The file sits inside the data folder.
+        return Path.Combine(Application.persistentDataPath, "screen.png");
     }
 
     /// <summary>
@@ -307,10 +307,10 @@ public class DataSender : MonoBehaviour
         RenderTexture.active = renderTexure;
         var cameraRect = _camera.rect;
 
-        // Cuts 1% of the screen height off the bottom of the camera area; the height argument is
-        // the top edge of the area, not its height, and is read from the render texture.
+        // Cuts 1% of the screen height off the bottom of the camera area, and reads the rest of
+        // it from the render texture.
         screenShot.ReadPixels(new Rect(0, (cameraRect.y + 0.01f) * Screen.height,
-            Screen.width, (cameraRect.y + cameraRect.height - 0.01f) * Screen.height), 0, 0);
+            Screen.width, (cameraRect.height - 0.01f) * Screen.height), 0, 0);
         // Apply uploads the pixels that were read, so that EncodeToPNG and rendering see them.
         screenShot.Apply();
         RenderTexture.active = null; // added to avoid errors

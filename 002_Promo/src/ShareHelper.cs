@@ -48,7 +48,7 @@ public class ShareHelper : MonoBehaviour
             "Died and risen in Zombie Run with " + sc + " score. #zombierun " + link + " " 
                 : "Zombies are awesome! #zombierun " + link + " ";
         GameObject dsObj = GameObject.Find ("DeathStatsCamera");
-        if (statCamera == null) {
+        if (statCamera == null && dsObj != null) {
             statCamera = dsObj.GetComponent<Camera> ();
         }
         if (mCamera == null) {

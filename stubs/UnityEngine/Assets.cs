@@ -21,7 +21,15 @@ namespace UnityEngine
 			this.height = height;
 		}
 
-		public void ReadPixels (Rect source, int destX, int destY) { }
+		// As the engine, a read past the active render target (else the screen) or past this texture is an error.
+		public void ReadPixels (Rect source, int destX, int destY)
+		{
+			int w = (int)source.width, h = (int)source.height;
+			RenderTexture from = RenderTexture.active;
+			if (source.x < 0 || source.y < 0 || (int)source.x + w > (from != null ? from.width : Screen.width)
+				|| (int)source.y + h > (from != null ? from.height : Screen.height) || destX + w > width || destY + h > height)
+				Debug.LogError("Trying to read pixel out of bounds");
+		}
 
 		public void Apply () { }
 

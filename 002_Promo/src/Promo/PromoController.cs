@@ -272,6 +272,7 @@ namespace Promo
                 if (mBackground != null)
                 {
                     // The background is rebuilt on each show so the next slide appears.
+                    GameObject.Destroy(mBackground.renderer.material);
                     GameObject.Destroy(mBackground);
                     mBackground = null;
                 }
@@ -342,9 +343,11 @@ namespace Promo
                 Bounds bounds = mActionButton.GetComponent<Collider>().bounds;
 
                 // With the camera at world x 0, the left corner x is minus half the view width, so
-                // this is negative. The ratio takes its absolute value.
-                float screenWidth = worldBottomLeftCorner.x * 2;
+                // the view width is twice its negation.
+                float screenWidth = -worldBottomLeftCorner.x * 2;
 
+                // A button that fits keeps its size; a wider one is shrunk to the view width.
+                mActionButtonOptimizedScale = mActionButtonOriginalScale;
                 if (mActionButtonOriginalScale.x > screenWidth)
                 {
                     float ratio = Mathf.Abs(screenWidth / bounds.size.x);
