@@ -153,6 +153,13 @@ public class AdsBillingTests : IDisposable
 		Chartboost.didDismissRewardedVideo(Menu);
 		Assert.Equal(new[] { true, false }, heard);
 		Assert.Equal(2, Chartboost.rewardedVideosShown);
+
+		// Shown without a callback, the end of the video passes quietly.
+		Assert.True(ads.ShowRewardVideo());
+		Chartboost.didCompleteRewardedVideo(Menu, 0);
+		Chartboost.didDismissRewardedVideo(Menu);
+		Assert.False(ads.isChartBostOnScreen);
+		Assert.Equal(2, heard.Count);
 	}
 
 	[Fact]

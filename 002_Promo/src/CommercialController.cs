@@ -473,6 +473,8 @@ public class CommercialController : Singleton<CommercialController>
             timeInters = delayInters; //Инициация первой попытки показать рекламу в секундах.
             canShowAdColony = false;
             Invoke("AdcolonyAllowed", delayToShowAdColony);
+            // Polling left from an earlier call is stopped, so one chain waits for a ready network.
+            CancelInvoke("TryToRunCommercial");
             //Начинаем показывать контент, сравнивая "успешность" кеша между разными источниками
             RunCommercial();
         }
@@ -508,7 +510,7 @@ public class CommercialController : Singleton<CommercialController>
 	{
         if (rewardReturn == null)
         {
-            // The default callback throws, so callers that need a result should pass their own.
+            // The default callback ignores the result, so callers that need one should pass their own.
             rewardReturn = DefaultRewardCallBack;    
         }
         bool isShowed = false;
@@ -555,7 +557,6 @@ public class CommercialController : Singleton<CommercialController>
 
     public void DefaultRewardCallBack(bool isOk)
     {
-      throw new System.Exception("DefaultRewardCallBack Is Empty");
     }
 
     public void ShowOfferWall()

@@ -20,12 +20,15 @@ public class MySupersonicEventsHandler : MonoBehaviour
         // Every 4 seconds, starting after 2, the offer wall is re-initialised if unavailable and
         // credits are requested; the results arrive through the credited event handler.
         InvokeRepeating ("UpdateSS", 2f, 4f );
-        SupersonicEvents.onOfferwallAdCreditedEvent += OWReceivedCredits;
     }
     /// <summary>
-    /// The handler is subscribed in Awake but removed here, so re-enabling the object does not
-    /// subscribe it again.
+    /// The handler is subscribed while the object is enabled and removed here, so re-enabling the
+    /// object subscribes it again.
     /// </summary>
+    void OnEnable()
+    {
+        SupersonicEvents.onOfferwallAdCreditedEvent += OWReceivedCredits;
+    }
     void OnDisable()
     {
         SupersonicEvents.onOfferwallAdCreditedEvent -= OWReceivedCredits;

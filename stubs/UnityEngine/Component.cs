@@ -70,6 +70,8 @@ namespace UnityEngine
 
 		public void CancelInvoke () { PlayerLoop.CancelInvoke(this); }
 
+		public void CancelInvoke (string methodName) { PlayerLoop.CancelInvoke(this, methodName); }
+
 		public static void print (object message) { Debug.Log(message); }
 	}
 

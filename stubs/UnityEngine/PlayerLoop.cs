@@ -332,5 +332,7 @@ namespace UnityEngine
 		}
 
 		internal static void CancelInvoke (MonoBehaviour owner) { invokes.RemoveAll(i => i.owner == (object)owner); }
+
+		internal static void CancelInvoke (MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == (object)owner && i.method == method); }
 	}
 }
