@@ -274,14 +274,13 @@ public class FloatEnc
     }
 
     /// <summary>
-    /// ++ and -- change this instance in place and return it, so every reference sees the change. +
-    /// and - return new objects.
+    /// ++ and -- return a new object that keeps the threshold, so the operand and every other
+    /// reference to it keep the old value. + and - return new objects too.
     /// </summary>
     public static FloatEnc operator ++ (FloatEnc v)
     {
         float vn = v.decode (v.value);
-        v.insurance (++vn);
-        return v;
+        return new FloatEnc (++vn, v.growTreshold);
     }
 
     public static FloatEnc operator - (FloatEnc v, FloatEnc v2)
@@ -294,8 +293,7 @@ public class FloatEnc
     public static FloatEnc operator -- (FloatEnc v)
     {
         float vn = v.decode (v.value);
-        v.insurance (--vn);
-        return v;
+        return new FloatEnc (--vn, v.growTreshold);
     }
 
     public static bool operator > (FloatEnc v, float c)

@@ -269,13 +269,13 @@ public class IntEnc
     }
 
     /// <summary>
-    /// ++ and -- change this instance in place and return it, unlike the binary operators.
+    /// ++ and -- return a new object that keeps the threshold, so the operand and every other
+    /// reference to it keep the old value.
     /// </summary>
     public static IntEnc operator ++ (IntEnc v)
     {
         int vn = v.decode (v.value);
-        v.insurance (++vn);
-        return v;
+        return new IntEnc (++vn, v.growTreshold);
     }
 
     public static IntEnc operator - (IntEnc v, IntEnc v2)
@@ -288,8 +288,7 @@ public class IntEnc
     public static IntEnc operator -- (IntEnc v)
     {
         int vn = v.decode (v.value);
-        v.insurance (--vn);
-        return v;
+        return new IntEnc (--vn, v.growTreshold);
     }
 
     public static bool operator > (IntEnc v, int c)

@@ -54,6 +54,7 @@ public class LocalizationController : Singleton<LocalizationController>
                 Thread.Sleep(20);
             }
             fileLocals = reader.text;
+            reader.Dispose();
         }
         else
         {
@@ -78,7 +79,9 @@ public class LocalizationController : Singleton<LocalizationController>
                     continue;
 
                 var pair = new string[2];
-                string str = lin.Replace(" = ", "=");
+                // Only a " = " that holds the first '=' is closed up, so the value keeps its own.
+                int sep = lin.IndexOf(" = ");
+                string str = sep >= 0 && sep + 1 == lin.IndexOf('=') ? lin.Remove(sep, 1).Remove(sep + 1, 1) : lin;
                 // Splits at the first '=', so values may contain '='; a line without '=' or with a
                 // duplicate key throws and is skipped.
                 var idex = str.IndexOf('=');

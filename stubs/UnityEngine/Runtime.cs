@@ -92,6 +92,8 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return true; } }
+
+		public void Dispose () { }
 	}
 
 	public static class Debug
