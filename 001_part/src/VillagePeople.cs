@@ -64,52 +64,44 @@ public class VillagePeople : UnityEngine.MonoBehaviour
         {
             if (state == 0 && corner && SecondControl.CornerControl)
             {
-                float temp = UnityEngine.Mathf.Lerp(transform.localPosition.x, -5, UnityEngine.Time.deltaTime * 1.5f);
-                UnityEngine.Vector3 temp2 = transform.localPosition;
-                temp2.x = temp;
-                transform.localPosition = temp2;
+                UnityEngine.Vector3 localPosition = transform.localPosition;
+                localPosition.x = UnityEngine.Mathf.Lerp(transform.localPosition.x, -5, UnityEngine.Time.deltaTime * 1.5f);
+                transform.localPosition = localPosition;
             }
             else
             {
                 if (state == 0 && corner && !SecondControl.CornerControl)
                 {
-                    float temp3 = UnityEngine.Mathf.Lerp(transform.localPosition.x, 0, UnityEngine.Time.deltaTime * 2.5f);
-                    UnityEngine.Vector3 temp4 = transform.localPosition;
-                    temp4.x = temp3;
-                    transform.localPosition = temp4;
+                    UnityEngine.Vector3 localPosition = transform.localPosition;
+                    localPosition.x = UnityEngine.Mathf.Lerp(transform.localPosition.x, 0, UnityEngine.Time.deltaTime * 2.5f);
+                    transform.localPosition = localPosition;
                 }
             }
             // Deactive sets state 2 for its 2-second exit.
             if (state == 2)
             {
-                float temp5 = UnityEngine.Mathf.Lerp(transform.localPosition.x, -5, UnityEngine.Time.deltaTime);
-                UnityEngine.Vector3 temp6 = transform.localPosition;
-                temp6.x = temp5;
-                transform.localPosition = temp6;
+                UnityEngine.Vector3 localPosition = transform.localPosition;
+                localPosition.x = UnityEngine.Mathf.Lerp(transform.localPosition.x, -5, UnityEngine.Time.deltaTime);
+                transform.localPosition = localPosition;
             }
             // AActive sets state 1 for its 2-second entry.
             if (state == 1)
             {
-                float temp7 = UnityEngine.Mathf.Lerp(transform.localPosition.x, 0, UnityEngine.Time.deltaTime * 2);
-                UnityEngine.Vector3 temp8 = transform.localPosition;
-                temp8.x = temp7;
-                transform.localPosition = temp8;
+                UnityEngine.Vector3 localPosition = transform.localPosition;
+                localPosition.x = UnityEngine.Mathf.Lerp(transform.localPosition.x, 0, UnityEngine.Time.deltaTime * 2);
+                transform.localPosition = localPosition;
             }
             // While not jumping, height is held at 3.6 + HighFix.
             if (!jumpi)
             {
-                System.Single temp9;
-                temp9 = 3.6f + SecondControl.HighFix;
-                UnityEngine.Vector3 temp10 = transform.position;
-                temp10.y = temp9;
-                transform.position = temp10;
+                UnityEngine.Vector3 position = transform.position;
+                position.y = 3.6f + SecondControl.HighFix;
+                transform.position = position;
             }
-            System.Single temp11;
             // Depth is kept at 0.3 of the character's local z.
-            temp11 = 0 + Character.localPosition.z * 0.3f;
-            UnityEngine.Vector3 temp12 = transform.localPosition;
-            temp12.z = temp11;
-            transform.localPosition = temp12;
+            UnityEngine.Vector3 depthPosition = transform.localPosition;
+            depthPosition.z = 0 + Character.localPosition.z * 0.3f;
+            transform.localPosition = depthPosition;
             // Dropping below the rest height ends a jump the same way a landing collision does:
             // gravity and collider are switched off and vertical speed is zeroed.
             if (this != null) if (!(transform.position.y >= 3.6f + SecondControl.HighFix))
@@ -117,11 +109,9 @@ public class VillagePeople : UnityEngine.MonoBehaviour
                     jumpi = false;
                     rigidbody.useGravity = false;
                     collider.enabled = false;
-                    System.Int32 temp14;
-                    temp14 = 0;
-                    UnityEngine.Vector3 temp15 = rigidbody.velocity;
-                    temp15.y = temp14;
-                    rigidbody.velocity = temp15;
+                    UnityEngine.Vector3 velocity = rigidbody.velocity;
+                    velocity.y = 0;
+                    rigidbody.velocity = velocity;
                 }
         }
     }
@@ -139,11 +129,9 @@ public class VillagePeople : UnityEngine.MonoBehaviour
             collider.enabled = true;
             yield return new UnityEngine.WaitForSeconds(0.1f);
             jumpi = true;
-            System.Single temp;
-            temp = 23.5f;
-            UnityEngine.Vector3 temp2 = rigidbody.velocity;
-            temp2.y = temp;
-            rigidbody.velocity = temp2;
+            UnityEngine.Vector3 velocity = rigidbody.velocity;
+            velocity.y = 23.5f;
+            rigidbody.velocity = velocity;
         }
     }
     /// <summary>
@@ -156,11 +144,9 @@ public class VillagePeople : UnityEngine.MonoBehaviour
             jumpi = false;
             rigidbody.useGravity = false;
             collider.enabled = false;
-            System.Int32 temp;
-            temp = 0;
-            UnityEngine.Vector3 temp2 = rigidbody.velocity;
-            temp2.y = temp;
-            rigidbody.velocity = temp2;
+            UnityEngine.Vector3 velocity = rigidbody.velocity;
+            velocity.y = 0;
+            rigidbody.velocity = velocity;
         }
     }
     /// <summary>
