@@ -47,14 +47,14 @@ public Transform Circle3;
 
 
 	public virtual void SecondaryUpdate (){
-		var a = Circle.localEulerAngles.y +5; 
-		Circle.localEulerAngles = new Vector3 (Circle.localEulerAngles.x, a, Circle.localEulerAngles.z);
+		var circleY = Circle.localEulerAngles.y +5; 
+		Circle.localEulerAngles = new Vector3 (Circle.localEulerAngles.x, circleY, Circle.localEulerAngles.z);
 		
 		// Turns opposite to the other two rings.
-		var b = Circle2.localEulerAngles.y -5; 
-		Circle2.localEulerAngles = new Vector3 (Circle2.localEulerAngles.x, b, Circle2.localEulerAngles.z);
+		var circle2Y = Circle2.localEulerAngles.y -5; 
+		Circle2.localEulerAngles = new Vector3 (Circle2.localEulerAngles.x, circle2Y, Circle2.localEulerAngles.z);
 		
-		var c = Circle3.localEulerAngles.y +5; 
-		Circle3.localEulerAngles = new Vector3 (Circle3.localEulerAngles.x, c, Circle3.localEulerAngles.z);
+		var circle3Y = Circle3.localEulerAngles.y +5; 
+		Circle3.localEulerAngles = new Vector3 (Circle3.localEulerAngles.x, circle3Y, Circle3.localEulerAngles.z);
 	}
 }
