@@ -20,15 +20,15 @@ public class TransSceneSc : UnityEngine.MonoBehaviour
         UnityEngine.Application.backgroundLoadingPriority = UnityEngine.ThreadPriority.Low;
         // The first three loads (counter 0, 1, 2) always show Tut. From the fourth load on,
         // Range(1, 5) yields 1 to 4, so Tut appears one time in four.
-        int placeofpic = UnityEngine.PlayerPrefs.GetInt("tutLoad");
-        if (placeofpic >= 3)
+        int tutLoadCount = UnityEngine.PlayerPrefs.GetInt("tutLoad");
+        if (tutLoadCount >= 3)
         {
             if (UnityEngine.Random.Range(1, 5) > 3) TextHolder.guiTexture.texture = Tut;
             else TextHolder.guiTexture.texture = Load;
         }
         else
         {
-            UnityEngine.PlayerPrefs.SetInt("tutLoad", (placeofpic + 1));
+            UnityEngine.PlayerPrefs.SetInt("tutLoad", (tutLoadCount + 1));
             TextHolder.guiTexture.texture = Tut;
         }
         LoadingHolder.position = camera.ViewportToWorldPoint(new UnityEngine.Vector3(0.5f, 0.3f, 1));
@@ -49,9 +49,8 @@ public class TransSceneSc : UnityEngine.MonoBehaviour
             // Alpha eases from 0 toward 0.5 without reaching it, and passes 0.4 after about 1.6
             // seconds.
             LerpSlot = UnityEngine.Mathf.Lerp(LerpSlot, 0.5f, UnityEngine.Time.smoothDeltaTime * 1);
-            float HSB = LerpSlot;
             UnityEngine.Color textcolor = TextHolder.guiTexture.color;
-            textcolor.a = HSB;
+            textcolor.a = LerpSlot;
             TextHolder.guiTexture.color = textcolor;
             // TextAppear makes this fire only once, which starts the dots.
             if (!TextAppear && !(LerpSlot <= 0.4f))
