@@ -29,7 +29,7 @@ public class RopePortSearchSc : MonoBehaviour {
 	/// differs enough, and only if that port has no Target2 yet.
 	/// </summary>
 	public	virtual	IEnumerator OnTriggerStay(Collider other) {
-		Transform targval = null;
+		Transform otherTarget = null;
 		if (Active == true)
 		if ((transform.parent.position - other.transform.position).sqrMagnitude > 110)
 		if ((transform.parent.position - other.transform.position).sqrMagnitude < 500)
@@ -40,8 +40,8 @@ public class RopePortSearchSc : MonoBehaviour {
 			DegDiff = (transform.parent.eulerAngles - other.transform.eulerAngles).sqrMagnitude*0.01f;
 			if (DegDiff > 50 && DegDiff < 700)
 			{
-				if (other.GetComponent(typeof(RopeRenderSc))) targval = ((RopeRenderSc)other.GetComponent(typeof(RopeRenderSc))).Target2;
-				if (!targval)
+				if (other.GetComponent(typeof(RopeRenderSc))) otherTarget = ((RopeRenderSc)other.GetComponent(typeof(RopeRenderSc))).Target2;
+				if (!otherTarget)
 				{
 					((RopeRenderSc)PerentSc.GetComponent(typeof(RopeRenderSc))).Target2 = other.gameObject.transform;
 					Active = false;

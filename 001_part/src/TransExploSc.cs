@@ -10,10 +10,10 @@ public class TransExploSc : MonoBehaviour
 {
     public IEnumerator Start()
     {
-        Transform instobl;
-        instobl = (Transform)Object.Instantiate(((ZombieGodSc)GameObject.Find("ZombieGod").GetComponent(typeof(ZombieGodSc))).SphCollider.transform, transform.position, transform.rotation);
+        Transform colliderClone;
+        colliderClone = (Transform)Object.Instantiate(((ZombieGodSc)GameObject.Find("ZombieGod").GetComponent(typeof(ZombieGodSc))).SphCollider.transform, transform.position, transform.rotation);
         // The clone is moved 35 units along its own right axis.
-        instobl.Translate(35 * Vector3.right);
+        colliderClone.Translate(35 * Vector3.right);
         yield return new WaitForSeconds(2);
         Destroy(gameObject);
     }
