@@ -133,7 +133,6 @@ public class GuiBrainControlSc : MonoBehaviour
     
 
     public void SlowUpdate () {
-    	bool yes = true;
     	
     	// Tilt is sampled every 0.1 s, negated and scaled by 2.2, so a device held at x = 0.5
     	// gives AccelInput = -1.1.
@@ -150,35 +149,35 @@ public class GuiBrainControlSc : MonoBehaviour
 			Part1Brain.localPosition = new Vector3(Mathf.Lerp(Part1Brain.localPosition.x, Part1BrainNextPos, Time.deltaTime*2), Part1Brain.localPosition.y, Part1Brain.localPosition.z);
 			Part1Brain.localEulerAngles = new Vector3(Part1Brain.localEulerAngles.x, Mathf.LerpAngle(Part1Brain.localEulerAngles.y, Part1BrainNextRot, Time.deltaTime*2), Part1Brain.localEulerAngles.z);
 			
-		}else{ if(Part1Brain.renderer.enabled == yes)Part1Brain.renderer.enabled = false;}
+		}else{ if(Part1Brain.renderer.enabled == true)Part1Brain.renderer.enabled = false;}
 		if(Part2BrainActive){
 			if(Part2Brain.renderer.enabled == false)Part2Brain.renderer.enabled = true;
 			Part2BrainNextPos = -0.164f+ 0.028f * AccelInput;
 			Part2BrainNextRot = -8+ 15 * AccelInput;
 			Part2Brain.localPosition = new Vector3(Mathf.Lerp(Part2Brain.localPosition.x, Part2BrainNextPos, Time.deltaTime*2), Part2Brain.localPosition.y, Part2Brain.localPosition.z);
 			Part2Brain.localEulerAngles = new Vector3(Part2Brain.localEulerAngles.x, Mathf.LerpAngle(Part2Brain.localEulerAngles.y, Part2BrainNextRot, Time.deltaTime*1.4f), Part2Brain.localEulerAngles.z);
-		}else{ if(Part2Brain.renderer.enabled == yes)Part2Brain.renderer.enabled = false;}
+		}else{ if(Part2Brain.renderer.enabled == true)Part2Brain.renderer.enabled = false;}
 		if(Part3BrainActive){
 			if(Part3Brain.renderer.enabled == false)Part3Brain.renderer.enabled = true;
 			Part3BrainNextPos = -0.113f+ 0.028f * AccelInput;
 			Part3BrainNextRot = 0+ 6 * AccelInput;
 			Part3Brain.localPosition = new Vector3(Mathf.Lerp(Part3Brain.localPosition.x, Part3BrainNextPos, Time.deltaTime*1), Part3Brain.localPosition.y, Part3Brain.localPosition.z);
 			Part3Brain.localEulerAngles = new Vector3(Part3Brain.localEulerAngles.x, Mathf.LerpAngle(Part3Brain.localEulerAngles.y, Part3BrainNextRot, Time.deltaTime*3f), Part3Brain.localEulerAngles.z);
-		}else{ if(Part3Brain.renderer.enabled == yes)Part3Brain.renderer.enabled = false;}
+		}else{ if(Part3Brain.renderer.enabled == true)Part3Brain.renderer.enabled = false;}
 		if(Part4BrainActive){
 			if(Part4Brain.renderer.enabled == false)Part4Brain.renderer.enabled = true;
 			Part4BrainNextPos = -0.249f+ 0.028f * AccelInput;
 			Part4BrainNextRot = -17+ 15 * AccelInput;
 			Part4Brain.localPosition = new Vector3(Mathf.Lerp(Part4Brain.localPosition.x, Part4BrainNextPos, Time.deltaTime*2), Part4Brain.localPosition.y, Part4Brain.localPosition.z);
 			Part4Brain.localEulerAngles = new Vector3(Part4Brain.localEulerAngles.x, Mathf.LerpAngle(Part4Brain.localEulerAngles.y, Part4BrainNextRot, Time.deltaTime), Part4Brain.localEulerAngles.z);
-		}else{ if(Part4Brain.renderer.enabled == yes)Part4Brain.renderer.enabled = false;}
+		}else{ if(Part4Brain.renderer.enabled == true)Part4Brain.renderer.enabled = false;}
 		if(Part5BrainActive){
 			if(Part5Brain.renderer.enabled == false)Part5Brain.renderer.enabled = true;
 			Part5BrainNextPos = -0.213f+ 0.028f * AccelInput;
 			Part5BrainNextRot = -13+ 15 * AccelInput;
 			Part5Brain.localPosition = new Vector3(Mathf.Lerp(Part5Brain.localPosition.x, Part5BrainNextPos, Time.deltaTime*1), Part5Brain.localPosition.y, Part5Brain.localPosition.z);
 			Part5Brain.localEulerAngles = new Vector3(Part5Brain.localEulerAngles.x, Mathf.LerpAngle(Part5Brain.localEulerAngles.y, Part5BrainNextRot, Time.deltaTime*0.8f), Part5Brain.localEulerAngles.z);
-		}else{ if(Part5Brain.renderer.enabled == yes)Part5Brain.renderer.enabled = false;}	
+		}else{ if(Part5Brain.renderer.enabled == true)Part5Brain.renderer.enabled = false;}	
 		if(FullBrainActive){
 			if(FullBrain.renderer.enabled == false )FullBrain.renderer.enabled = true;
 			BrainNextPos = -0.163f + 0.02f * AccelInput;
@@ -186,7 +185,7 @@ public class GuiBrainControlSc : MonoBehaviour
 			FullBrain.localPosition = new Vector3(Mathf.Lerp(FullBrain.localPosition.x, BrainNextPos, Time.deltaTime*2), FullBrain.localPosition.y, FullBrain.localPosition.z);
 			FullBrain.localEulerAngles = new Vector3(FullBrain.localEulerAngles.x, Mathf.LerpAngle(FullBrain.localEulerAngles.y, BrainNextRot, Time.deltaTime*2), FullBrain.localEulerAngles.z);
 			
-		}else{ if(FullBrain.renderer.enabled == yes)FullBrain.renderer.enabled = false;}
+		}else{ if(FullBrain.renderer.enabled == true)FullBrain.renderer.enabled = false;}
 
 	
 		
