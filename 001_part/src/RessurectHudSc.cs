@@ -30,7 +30,7 @@ public class RessurectHudSc : MonoBehaviour
 	public virtual void Start()
 	{
 		MainCam = GameObject.Find("Main Camera").camera;
-		CC = (CharacterControlerSc)((GameObject)GameObject.Find("MainZombie")).GetComponent(typeof(CharacterControlerSc));
+		CC = (CharacterControlerSc)GameObject.Find("MainZombie").GetComponent(typeof(CharacterControlerSc));
 	}
 
 	/// <summary>
