@@ -40,10 +40,10 @@ public class myStoreKitGuiSc : MonoBehaviour
 			{
 				Debug.Log(((("Unable to apply data to " + SlotCount) + " Slot.")));
 			}
-			GameObject MyTmpGO = GameObject.Find("StatsDisplay");
-			if ((bool)MyTmpGO && (bool)((StatDisplaySc)MyTmpGO.GetComponent(typeof(StatDisplaySc)))){
+			GameObject statsDisplay = GameObject.Find("StatsDisplay");
+			if ((bool)statsDisplay && (bool)((StatDisplaySc)statsDisplay.GetComponent(typeof(StatDisplaySc)))){
 				Debug.Log("Calling DrawingName()");
-				StartCoroutine(((StatDisplaySc)MyTmpGO.GetComponent(typeof(StatDisplaySc))).DrawingName(0));
+				StartCoroutine(((StatDisplaySc)statsDisplay.GetComponent(typeof(StatDisplaySc))).DrawingName(0));
 			}
 			else
 			{
@@ -51,10 +51,10 @@ public class myStoreKitGuiSc : MonoBehaviour
 			}
 			if ((SlotCount == 3))
 			{
-				if ((bool)MyTmpGO && (bool)((StatDisplaySc)MyTmpGO.GetComponent(typeof(StatDisplaySc))))
+				if ((bool)statsDisplay && (bool)((StatDisplaySc)statsDisplay.GetComponent(typeof(StatDisplaySc))))
 				{
 					Debug.Log("Calling UpdateInApp()");
-					StartCoroutine(((StatDisplaySc)MyTmpGO.GetComponent(typeof(StatDisplaySc))).UpdateInApp(false));
+					StartCoroutine(((StatDisplaySc)statsDisplay.GetComponent(typeof(StatDisplaySc))).UpdateInApp(false));
 				}
 				else
 				{
