@@ -70,7 +70,7 @@ public class SecondGeneratorSc : MonoBehaviour
 	 genseed = Random.Range(0,7);
 	 Coinseed = Random.Range(0,2);
 	 Coinseed2 = Random.Range(0,4);
-	 Transform Instobj2 = null;
+	 Transform tutTrigger = null;
 	 
 	 	
      // Tutorial commands force one scripted obstacle per section. Commands not listed here leave
@@ -88,15 +88,15 @@ public class SecondGeneratorSc : MonoBehaviour
 					{
 					ForceObs = true;
 					ForceJump = true;
-					Instobj2 = (Transform)Instantiate(TutTrigger, transform.position, transform.rotation);
-					((TutTriggerSc)Instobj2.GetComponent(typeof(TutTriggerSc))).Msg = 2;
+					tutTrigger = (Transform)Instantiate(TutTrigger, transform.position, transform.rotation);
+					((TutTriggerSc)tutTrigger.GetComponent(typeof(TutTriggerSc))).Msg = 2;
 					}
 				else if (ZGCommand == 2)
 					{
 					ForceObs = true;
 					ForceSlide = true;
-						Instobj2 = (Transform)Instantiate(TutTrigger, transform.position, transform.rotation);
-					((TutTriggerSc)Instobj2.GetComponent(typeof(TutTriggerSc))).Msg = 7;
+						tutTrigger = (Transform)Instantiate(TutTrigger, transform.position, transform.rotation);
+					((TutTriggerSc)tutTrigger.GetComponent(typeof(TutTriggerSc))).Msg = 7;
 					}
 				else if (ZGCommand == 3)
 					{
@@ -169,10 +169,9 @@ public class SecondGeneratorSc : MonoBehaviour
 					{
 						Instobj = (Transform)Instantiate(Slide_1, transform.position, transform.rotation);
 						// This slide prefab is lowered 2 units below the section origin.
-						var t = Instobj.transform.position.y + -2;
-						var x = Instobj.transform.position;
-						x.y = t;
-						Instobj.transform.position = x;
+						var position = Instobj.transform.position;
+						position.y = Instobj.transform.position.y + -2;
+						Instobj.transform.position = position;
 					}	
 				}
 			
@@ -184,10 +183,9 @@ public class SecondGeneratorSc : MonoBehaviour
 			else if(ForceCoins)
 			{
 			Instobj = (Transform)Instantiate(PothionSnake, transform.position, transform.rotation);
-			var y = 0.8f;
-			var z = Instobj.transform.position;
-			z.y = y;
-			 Instobj.transform.position = z;
+			var position = Instobj.transform.position;
+			position.y = 0.8f;
+			 Instobj.transform.position = position;
 			}
 			else if(ForceFish)
 			{
@@ -321,10 +319,9 @@ public class SecondGeneratorSc : MonoBehaviour
 				if(Slide_1)
 					{
 						Instobj = (Transform)Instantiate(Slide_1, transform.position, transform.rotation);
-						var t = Instobj.transform.position.y + -2;
-						var x = Instobj.transform.position;
-						x.y = t;
-						Instobj.transform.position = x;
+						var position = Instobj.transform.position;
+						position.y = Instobj.transform.position.y + -2;
+						Instobj.transform.position = position;
 					}	
 				}
 			
@@ -468,10 +465,9 @@ public class SecondGeneratorSc : MonoBehaviour
 		if(NoObstikle && !ZombyGod.pothionActive && ZombyGod.pothionPotency > 10 && Random.Range(0,10) > 3 && PothionSnake)
 		{
 			Instobj = (Transform)Instantiate(PothionSnake, transform.position, transform.rotation);
-			var y = 0.8f;
-			var z = Instobj.transform.position;
-			z.y = y;
-			Instobj.transform.position = z;
+			var position = Instobj.transform.position;
+			position.y = 0.8f;
+			Instobj.transform.position = position;
 		}
 	}
 	
