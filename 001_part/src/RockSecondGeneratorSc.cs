@@ -26,7 +26,6 @@ public class RockSecondGeneratorSc : MonoBehaviour {
 	public Transform	Obsticle;
 	
 	public	virtual	void Start () {
-		bool zi = true;
 		diffseed = UnityEngine.Random.Range(-2,2);
 		ZombyGod = (ZombieGodSc)GameObject.Find("ZombieGod").GetComponent(typeof(ZombieGodSc));
 		// genseed is drawn but never read in this class.
@@ -57,17 +56,15 @@ public class RockSecondGeneratorSc : MonoBehaviour {
 						InstObj = (Transform) Instantiate(Hole, transform.position, transform.rotation);
 						// Counter was reset to 0 just above, so the counter test always passes
 						// here; the pickup depends on SkillSpawn and RoadCount.
-						if (ZombyGod.SkillSpawn == zi && ZombyGod.ObscticleCounter <= 1 && ZombyGod.RoadCount >= 2)
+						if (ZombyGod.SkillSpawn == true && ZombyGod.ObscticleCounter <= 1 && ZombyGod.RoadCount >= 2)
 						{
 							ZombyGod.ResetSkill();
 							SkillObj = (Transform) Instantiate(SkillSpawn, transform.position, transform.rotation);
 							((SkillSpawnerSc)SkillObj.FindChild("SkillSpawner").GetComponent(typeof(SkillSpawnerSc))).SkillType  = UnityEngine.Random.Range(1,5);
-							float tempY;
 							Vector3 temp; 
 							// Raises the pickup 3 units above the track piece.
-							tempY 	  = SkillObj.transform.position.y + 3;
 							temp  	  = SkillObj.transform.position;
-							temp.y    = tempY;
+							temp.y    = SkillObj.transform.position.y + 3;
 							SkillObj.transform.position = temp;
 							// A pickup for a skill whose level is 0 is destroyed right after being
 							// made.
@@ -91,16 +88,14 @@ public class RockSecondGeneratorSc : MonoBehaviour {
 					if (JumpObsticle)
 					{
 						InstObj = (Transform) Instantiate(JumpObsticle, transform.position, transform.rotation);
-						if (ZombyGod.SkillSpawn == zi && ZombyGod.ObscticleCounter <= 1 && ZombyGod.RoadCount >= 2)
+						if (ZombyGod.SkillSpawn == true && ZombyGod.ObscticleCounter <= 1 && ZombyGod.RoadCount >= 2)
 						{
 							ZombyGod.ResetSkill();
 							SkillObj = (Transform) Instantiate(SkillSpawn, transform.position, transform.rotation);
 							((SkillSpawnerSc)SkillObj.FindChild("SkillSpawner").GetComponent(typeof(SkillSpawnerSc))).SkillType  = UnityEngine.Random.Range(1,5);
-							float tempY;
 							Vector3 temp; 
-							tempY 	  = SkillObj.transform.position.y + 3;
 							temp  	  = SkillObj.transform.position;
-							temp.y    = tempY;
+							temp.y    = SkillObj.transform.position.y + 3;
 							SkillObj.transform.position = temp;
 							if (((SkillSpawnerSc)SkillObj.FindChild("SkillSpawner").GetComponent(typeof(SkillSpawnerSc))).SkillType == 1 && ZombyGod.SuperRunLevel == 0)
 								Destroy(SkillObj.gameObject);
@@ -152,11 +147,9 @@ public class RockSecondGeneratorSc : MonoBehaviour {
 		}
 		if (ObjectChanjeHigh == true)
 		{
-			float tempY;
 			Vector3 temp; 
-			tempY 	  = InstObj.transform.position.y + UnityEngine.Random.Range(-1f,1f);
 			temp  	  = InstObj.transform.position;
-			temp.y    = tempY;
+			temp.y    = InstObj.transform.position.y + UnityEngine.Random.Range(-1f,1f);
 			InstObj.transform.position = temp;
 		}
 		if (ObjectTile == true)
@@ -174,14 +167,12 @@ public class RockSecondGeneratorSc : MonoBehaviour {
 		}
 			// A potion snake spawns on every piece while no potion is active and potency exceeds
 			// 10, placed at a fixed height of 3.8.
-			if (((ZombieGodSc)ZombyGod.GetComponent(typeof(ZombieGodSc))).pothionActive == false && ((ZombieGodSc)ZombyGod.GetComponent(typeof(ZombieGodSc))).pothionPotency > 10 && PothionSnake)
+			if (ZombyGod.pothionActive == false && ZombyGod.pothionPotency > 10 && PothionSnake)
 				{
 					Transform Snake = (Transform) Instantiate(PothionSnake, transform.position, transform.rotation);
-					float tempY;
 					Vector3 temp; 
-					tempY 	  = 3.8f;
 					temp  	  = Snake.transform.position;
-					temp.y    = tempY;
+					temp.y    = 3.8f;
 					Snake.transform.position = temp;
 				}
 		// Deco is spread over frames to avoid spawning it all in one frame.
