@@ -94,9 +94,9 @@ public partial class StatDisplaySc : MonoBehaviour
 		else if( PlayerPrefs.GetInt("ShoptoInapp")==0 )
 		{
 			int Charselect = PlayerPrefs.GetInt("ActiveChar");
-			foreach (Transform touch in CharacterHolder)
+			foreach (Transform child in CharacterHolder)
 			{
-				UnityEngine.Object.Destroy(touch.gameObject);
+				UnityEngine.Object.Destroy(child.gameObject);
 			}
 			// Character index 3 is shown at 0.8 scale; all others use scale 1.
 			CharacterMesh = (Transform)UnityEngine.Object.Instantiate(Singleton<CharactersHolder>.Instance.GetCharacter(Charselect), transform.position, transform.rotation);
@@ -494,11 +494,11 @@ public partial class StatDisplaySc : MonoBehaviour
 		// While a cell is selected and nothing is touched, the row drifts against that cell's
 		// ScaleFactor to bring it toward the centre.
 		if( (bool)SelectedCell && (bool)ActiveMassive && (bool)TargetSc && !TouchControl.ActiveTarget && callState==0 && ControlActive )
-			ActiveMassive.Translate(-((StatCellSc)((StatCellSc)SelectedCell.GetComponent(typeof(StatCellSc)))).ScaleFactor*0.001f, 0, 0);
+			ActiveMassive.Translate(-((StatCellSc)SelectedCell.GetComponent(typeof(StatCellSc))).ScaleFactor*0.001f, 0, 0);
 		// Without a selection, drift toward the target cell happens only when its ScaleFactor
 		// exceeds 1.5 in magnitude, and more gently at 0.00026 per unit.
-		if( (bool)ActiveMassive && !TouchControl.ActiveTarget && !SelectedCell && (bool)TargetSc && (!(Mathf.Abs(((StatCellSc)((StatCellSc)TargetSc.GetComponent(typeof(StatCellSc)))).ScaleFactor)<=1.5f)) && ControlActive )
-			ActiveMassive.Translate(-((StatCellSc)((StatCellSc)TargetSc.GetComponent(typeof(StatCellSc)))).ScaleFactor*0.00026f, 0, 0);
+		if( (bool)ActiveMassive && !TouchControl.ActiveTarget && !SelectedCell && (bool)TargetSc && (!(Mathf.Abs(((StatCellSc)TargetSc.GetComponent(typeof(StatCellSc))).ScaleFactor)<=1.5f)) && ControlActive )
+			ActiveMassive.Translate(-((StatCellSc)TargetSc.GetComponent(typeof(StatCellSc))).ScaleFactor*0.00026f, 0, 0);
 		// Fades the preview in with a Lerp toward 1 at rate deltaTime*3, snapping to exactly 1
 		// once it passes 0.98 so it does not creep forever.
 		if( CharApereance==1 )
@@ -657,16 +657,15 @@ public partial class StatDisplaySc : MonoBehaviour
 		// Unknown keys leave the current preview unchanged.
 		int Charselect = GetCharacterIndexByID(str);
 		if( Charselect==-1 ) return;
-		int i=Charselect;
-		foreach (Transform touch in CharacterHolder)
+		foreach (Transform child in CharacterHolder)
 		{
-			UnityEngine.Object.Destroy(touch.gameObject);
+			UnityEngine.Object.Destroy(child.gameObject);
 		}
-		CharacterMesh = (Transform)UnityEngine.Object.Instantiate(Singleton<CharactersHolder>.Instance.GetCharacter(i), transform.position, transform.rotation);
+		CharacterMesh = (Transform)UnityEngine.Object.Instantiate(Singleton<CharactersHolder>.Instance.GetCharacter(Charselect), transform.position, transform.rotation);
 		CharacterHolder.transform.localEulerAngles = new Vector3(19, 143, -13);
 		CharacterMesh.parent = CharacterHolder;
 		CharacterMesh.transform.localScale = Vector3.one;
-		if( i==3 )
+		if( Charselect==3 )
 			CharacterMesh.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 		CharacterMesh.transform.localEulerAngles = Vector3.zero;
 		CharacterMesh.transform.localPosition = Vector3.zero;
@@ -688,7 +687,7 @@ public partial class StatDisplaySc : MonoBehaviour
 		int activeChar = PlayerPrefs.GetInt("ActiveChar");
 		// Characters other than the active one are shown with blackShader and the active one with
 		// normShader, so the player can tell which character is in use.
-		if (activeChar!=i) 	CharacterMesh.renderer.material.shader = blackShader;
+		if (activeChar!=Charselect) 	CharacterMesh.renderer.material.shader = blackShader;
 		else CharacterMesh.renderer.material.shader = normShader;
 		CharacterMesh.renderer.material.SetTexture("_Main", TextureSlot);
 		CharacterMesh.renderer.material.SetFloat("_MaskPow", 0);
@@ -701,11 +700,9 @@ public partial class StatDisplaySc : MonoBehaviour
 	/// </summary>
 	public virtual void  SetLayerRecursively ( GameObject obj , int newLayer  ) {
 		obj.layer = newLayer;
-		Transform transform;
-		foreach (Transform obj_Item in obj.transform)
+		foreach (Transform child in obj.transform)
 		{
-			transform = (Transform)obj_Item;
-			SetLayerRecursively(transform.gameObject, newLayer);
+			SetLayerRecursively(child.gameObject, newLayer);
 		}
 	}
 
@@ -845,10 +842,10 @@ public partial class StatDisplaySc : MonoBehaviour
 
 
 
-	public virtual IEnumerator  DrawingName ( object  Yel  ) {
+	public virtual IEnumerator  DrawingName ( object  delay  ) {
 		
 		// The argument is a boxed delay in seconds before the labels and buttons are redrawn.
-		yield return new WaitForSeconds(RuntimeServices.UnboxSingle(Yel));
+		yield return new WaitForSeconds(RuntimeServices.UnboxSingle(delay));
 		if( (bool)TargetSc )
 		{
 			// Redrawing stops the loading-text cycle in LateUpdate.
@@ -969,17 +966,17 @@ public partial class StatDisplaySc : MonoBehaviour
 				BigBuyBottn.collider.enabled = true;
 				CurrencyPot.renderer.enabled = false;
 				CurrencyDoll.renderer.enabled = true;
-				((TextMesh)Price.GetComponent(typeof(TextMesh))).text = (string)TargetSc.Price;
+				((TextMesh)Price.GetComponent(typeof(TextMesh))).text = TargetSc.Price;
 		 }
 		 else
 		 if( priceCalc!=0 )
-		  	((TextMesh)Price.GetComponent(typeof(TextMesh))).text = (string)(priceCalc.ToString());
+		  	((TextMesh)Price.GetComponent(typeof(TextMesh))).text = priceCalc.ToString();
 		 else
 		 	((TextMesh)Price.GetComponent(typeof(TextMesh))).text = " ";
 		 // This text position differs from the loading-text position in LateUpdate only in z,
 		 // 0.1909 against 0.5978.
 		 My_TextBar.transform.localPosition = new Vector3(0.1919f, -0.15f, 0.1909f);
-		  ((TextMesh)My_TextBar.GetComponent(typeof(TextMesh))).text = (string)TargetName;
+		  ((TextMesh)My_TextBar.GetComponent(typeof(TextMesh))).text = TargetName;
 		if( (bool)My_DiscrBar && (bool)((TextMesh)My_DiscrBar.GetComponent(typeof(TextMesh))) && (bool)TargetSc && (bool)((StatCellSc)TargetSc.GetComponent(typeof(StatCellSc))) )
 		if( TargetSc.cellType==CellType.Ability )
 		{
@@ -1002,12 +999,12 @@ public partial class StatDisplaySc : MonoBehaviour
 				((TextMesh)My_DiscrBar.GetComponent(typeof(TextMesh))).text = ((StatCellSc)(TargetSc.GetComponent(typeof(StatCellSc)))).Description5;
 		}
 		else
-		 		((TextMesh)My_DiscrBar.GetComponent(typeof(TextMesh))).text = (string)TargetDiscr;
+		 		((TextMesh)My_DiscrBar.GetComponent(typeof(TextMesh))).text = TargetDiscr;
 		}
 	}
 
 		public virtual void  UpdateMoney () {
-		((TextMesh)MoneyCount.GetComponent(typeof(TextMesh))).text = (string)(PlayerPrefs.GetInt("Cpu_Serial").ToString());
+		((TextMesh)MoneyCount.GetComponent(typeof(TextMesh))).text = PlayerPrefs.GetInt("Cpu_Serial").ToString();
 	}
 
 	/// <summary>
@@ -1021,9 +1018,9 @@ public partial class StatDisplaySc : MonoBehaviour
 			MeshApereance = 2;
 		yield return new WaitForSeconds(0.5f);
 		int Charselect = PlayerPrefs.GetInt("ActiveChar");
-		foreach (Transform touch in CharacterHolder)
+		foreach (Transform child in CharacterHolder)
 		{
-			UnityEngine.Object.Destroy(touch.gameObject);
+			UnityEngine.Object.Destroy(child.gameObject);
 		}
 		CharacterMesh = (Transform)UnityEngine.Object.Instantiate(Singleton<CharactersHolder>.Instance.GetCharacter(Charselect), transform.position, transform.rotation);
 		CharacterHolder.transform.localEulerAngles = new Vector3(19, 143, -13);
