@@ -176,13 +176,11 @@ public class SecondCharControlerSc : MonoBehaviour
 	public virtual void SetCharacter(Transform character)
 	{
 		// Only AnimTarget changes here; RenderTarget still points at the mesh from Start.
-		Transform correctedCharacter = AnimTarget;
 		character.gameObject.SetActive(true);
-		correctedCharacter = character;
-		correctedCharacter.parent = transform;
-		correctedCharacter.localPosition = Vector3.zero;
-		correctedCharacter.localScale = Vector3.one;
-		AnimTarget = correctedCharacter;
+		character.parent = transform;
+		character.localPosition = Vector3.zero;
+		character.localScale = Vector3.one;
+		AnimTarget = character;
 	}
 
 	public virtual void SwitchCharacter()
