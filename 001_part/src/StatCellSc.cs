@@ -5,8 +5,8 @@ public class StatCellSc : MonoBehaviour {
 	public CellType cellType;
 	Transform GlobalMenuHolder;
 	public float ScaleFactor;
-	float Mf1;
-	float Mf2;
+	float cellScale;
+	float focus;
 	float Mf3;
 	float LocalPosSlot;
 	public Texture TexBought;
@@ -50,26 +50,26 @@ public class StatCellSc : MonoBehaviour {
 		// holder's plus the constant, which marks the focused slot.
 		ScaleFactor = GlobalMenuHolder.position.sqrMagnitude - transform.position.sqrMagnitude + 2.384474f;
 		// Scale goes from 0.5 at the focus down to 0.25 once |ScaleFactor| reaches 125.
-		Mf1 = Mathf.SmoothStep(0.5f,0.25f,Mathf.Abs(ScaleFactor*0.008f));
-		// Mf2 falls from 0.25 to 0 as |ScaleFactor| reaches 250; it lowers the cell and pushes it
+		cellScale = Mathf.SmoothStep(0.5f,0.25f,Mathf.Abs(ScaleFactor*0.008f));
+		// focus falls from 0.25 to 0 as |ScaleFactor| reaches 250; it lowers the cell and pushes it
 		// back by up to 2.5 units.
-		Mf2 = Mathf.SmoothStep(0.25f,0,Mathf.Abs(ScaleFactor*0.004f));
+		focus = Mathf.SmoothStep(0.25f,0,Mathf.Abs(ScaleFactor*0.004f));
 		
 		
-		transform.localPosition = new Vector3(transform.localPosition.x, -Mf2, transform.localPosition.z);
-		transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, -Mf2*10);
-		transform.localScale = new Vector3(Mf1,Mf1,Mf1);
+		transform.localPosition = new Vector3(transform.localPosition.x, -focus, transform.localPosition.z);
+		transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, -focus*10);
+		transform.localScale = new Vector3(cellScale,cellScale,cellScale);
 		
-		transform.renderer.material.SetFloat("_MaskPow",Mf2*4);
+		transform.renderer.material.SetFloat("_MaskPow",focus*4);
 		
-		if (cellType == CellType.UseAbility) UsaBilityCount.renderer.material.SetFloat("_MaskPow",Mf2*4);
+		if (cellType == CellType.UseAbility) UsaBilityCount.renderer.material.SetFloat("_MaskPow",focus*4);
 		
 		// Once the mask strength exceeds 0.9, the level cell and bar keep the last value they were
 		// given.
-		if (Mf2*4 > 0.9f) Mf3 = Mathf.SmoothStep(0,1,Mathf.Abs(ScaleFactor*0.009f));
+		if (focus*4 > 0.9f) Mf3 = Mathf.SmoothStep(0,1,Mathf.Abs(ScaleFactor*0.009f));
 		else {
-			My_LevelCell.renderer.material.SetFloat("_MaskPow",Mf2*4);
-			My_LevelBar.renderer.material.SetFloat("_MaskPow",Mf2*4);
+			My_LevelCell.renderer.material.SetFloat("_MaskPow",focus*4);
+			My_LevelBar.renderer.material.SetFloat("_MaskPow",focus*4);
 		}
 		
 		
