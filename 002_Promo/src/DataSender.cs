@@ -187,13 +187,12 @@ public class DataSender : MonoBehaviour
     /// Unity passes true when the app is paused, so the check below runs on resume, with tt being
     /// the time spent outside the game.
     /// </summary>
-    void OnApplicationPause(bool focusStatus)
+    void OnApplicationPause(bool pauseStatus)
     {
-        DateTime lt = DateTime.Now;
-        TimeSpan tt = lt - dt;
+        TimeSpan tt = DateTime.Now - dt;
 
         // focus lost without rating, 0.1 is unrealistic timeout so use it for emulator case!!!
-        if (isShareCheck && !focusStatus &&
+        if (isShareCheck && !pauseStatus &&
             tt.TotalSeconds > 0.1f && isStartRate)
         {
             // Cleared here so that Start on a later launch does not grant the reward a second
