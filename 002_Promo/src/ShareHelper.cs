@@ -32,20 +32,20 @@ public class ShareHelper : MonoBehaviour
             Button b = GetComponentInChildren<Button> ();
             b.onClick.AddListener (
                 () => {
-                MyFunction ();
+                ShareScreen ();
             }
             );
         }
     }
 
-    void MyFunction ()
+    void ShareScreen ()
     {
         // Random.Range with ints excludes the maximum, so the text with the score is picked one
         // time in three.
-        int sc = PlayerPrefs.GetInt ("Chal_LastScore", 0);
+        int score = PlayerPrefs.GetInt ("Chal_LastScore", 0);
         string link = "https://goo.gl/ZbCFjd";
-        string str  = UnityEngine.Random.Range (0, 3) == 0 ? 
-            "Died and risen in Zombie Run with " + sc + " score. #zombierun " + link + " " 
+        string message = UnityEngine.Random.Range (0, 3) == 0 ? 
+            "Died and risen in Zombie Run with " + score + " score. #zombierun " + link + " " 
                 : "Zombies are awesome! #zombierun " + link + " ";
         GameObject dsObj = GameObject.Find ("DeathStatsCamera");
         if (statCamera == null && dsObj != null) {
@@ -58,9 +58,9 @@ public class ShareHelper : MonoBehaviour
         // directly.
         if (statCamera != null) {
             statCamera.GetComponent<DataSender> ().PreMakeScreenShoot (false);
-            statCamera.GetComponent<DataSender> ().SendScreen (str);
+            statCamera.GetComponent<DataSender> ().SendScreen (message);
         } else {
-            mCamera.GetComponent<DataSender> ().SendScreen (str);
+            mCamera.GetComponent<DataSender> ().SendScreen (message);
         }
     }
 
