@@ -89,7 +89,7 @@ public class FloatEnc
         shifter = 1;
         value = new Pvalue<float> (encode (_value));
         // Same rule insurance keeps: antiValue is the negation of the stored encoding.
-        antiValue = -(float)(value.value);
+        antiValue = -value.value;
     }
 
     //constructor
@@ -215,8 +215,7 @@ public class FloatEnc
 
     static public implicit operator float (FloatEnc x)
     {
-        float f = x.GetValue ();
-        return f;
+        return x.GetValue ();
     }
 
     static public implicit operator FloatEnc (IntEnc x)
