@@ -415,12 +415,10 @@ namespace Promo
             MeshFilter meshFilter = assembledGO.AddComponent<MeshFilter>();
             meshFilter.mesh = planeMesh;
 
-            Material material = guiMaterial;
-
             MeshRenderer meshRenderer = assembledGO.AddComponent<MeshRenderer>();
             // Reading .material gives each plane its own copy of the shared GUI material, so
             // setting the texture affects only this plane.
-            meshRenderer.material = material;
+            meshRenderer.material = guiMaterial;
             meshRenderer.material.SetTexture("_MainTex", iTexture);
 
             // Scale plane propertionally to texture
