@@ -37,8 +37,8 @@ public class CharactersHolder : Singleton<CharactersHolder>
                     
                     Debug.Log ("c_id=" + id);
                     try {
-                        int it = int.Parse (id);
-                        characterById.Add (it, c.GetComponent<Transform> ());
+                        int parsedId = int.Parse (id);
+                        characterById.Add (parsedId, c.GetComponent<Transform> ());
                     } catch (System.Exception ex) {
                     }
                 }
