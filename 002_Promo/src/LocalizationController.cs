@@ -20,7 +20,7 @@ public class LocalizationController : Singleton<LocalizationController>
     /// Try to use system language in the first order to load localisation template.
     /// Use default:"English" UI localisation instead IF reading fails
     /// </summary>
-    private void MoveFileTopresistPath()
+    private void LoadLocalizationFile()
     {
         var systemLanguage = Application.systemLanguage;
         var filePath =Path.Combine(Application.streamingAssetsPath,
@@ -28,7 +28,7 @@ public class LocalizationController : Singleton<LocalizationController>
 
         try
         {
-            CheckFileByPath(filePath);
+            ReadFileByPath(filePath);
         }
         catch (Exception)
         {
@@ -37,12 +37,12 @@ public class LocalizationController : Singleton<LocalizationController>
 
         if (fileLocals.Length == 0)
         {
-            var stampFilePth = Path.Combine(Application.streamingAssetsPath, "Localization/Localization.xml");
-            CheckFileByPath(stampFilePth);
+            var defaultFilePath = Path.Combine(Application.streamingAssetsPath, "Localization/Localization.xml");
+            ReadFileByPath(defaultFilePath);
         }
     }
 
-    private void CheckFileByPath(string filePath)
+    private void ReadFileByPath(string filePath)
     {
         // Streaming assets inside an Android apk have a URL path that File cannot read, so WWW is
         // used, blocking this thread until it finishes.
@@ -65,7 +65,7 @@ public class LocalizationController : Singleton<LocalizationController>
     public override void AfterInitInstance()
 	{
 		var i = 0;
-        MoveFileTopresistPath();
+        LoadLocalizationFile();
         // Each line holds "key=value" or "key = value"; lines shorter than 3 characters and "//"
         // lines are skipped.
         var lins = fileLocals.Split('\n');
