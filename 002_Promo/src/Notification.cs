@@ -51,12 +51,12 @@ public class Notification : Singleton<Notification> {
 		nativeObj.CallStatic("SetLockTimeDelay",delay);
 	}
 	
-	public void SetLockRandomStr(string[] array)
+	public void SetLockRandomStr(string[] messages)
 	{
 		nativeObj.CallStatic("ClearRandomNotificationArray");
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < messages.Length; i++)
 		{
-			nativeObj.CallStatic("SetRandomNotification",array[i]);
+			nativeObj.CallStatic("SetRandomNotification",messages[i]);
 		}
 	}
 	public bool	IsAppInstaled(string bundleID)
