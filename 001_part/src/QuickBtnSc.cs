@@ -28,7 +28,7 @@ public class QuickBtnSc : MonoBehaviour
 		{
 			return;
 		}
-		Mat = ((UnityEngine.Component)((UnityEngine.Component)this).transform).renderer.material;
+		Mat = transform.renderer.material;
 	}
 
 	public virtual void Update()
@@ -37,18 +37,18 @@ public class QuickBtnSc : MonoBehaviour
 		{
 			return;
 		}
-		if ((bool)UnityEngine.Camera.main && UnityEngine.Input.GetButtonDown("Fire1"))
+		if (UnityEngine.Camera.main && UnityEngine.Input.GetButtonDown("Fire1"))
 		{
 			Ray ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
-			if (UnityEngine.Physics.Raycast(ray, out hit, 30) && ((UnityEngine.Component)hit.collider).gameObject == ((UnityEngine.Component)((UnityEngine.Component)this).transform).gameObject)
+			if (UnityEngine.Physics.Raycast(ray, out hit, 30) && hit.collider.gameObject == transform.gameObject)
 			{
 				ButtnTrigger = true;
 				// Only types 1 to 4 play the menu click on press; the other types play their own
 				// sound or none.
 				if (MyType == 1 || MyType == 2 || MyType == 3 || MyType == 4)
 				{
-					((SoundSc)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent).GetComponent(typeof(SoundSc))).PlayManuClick();
-					UnityEngine.MonoBehaviour.print(((SoundSc)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent).GetComponent(typeof(SoundSc))));
+					((SoundSc)transform.parent.GetComponent(typeof(SoundSc))).PlayManuClick();
+					UnityEngine.MonoBehaviour.print(((SoundSc)transform.parent.GetComponent(typeof(SoundSc))));
 				}
 			}
 		}
@@ -57,7 +57,7 @@ public class QuickBtnSc : MonoBehaviour
 		if (ButtnTrigger && UnityEngine.Input.GetButton("Fire1"))
 		{
 			Ray ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
-			if (UnityEngine.Physics.Raycast(ray, out hit, 30) && ((UnityEngine.Component)hit.collider).gameObject == ((UnityEngine.Component)((UnityEngine.Component)this).transform).gameObject)
+			if (UnityEngine.Physics.Raycast(ray, out hit, 30) && hit.collider.gameObject == transform.gameObject)
 			{
 				LerpFloat += 0.075f;
 			}
@@ -68,7 +68,7 @@ public class QuickBtnSc : MonoBehaviour
 		{
 			ButtnTrigger = false;
 			Ray ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
-			if (UnityEngine.Physics.Raycast(ray, out hit, 30) && ((UnityEngine.Component)hit.collider).gameObject == ((UnityEngine.Component)((UnityEngine.Component)this).transform).gameObject)
+			if (UnityEngine.Physics.Raycast(ray, out hit, 30) && hit.collider.gameObject == transform.gameObject)
 			{
 				if (MyType == 1)
 				{
@@ -113,8 +113,8 @@ public class QuickBtnSc : MonoBehaviour
 		}
 		// Arguments are (value 0.6, min 0, max LerpFloat), so this yields 0.6 whenever LerpFloat
 		// is at least 0.6 and LerpFloat when it is between 0 and 0.6.
-		LerpFloat = UnityEngine.Mathf.Clamp(0.6f, (float)0, LerpFloat);
-		LerpFloat = UnityEngine.Mathf.Lerp(LerpFloat, (float)0, UnityEngine.Time.deltaTime * 4);
+		LerpFloat = UnityEngine.Mathf.Clamp(0.6f, 0f, LerpFloat);
+		LerpFloat = UnityEngine.Mathf.Lerp(LerpFloat, 0f, UnityEngine.Time.deltaTime * 4);
 		// Mat is only set when is4ip is false, and Update returns early in that case, so this line
 		// never runs with Mat unset.
 		Mat.SetFloat("_Lerp", LerpFloat);
@@ -122,27 +122,24 @@ public class QuickBtnSc : MonoBehaviour
 
 	public virtual void QuickActhion1()
 	{
-		int zero = 0;
-		UnityEngine.Vector3 p = ((UnityEngine.Component)UnityEngine.Camera.main).transform.position;
+		UnityEngine.Vector3 p = UnityEngine.Camera.main.transform.position;
 		// Types 1, 2 and 3 move the camera to x = 0, 100 and 200, one menu panel each.
-		p.x = zero;
-		((UnityEngine.Component)UnityEngine.Camera.main).transform.position = p;
+		p.x = 0;
+		UnityEngine.Camera.main.transform.position = p;
 	}
 
 	public virtual void QuickActhion2()
 	{
-		int one_hundred = 100;
-		UnityEngine.Vector3 p = ((UnityEngine.Component)UnityEngine.Camera.main).transform.position;
-		p.x = one_hundred;
-		((UnityEngine.Component)UnityEngine.Camera.main).transform.position = p;
+		UnityEngine.Vector3 p = UnityEngine.Camera.main.transform.position;
+		p.x = 100;
+		UnityEngine.Camera.main.transform.position = p;
 	}
 
 	public virtual void QuickActhion3()
 	{
-		int two_hundred = 200;
-		UnityEngine.Vector3 p = ((UnityEngine.Component)UnityEngine.Camera.main).transform.position;
-		p.x = two_hundred;
-		((UnityEngine.Component)UnityEngine.Camera.main).transform.position = p;
+		UnityEngine.Vector3 p = UnityEngine.Camera.main.transform.position;
+		p.x = 200;
+		UnityEngine.Camera.main.transform.position = p;
 	}
 
 	public virtual void QuickActhion4()
@@ -179,10 +176,10 @@ public class QuickBtnSc : MonoBehaviour
 				item = RuntimeServices.Coerce(item, typeof(UnityEngine.Transform));
 			}
 			UnityEngine.Transform cell = (UnityEngine.Transform)item;
-			if (((UnityEngine.Object)cell).name == "DailyCell(Clone)" && !((CellAnimatroSc)((UnityEngine.Component)cell).GetComponent(typeof(CellAnimatroSc))).Open)
+			if (cell.name == "DailyCell(Clone)" && !((CellAnimatroSc)cell.GetComponent(typeof(CellAnimatroSc))).Open)
 			{
 				dailyNotOpen = true;
-				((CellAnimatroSc)((UnityEngine.Component)cell).GetComponent(typeof(CellAnimatroSc))).OpenCellDaily();
+				((CellAnimatroSc)cell.GetComponent(typeof(CellAnimatroSc))).OpenCellDaily();
 			}
 			cellIndex++;
 		}
@@ -200,11 +197,11 @@ public class QuickBtnSc : MonoBehaviour
 
 	public virtual void QuickActhion8()
 	{
-		CellAnimatroSc cell = (CellAnimatroSc)((UnityEngine.Component)((UnityEngine.Component)this).transform.parent).GetComponent(typeof(CellAnimatroSc));
+		CellAnimatroSc cell = (CellAnimatroSc)transform.parent.GetComponent(typeof(CellAnimatroSc));
 		if (!cell.DailyOpen)
 		{
 			cell.OpenCellDaily();
-			((UnityEngine.Component)this).collider.enabled = false;
+			collider.enabled = false;
 			((SoundSc)UnityEngine.GameObject.Find("Main Camera").GetComponent(typeof(SoundSc))).PlayDaily();
 		}
 	}

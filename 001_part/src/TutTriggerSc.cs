@@ -14,6 +14,6 @@ public class TutTriggerSc : MonoBehaviour
 	{
 		NewGuiControlsSc Gui = (NewGuiControlsSc)UnityEngine.GameObject.Find("GuiCamera").GetComponent(typeof(NewGuiControlsSc));
 		Gui.StartCoroutine(Gui.ShowTutMassage(Msg));
-		UnityEngine.Object.Destroy(((UnityEngine.Component)this).gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 }
