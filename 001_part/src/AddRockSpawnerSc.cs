@@ -139,7 +139,7 @@ public class AddRockSpawnerSc : MonoBehaviour
         // Only yaw is randomised, so placed objects stay upright whatever the marker's own tilt.
         if (RandomRot)
         {
-            if (InstObj) InstObj.eulerAngles = new Vector3(0, UnityEngine.Random.Range((float)0, (float)360), 0);
+            if (InstObj) InstObj.eulerAngles = new Vector3(0, UnityEngine.Random.Range(0f, 360f), 0);
         }
         // This runs after placement, so the placed prefab, which is not parented, survives. The
         // marker and its ColliderCheck child are removed.

@@ -9,7 +9,7 @@ public class AndroidCamPropSc : MonoBehaviour {
 		if (camera && BlackBordCam && BlackBordCam.camera){
 			float CamW=(float)Screen.width;
 			float CamH=(float)Screen.height;
-			Proporthion=(float)CamH/(float)CamW;
+			Proporthion=CamH/CamW;
 			// Only screens taller than 3:2 are letterboxed: 1920x1080 gives 1.778, a centred
 			// viewport 0.806 high.
 			if (Proporthion>1.501f){

@@ -75,7 +75,7 @@ public class CellAnimatroSc : MonoBehaviour {
 		// description text must parse as an integer or int.Parse throws.
 		if(!DailyOpen){
 			
-			SurcceColor = (Color32)Text_Name.material.GetColor("_Color");
+			SurcceColor = Text_Name.material.GetColor("_Color");
 			
 			SourceReward = int.Parse(((TextMesh)Text_Decr.GetComponent(typeof(TextMesh))).text);
 			BlurTimer = Time.time;
@@ -102,7 +102,7 @@ public class CellAnimatroSc : MonoBehaviour {
 			
 			Text_Name.material.SetColor("_Color",Color32.Lerp(SurcceColor,TrgColor,ColorAnim.Evaluate(Time.time - BlurTimer)));
 			// The curve value is cast to byte, so here it is meant to lie within 0 to 255.
-			LightBlur.material.SetColor("_TintColor",(Color)new Color32(255,255,255,(byte)Alpa));
+			LightBlur.material.SetColor("_TintColor",new Color32(255,255,255,(byte)Alpa));
 			
 			
 			if(OpenTexture)
