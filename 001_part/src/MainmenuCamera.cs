@@ -31,9 +31,7 @@ public class MainmenuCamera : MonoBehaviour
 		ZRLogoHolder.localPosition = Guicam.ViewportToWorldPoint(new Vector3(1, 1, 0.5f));
 		MenuHolder.localPosition = Guicam.ViewportToWorldPoint(new Vector3(1, 0, 0.5f));
 		SoundHolder.localPosition = Guicam.ViewportToWorldPoint(new Vector3(0, 0, 0.5f));
-		int GenerathionPreset;
-		GenerathionPreset = default(int);
-		GenerathionPreset = 2;
+		int GenerathionPreset = 2;
 		// Always false, since the value is fixed at 2, so these layout tweaks never run.
 		if (GenerathionPreset == 1)
 		{
@@ -57,16 +55,16 @@ public class MainmenuCamera : MonoBehaviour
 		// Uses the screen x at centre (half the width) as the side, so the square is half the
 		// screen width wide; on 1136 px it is 568 px, centred.
 		LoadingPos.z = LoadingPos.x;
-		(((GUITexture)(GameObject.Find("GraficsBody").GetComponent(typeof(GUITexture))) as GUITexture)).pixelInset = new Rect(LoadingPos.x - LoadingPos.z * 0.5f, LoadingPos.y - LoadingPos.z * 0.5f, LoadingPos.z, LoadingPos.z);
+		((GUITexture)GameObject.Find("GraficsBody").GetComponent(typeof(GUITexture))).pixelInset = new Rect(LoadingPos.x - LoadingPos.z * 0.5f, LoadingPos.y - LoadingPos.z * 0.5f, LoadingPos.z, LoadingPos.z);
 		if (PlayerPrefs.GetInt("MusicOn") == 1)
 		{
-			(GameObject.Find("Music").audio as AudioSource).enabled = true;
+			GameObject.Find("Music").audio.enabled = true;
 			GameObject.Find("Music").audio.Play();
 		}
 		if (PlayerPrefs.GetInt("SoundOn") == 1)
 		{
-			(GameObject.Find("Sound").audio as AudioSource).enabled = true;
-			(((SoundSc)(GameObject.Find("Sound").GetComponent(typeof(SoundSc)))) as SoundSc).SoundActive = true;
+			GameObject.Find("Sound").audio.enabled = true;
+			((SoundSc)GameObject.Find("Sound").GetComponent(typeof(SoundSc))).SoundActive = true;
 		}
 		yield return new WaitForSeconds(1.5f);
 		// Only from the second boot on and only while not rated; each such visit counts, and
@@ -90,7 +88,7 @@ public class MainmenuCamera : MonoBehaviour
 
 	  public virtual void CallRatePopUp ()
 	{
-		(((TouchControllerSc)(GameObject.Find("TouchControl").GetComponent(typeof(TouchControllerSc)))) as TouchControllerSc).LevelLoad = true;
+		((TouchControllerSc)GameObject.Find("TouchControl").GetComponent(typeof(TouchControllerSc))).LevelLoad = true;
 		SocialpopUp.SetActive(true);
 	}
 	
@@ -99,37 +97,25 @@ public class MainmenuCamera : MonoBehaviour
 		// Tilt is clamped to ±0.3, so the camera x target stays within ±1.2 and y within ±2.4;
 		// Lerp by deltaTime eases toward it.
 		float X = Mathf.Lerp(transform.localPosition.x, 0 + Mathf.Clamp(Input.acceleration.x, -0.3f, 0.3f) * 4, Time.deltaTime * 1);
-		Vector3 _transform = transform.localPosition;
-		float exp;
-		Vector3 _exp;
-		float Y;
-		float exp_1;
-		float NewAngle;
-		Vector3 _MenuMesh;
-		float NewAngle_1;
-		Vector3 _MenuMesh_1;
-		exp = X;
-		_transform.x = exp;
-		transform.localPosition = _transform;
-		Y = Mathf.Lerp(transform.localPosition.y, 0 + Mathf.Clamp(Input.acceleration.y, -0.3f, 0.3f) * 8, Time.deltaTime * 1);
-		_exp = transform.localPosition;
-		exp_1 = Y;
-		_exp.y = exp_1;
-		transform.localPosition = _exp;
+		Vector3 localPos = transform.localPosition;
+		localPos.x = X;
+		transform.localPosition = localPos;
+		float Y = Mathf.Lerp(transform.localPosition.y, 0 + Mathf.Clamp(Input.acceleration.y, -0.3f, 0.3f) * 8, Time.deltaTime * 1);
+		localPos = transform.localPosition;
+		localPos.y = Y;
+		transform.localPosition = localPos;
 		// Looks at CamFocus after moving, so the view stays aimed at the same point.
 		transform.LookAt(CamFocus);
 		// Yaw centres on 180 with ±3 degrees; Lerp is not angle-aware, unlike the pitch below.
-		NewAngle = Mathf.Lerp(MenuMesh.localEulerAngles.y, 180 + Mathf.Clamp(Input.acceleration.x, -0.3f, 0.3f) * 10, Time.deltaTime * 1);
-		_MenuMesh = MenuMesh.localEulerAngles;
-		exp_1 = NewAngle;
-		_MenuMesh.y = exp_1;
-		MenuMesh.localEulerAngles = _MenuMesh;
+		float yaw = Mathf.Lerp(MenuMesh.localEulerAngles.y, 180 + Mathf.Clamp(Input.acceleration.x, -0.3f, 0.3f) * 10, Time.deltaTime * 1);
+		Vector3 meshAngles = MenuMesh.localEulerAngles;
+		meshAngles.y = yaw;
+		MenuMesh.localEulerAngles = meshAngles;
 		// LerpAngle handles the 0/360 wrap for pitch near zero, within ±1.2 degrees.
-		NewAngle_1 = Mathf.LerpAngle(MenuMesh.localEulerAngles.x, 0 + Mathf.Clamp(Input.acceleration.y, -0.3f, 0.3f) * 4, Time.deltaTime * 1);
-		_MenuMesh_1 = MenuMesh.localEulerAngles;
-		exp = NewAngle_1;
-		_MenuMesh_1.x = exp;
-		MenuMesh.localEulerAngles = _MenuMesh_1;
+		float pitch = Mathf.LerpAngle(MenuMesh.localEulerAngles.x, 0 + Mathf.Clamp(Input.acceleration.y, -0.3f, 0.3f) * 4, Time.deltaTime * 1);
+		meshAngles = MenuMesh.localEulerAngles;
+		meshAngles.x = pitch;
+		MenuMesh.localEulerAngles = meshAngles;
 	}
 	
 	  public virtual void Main ()
