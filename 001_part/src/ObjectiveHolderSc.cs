@@ -99,9 +99,9 @@ public class ObjectiveHolderSc : MonoBehaviour
         {
             // Runs before the multiplier is summed, so a reset here already gives a multiplier of
             // 10 this session.
-            for (int a = default(int), x = ObjectiveArray.Length; a < x; a++)
+            for (int i = 0, count = ObjectiveArray.Length; i < count; i++)
             {
-                PlayerPrefs.SetInt(((ObjectiveSc) ObjectiveArray[a].GetComponent(typeof (ObjectiveSc))).ObjectiveKey, 0);
+                PlayerPrefs.SetInt(((ObjectiveSc) ObjectiveArray[i].GetComponent(typeof (ObjectiveSc))).ObjectiveKey, 0);
             }
             testReset = false;
         }
@@ -109,12 +109,12 @@ public class ObjectiveHolderSc : MonoBehaviour
         Character = (CharacterControlerSc) GameObject.Find("MainZombie").GetComponent(typeof (CharacterControlerSc));
         TotalRun = PlayerPrefs.GetFloat("CpuHexRun");
         TopScore = PlayerPrefs.GetFloat("SystemLicEnv");
-        int y = default(int);
-        for (int i = ObjectiveArray.Length; y < i; y++)
+        int index = 0;
+        for (int count = ObjectiveArray.Length; index < count; index++)
         {
             // Keys are read as ints, so a key holding anything other than 0 or 1 shifts the
             // multiplier by that amount.
-            ScoreMult += PlayerPrefs.GetInt(((ObjectiveSc) ObjectiveArray[y].GetComponent(typeof (ObjectiveSc))).ObjectiveKey);
+            ScoreMult += PlayerPrefs.GetInt(((ObjectiveSc) ObjectiveArray[index].GetComponent(typeof (ObjectiveSc))).ObjectiveKey);
         }
     }
 
@@ -168,15 +168,15 @@ public class ObjectiveHolderSc : MonoBehaviour
         if (TimeUpdate())
         {
             MonoBehaviour.print("asd");
-            int num = PlayerPrefs.GetInt("ChallengesProgression");
-            int num2 = PlayerPrefs.GetInt(RuntimeServices.op_Addition("ChallengesTypeDay", num));
-            int num3 = PlayerPrefs.GetInt(RuntimeServices.op_Addition("ChallengesValueDay", num));
+            int day = PlayerPrefs.GetInt("ChallengesProgression");
+            int dailyType = PlayerPrefs.GetInt(RuntimeServices.op_Addition("ChallengesTypeDay", day));
+            int dailyTarget = PlayerPrefs.GetInt(RuntimeServices.op_Addition("ChallengesValueDay", day));
             // Field 1 of the line names the PlayerPrefs counter; "Day" is appended to get the
             // daily progress key.
-            string[] array = ChallangeDatabaseLines[num2].Split('\n', ',');
-            int num4 = PlayerPrefs.GetInt(RuntimeServices.op_Addition(array[1], "Day"));
+            string[] dailyFields = ChallangeDatabaseLines[dailyType].Split('\n', ',');
+            int dailyProgress = PlayerPrefs.GetInt(RuntimeServices.op_Addition(dailyFields[1], "Day"));
             // Only flags NewObj; no objective slot is added for a completed daily challenge.
-            if (num4 >= num3)
+            if (dailyProgress >= dailyTarget)
             {
                 NewObj = true;
             }
@@ -189,13 +189,13 @@ public class ObjectiveHolderSc : MonoBehaviour
             {
                 continue;
             }
-            string[] array2 = ChallangeDatabaseLines[PlayerPrefs.GetInt(RuntimeServices.op_Addition("ChallengesTypeWeekly", i))].Split('\n', ',');
-            int num5 = PlayerPrefs.GetInt(RuntimeServices.op_Addition("ChallengesValueWeekly", i));
+            string[] weeklyFields = ChallangeDatabaseLines[PlayerPrefs.GetInt(RuntimeServices.op_Addition("ChallengesTypeWeekly", i))].Split('\n', ',');
+            int weeklyTarget = PlayerPrefs.GetInt(RuntimeServices.op_Addition("ChallengesValueWeekly", i));
             // Progress key is field 1 of the challenge line with "Week" appended; compared against
             // that slot's target value.
-            int num6 = PlayerPrefs.GetInt(RuntimeServices.op_Addition(array2[1], "Week"));
-            MonoBehaviour.print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("asdasd ", num6), "  "), num5));
-            if (num6 >= num5)
+            int weeklyProgress = PlayerPrefs.GetInt(RuntimeServices.op_Addition(weeklyFields[1], "Week"));
+            MonoBehaviour.print(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("asdasd ", weeklyProgress), "  "), weeklyTarget));
+            if (weeklyProgress >= weeklyTarget)
             {
                 NewObj = true;
             }
@@ -423,112 +423,112 @@ public class ObjectiveHolderSc : MonoBehaviour
         // Counts how many of Ch_1 to Ch_26 are nonzero; 3 or more earns GC_1.
         if (PlayerPrefs.GetInt("GC_1") == 0)
         {
-            int num7 = default(int);
+            int ownedCharacters = 0;
             if (PlayerPrefs.GetInt("Ch_1") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_2") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_3") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_4") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_5") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_6") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_7") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_8") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_9") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_10") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_11") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_12") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_13") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_14") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_15") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_16") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_17") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_18") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_19") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_20") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_21") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_22") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_23") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_24") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_25") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_26") != 0)
             {
-                num7++;
+                ownedCharacters++;
             }
-            if (num7 >= 3)
+            if (ownedCharacters >= 3)
             {
                 PlayerPrefs.SetInt("GC_1", 1);
                 NewObj = true;
@@ -540,112 +540,112 @@ public class ObjectiveHolderSc : MonoBehaviour
         // Same count as above with a threshold of 17 for GC_2; both may fire in one call.
         if (PlayerPrefs.GetInt("GC_2") == 0)
         {
-            int num8 = default(int);
+            int ownedCharacters = 0;
             if (PlayerPrefs.GetInt("Ch_1") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_2") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_3") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_4") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_5") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_6") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_7") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_8") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_9") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_10") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_11") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_12") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_13") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_14") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_15") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_16") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_17") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_18") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_19") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_20") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_21") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_22") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_23") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_24") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_25") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
             if (PlayerPrefs.GetInt("Ch_26") != 0)
             {
-                num8++;
+                ownedCharacters++;
             }
-            if (num8 >= 17)
+            if (ownedCharacters >= 17)
             {
                 PlayerPrefs.SetInt("GC_2", 1);
                 NewObj = true;
@@ -657,10 +657,10 @@ public class ObjectiveHolderSc : MonoBehaviour
         // Flushes all award flags written above before the multiplier is read back.
         PlayerPrefs.Save();
         FinaleScoreMult = 10;
-        int num9 = default(int);
-        for (int j = ObjectiveArray.Length; num9 < j; num9++)
+        int index = 0;
+        for (int count = ObjectiveArray.Length; index < count; index++)
         {
-            FinaleScoreMult += PlayerPrefs.GetInt(((ObjectiveSc) ObjectiveArray[num9].GetComponent(typeof (ObjectiveSc))).ObjectiveKey);
+            FinaleScoreMult += PlayerPrefs.GetInt(((ObjectiveSc) ObjectiveArray[index].GetComponent(typeof (ObjectiveSc))).ObjectiveKey);
         }
     }
 
