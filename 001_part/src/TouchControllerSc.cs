@@ -148,16 +148,16 @@ public class TouchControllerSc : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.T))
         {
-            SecondCharControlerSc SecondCharScTtemp1 = (SecondCharControlerSc)GameObject.Find("Char").GetComponent(typeof(SecondCharControlerSc));
-            CharacterControlerSc CastTemp = (CharacterControlerSc)SecondCharScTtemp1.transform.parent.GetComponent(typeof(CharacterControlerSc));
+            SecondCharControlerSc secondChar = (SecondCharControlerSc)GameObject.Find("Char").GetComponent(typeof(SecondCharControlerSc));
+            CharacterControlerSc character = (CharacterControlerSc)secondChar.transform.parent.GetComponent(typeof(CharacterControlerSc));
 
-            CastTemp.PothionMagnet();
+            character.PothionMagnet();
         }
 
         if (Input.GetKeyDown(KeyCode.R))
         {
-            SecondCharControlerSc SecondCharScTtemp1 = (SecondCharControlerSc)GameObject.Find("Char").GetComponent(typeof(SecondCharControlerSc));
-            SecondCharScTtemp1.StoneSkin();
+            SecondCharControlerSc secondChar = (SecondCharControlerSc)GameObject.Find("Char").GetComponent(typeof(SecondCharControlerSc));
+            secondChar.StoneSkin();
         }
 
         if (Input.GetKeyDown(KeyCode.J))
@@ -255,7 +255,7 @@ public class TouchControllerSc : MonoBehaviour
         
         if (TouchControlType == 1)
         {
-            int Tut7 = Input.touchCount;
+            int touchCount = Input.touchCount;
 
             if (tap > 0)
             {
@@ -282,7 +282,7 @@ public class TouchControllerSc : MonoBehaviour
                 // density. At 326 dpi, a 163-pixel drag gives 50. The offset is start minus
                 // current, so x is positive when the finger moved left and y is positive when it
                 // moved down.
-                Vector2 DamageTempX = new Vector2(100 * (directionPositon.x / Screen.dpi), 100 * (directionPositon.y / Screen.dpi));
+                Vector2 swipe = new Vector2(100 * (directionPositon.x / Screen.dpi), 100 * (directionPositon.y / Screen.dpi));
 
                 if (ActiveTouch.phase == TouchPhase.Moved)
                 {
@@ -290,7 +290,7 @@ public class TouchControllerSc : MonoBehaviour
                     {
                         // A swipe registers once it passes 0.25 inch horizontally or 0.16 inch
                         // vertically, so vertical moves trigger on a shorter drag.
-                        if (Mathf.Abs(DamageTempX.x) > 25 || Mathf.Abs(DamageTempX.y) > 16)
+                        if (Mathf.Abs(swipe.x) > 25 || Mathf.Abs(swipe.y) > 16)
                         {
                             // Raw pixel check: the squared distance must exceed 120, which is
                             // about 11 pixels. This holds back swipes on low-dpi screens where
@@ -305,12 +305,12 @@ public class TouchControllerSc : MonoBehaviour
                                 // one swipe. When |y|/1.4 < |x| < 1.2·|y| the vertical block
                                 // writes touchActive last and wins. For example, x = 30, y = 30
                                 // passes both (42 > 30 and 30 < 36) and ends as a vertical move.
-                                if (Mathf.Abs(DamageTempX.x) * 1.4f > Mathf.Abs(DamageTempX.y))
+                                if (Mathf.Abs(swipe.x) * 1.4f > Mathf.Abs(swipe.y))
                                 {
                                     // Past 0.35 inch the lane move also starts SideDam, unless
                                     // CornerControl is set. Between the swipe threshold and 0.35
                                     // inch only touchActive changes.
-                                    if (DamageTempX.x > 35)
+                                    if (swipe.x > 35)
                                     {
                                         MainZombie.touchActive = 2;
 
@@ -325,7 +325,7 @@ public class TouchControllerSc : MonoBehaviour
                                     }
                                     else
                                     {
-                                        if (DamageTempX.x < -35)
+                                        if (swipe.x < -35)
                                         {
                                             MainZombie.touchActive = 3;
 
@@ -340,7 +340,7 @@ public class TouchControllerSc : MonoBehaviour
                                             // Reached when the swipe passed mainly on the vertical
                                             // threshold, or when |x| is between 25 and 35. The
                                             // sign alone picks the lane value.
-                                            if (DamageTempX.x < 0)
+                                            if (swipe.x < 0)
                                             {
                                                 MainZombie.touchActive = 3;
                                             }
@@ -352,12 +352,12 @@ public class TouchControllerSc : MonoBehaviour
                                     }
                                 }
 
-                                if (Mathf.Abs(DamageTempX.x) < Mathf.Abs(DamageTempX.y) * 1.2f)
+                                if (Mathf.Abs(swipe.x) < Mathf.Abs(swipe.y) * 1.2f)
                                 {
                                     // A negative y means the finger moved up. Upward sets the same
                                     // value as the Jump button, downward the same as the "C"
                                     // button.
-                                    if (DamageTempX.y < 0)
+                                    if (swipe.y < 0)
                                     {
                                         MainZombie.touchActive = 1;
                                     }
@@ -373,20 +373,20 @@ public class TouchControllerSc : MonoBehaviour
             }
             #endregion
 
-            if (Tut7 == 1)
+            if (touchCount == 1)
             {
-                Touch Tut = Input.GetTouch(0);
+                Touch touch = Input.GetTouch(0);
 
-                if (Tut.phase == TouchPhase.Began)
+                if (touch.phase == TouchPhase.Began)
                 {
                     this.PouseSvitch = false;
 
                     // Pause zone: right of PouseZone.x and below PouseZone.y. Pause needs the
                     // touch to begin and end inside it, the character alive, and the cooldown
                     // passed. The check is made on lift.
-                    if (Tut.position.x > PouseZone.x)
+                    if (touch.position.x > PouseZone.x)
                     {
-                        if (Tut.position.y < PouseZone.y)
+                        if (touch.position.y < PouseZone.y)
                         {
                             if (!MainZombie.Dead)
                             {
@@ -403,13 +403,13 @@ public class TouchControllerSc : MonoBehaviour
                     // HeadZone1 gives the left and top edges, HeadZone2 the right and bottom. Head
                     // start fires on touch-down, not on lift, and only while HeadStartGSwich is
                     // set.
-                    if (Tut.position.x > HeadZone1.x)
+                    if (touch.position.x > HeadZone1.x)
                     {
-                        if (Tut.position.x < HeadZone2.x)
+                        if (touch.position.x < HeadZone2.x)
                         {
-                            if (Tut.position.y > HeadZone2.y)
+                            if (touch.position.y > HeadZone2.y)
                             {
-                                if (Tut.position.y < HeadZone1.y)
+                                if (touch.position.y < HeadZone1.y)
                                 {
                                     if (!MainZombie.Dead)
                                     {
@@ -435,20 +435,20 @@ public class TouchControllerSc : MonoBehaviour
                     tochy = 0;
                 }
 
-                if (Tut.phase == TouchPhase.Moved)
+                if (touch.phase == TouchPhase.Moved)
                 {
                     this.touchDeltaPosition = Input.GetTouch(0).deltaPosition;
                     tochx += this.touchDeltaPosition.x;
                     tochy += this.touchDeltaPosition.y;
                 }
 
-                if (Tut.phase == TouchPhase.Ended)
+                if (touch.phase == TouchPhase.Ended)
                 {
                     if (this.PouseSvitch)
                     {
-                        if (Tut.position.x > PouseZone.x)
+                        if (touch.position.x > PouseZone.x)
                         {
-                            if (Tut.position.y < PouseZone.y)
+                            if (touch.position.y < PouseZone.y)
                             {
                                 if (!MainZombie.Dead)
                                 {
@@ -499,9 +499,9 @@ public class TouchControllerSc : MonoBehaviour
 
         if (TouchControlType == 2)
         {
-            int TutJnd = Input.touchCount;
+            int touchCount = Input.touchCount;
 
-            if (TutJnd == 1)
+            if (touchCount == 1)
             {
 
                 if (Input.GetTouch(0).phase == TouchPhase.Began)
@@ -510,9 +510,9 @@ public class TouchControllerSc : MonoBehaviour
 					tochx = 0;
 					tochy = 0;
 
-                    Ray rOJND = StatCamera.camera.ScreenPointToRay(Input.GetTouch(0).position);
+                    Ray ray = StatCamera.camera.ScreenPointToRay(Input.GetTouch(0).position);
 
-                    if (Physics.Raycast(rOJND, out hit))
+                    if (Physics.Raycast(ray, out hit))
                     {
                         #region touch botton
                         if (hit.collider)
@@ -629,18 +629,18 @@ public class TouchControllerSc : MonoBehaviour
                 StatsDisplay.SelectedCell = null;
             }
 
-            int Tut34 = Input.touchCount;
+            int touchCount = Input.touchCount;
 
-            if (Tut34 == 1)
+            if (touchCount == 1)
             {
                 if (Input.GetTouch(0).phase == TouchPhase.Began)
                 {
                     ToushTarget = null;
                     StatsDisplay.SelectedCell = null;
 
-                    Ray rOJND = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+                    Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
 
-                    if (Physics.Raycast(rOJND, out hit))
+                    if (Physics.Raycast(ray, out hit))
                     {
                         if (hit.collider.tag == "MenuScrolebl")
                         {
@@ -674,18 +674,18 @@ public class TouchControllerSc : MonoBehaviour
                             {
                                 this.touchDeltaPosition = Input.GetTouch(0).deltaPosition;
 
-                                float dima = 0f;
+                                float step = 0f;
 
                                 if (this.ActiveMassive == this.ShopCellMassive)
                                 {
                                     // Drag step as a fraction of screen width: 5.5 widths for the
                                     // shop, 8 for the stats lists. On a 1080-wide screen a 27 px
                                     // delta moves 0.1375 or 0.2 units.
-                                    dima = (touchDeltaPosition.x / Screen.width) * 5.5f;
+                                    step = (touchDeltaPosition.x / Screen.width) * 5.5f;
                                 }
                                 else
                                 {
-                                    dima = (touchDeltaPosition.x / Screen.width) * 8;
+                                    step = (touchDeltaPosition.x / Screen.width) * 8;
                                 }
 
                                 if (this.ActiveMassive == this.AbilityStatsMassive)
@@ -698,14 +698,14 @@ public class TouchControllerSc : MonoBehaviour
                                         // list has no limit.
                                         if (this.ActiveMassive.localPosition.x < 1.07f)
                                         {
-                                            this.ActiveMassive.Translate(dima, 0, 0);
+                                            this.ActiveMassive.Translate(step, 0, 0);
                                         }
                                     }
                                     else
                                     {
                                         if (this.ActiveMassive.localPosition.x > -1.75f)
                                         {
-                                            this.ActiveMassive.Translate(dima, 0, 0);
+                                            this.ActiveMassive.Translate(step, 0, 0);
                                         }
                                     }
                                 }
@@ -716,21 +716,21 @@ public class TouchControllerSc : MonoBehaviour
                                     {
                                         if (this.ActiveMassive.localPosition.x < 1.07f)
                                         {
-                                            this.ActiveMassive.Translate(dima, 0, 0);
+                                            this.ActiveMassive.Translate(step, 0, 0);
                                         }
                                     }
                                     else
                                     {
                                         if (this.ActiveMassive.localPosition.x > -7.3f)
                                         {
-                                            this.ActiveMassive.Translate(dima, 0, 0);
+                                            this.ActiveMassive.Translate(step, 0, 0);
                                         }
                                     }
                                 }
 
                                 if (this.ActiveMassive == this.ShopCellMassive)
                                 {
-                                    this.ActiveMassive.Translate(dima, 0, 0);
+                                    this.ActiveMassive.Translate(step, 0, 0);
                                 }
 
                                 // Any frame moving more than 0.5 px marks the touch as a drag. On
@@ -892,18 +892,18 @@ public class TouchControllerSc : MonoBehaviour
                 ActiveTarget = false;
             }
 
-            int Tut34 = Input.touchCount;
+            int touchCount = Input.touchCount;
 
-            if (Tut34 == 1)
+            if (touchCount == 1)
             {
                 if (Input.GetTouch(0).phase == TouchPhase.Began)
                 {
                     ToushTarget = null;
                     tochx = 0;
                     tochy = 0;
-                    Ray rOJND = StatCamera.camera.ScreenPointToRay(Input.GetTouch(0).position);
+                    Ray ray = StatCamera.camera.ScreenPointToRay(Input.GetTouch(0).position);
 
-                    if (Physics.Raycast(rOJND, out hit))
+                    if (Physics.Raycast(ray, out hit))
                     {
                         if (hit.collider.tag == "MenuScrolebl")
                         {
@@ -1046,9 +1046,9 @@ public class TouchControllerSc : MonoBehaviour
 
         if (TouchControlType == 5)
         {
-            int Tut55 = Input.touchCount;
+            int touchCount = Input.touchCount;
 
-            if (Tut55 == 1)
+            if (touchCount == 1)
             {
                 if (Input.GetTouch(0).phase == TouchPhase.Began)
                 {
@@ -1056,9 +1056,9 @@ public class TouchControllerSc : MonoBehaviour
                     tochx = 0;
                     tochy = 0;
 
-                    Ray rojnd5 = StatCamera.camera.ScreenPointToRay(Input.GetTouch(0).position);
+                    Ray ray = StatCamera.camera.ScreenPointToRay(Input.GetTouch(0).position);
 
-                    if (Physics.Raycast(rojnd5, out hit))
+                    if (Physics.Raycast(ray, out hit))
                     {
                         #region touch botton
                         if (hit.collider)
@@ -1185,12 +1185,11 @@ public class TouchControllerSc : MonoBehaviour
                         ((SoundSc)GameObject.Find("Sound").GetComponent(typeof(SoundSc))).SoundActive = false;
 
                         GameObject.Find("Sound").audio.enabled = false;
-                        GameObject MagTemp2 = null;
-                        MagTemp2 = GameObject.Find("Magnet(Clone)");
+                        GameObject magnet = GameObject.Find("Magnet(Clone)");
 
-                        if (MagTemp2)
+                        if (magnet)
                         {
-                            MagTemp2.audio.enabled = false;
+                            magnet.audio.enabled = false;
                         }
                     }
                     else
@@ -1221,12 +1220,11 @@ public class TouchControllerSc : MonoBehaviour
                         ((SoundSc)GameObject.Find("Sound").GetComponent(typeof(SoundSc))).SoundActive = true;
 
                         GameObject.Find("Sound").audio.enabled = true;
-                        GameObject MagTemp = null;
-                        MagTemp = GameObject.Find("Magnet(Clone)");
+                        GameObject magnet = GameObject.Find("Magnet(Clone)");
 
-                        if (MagTemp)
+                        if (magnet)
                         {
-                            MagTemp.audio.enabled = true;
+                            magnet.audio.enabled = true;
                         }
                     }
                     else
