@@ -83,19 +83,19 @@ public class DailyDisplaySc : MonoBehaviour {
 		
 		// Time left in the 7-day weekly and 12-hour daily periods. Both stored strings must parse
 		// as dates or DateTime.Parse throws.
-		var TimeSpanW = ((new TimeSpan(7,0,0,0)) - (DateTime.Now.Subtract(LastTimeW)));
-		var TimeSpan = ((new TimeSpan(12,0,0)) - (DateTime.Now.Subtract(LastTime)));
+		var weekLeft = ((new TimeSpan(7,0,0,0)) - (DateTime.Now.Subtract(LastTimeW)));
+		var timeLeft = ((new TimeSpan(12,0,0)) - (DateTime.Now.Subtract(LastTime)));
 		
 		
 		// Cutting at the first '.' drops the fractional seconds, e.g. 05:12:33.1234567 shows as
 		// 05:12:33.
 		TimeLeftM.text = "Next Time Left: "
-		+ TimeSpan.ToString().Split("."[0])[0];
-		((TextMesh)TimeDisplay.GetComponent(typeof (TextMesh))).text = TimeSpan.ToString().Split("."[0])[0];
+		+ timeLeft.ToString().Split("."[0])[0];
+		((TextMesh)TimeDisplay.GetComponent(typeof (TextMesh))).text = timeLeft.ToString().Split("."[0])[0];
 		
 		// A negative remainder means a daily challenge is available. Switching from mode 1 to 2
 		// while the screen is open rebuilds the status display once.
-		if(TimeSpan < new TimeSpan(0,0,0) ){
+		if(timeLeft < new TimeSpan(0,0,0) ){
 			ChallangeBooleanM.text = "Challange: "
 			+"true";
 			if(TimeDisplayMode == 1){
@@ -112,15 +112,15 @@ public class DailyDisplaySc : MonoBehaviour {
 		}
 		
 		
-		print(""+TimeSpan +" "+ TimeDisplayMode);
+		print(""+timeLeft +" "+ TimeDisplayMode);
 		
 		// Above one day, TimeSpan text starts with the day count before a '.', so only that part
 		// is kept. The added day rounds it up, e.g. 2 days 5 hours shows "3 Days".
-		if(TimeSpanW > new TimeSpan(1,0,0,0) )
-			((TextMesh)TimeDisplayWeek.GetComponent(typeof (TextMesh))).text = (TimeSpanW 
+		if(weekLeft > new TimeSpan(1,0,0,0) )
+			((TextMesh)TimeDisplayWeek.GetComponent(typeof (TextMesh))).text = (weekLeft 
 			+ new TimeSpan(1,0,0,0,0)).ToString().Split("."[0])[0] + " Days";
 		else
-			((TextMesh)TimeDisplayWeek.GetComponent(typeof (TextMesh))).text =TimeSpanW.ToString().Split("."[0])[0];
+			((TextMesh)TimeDisplayWeek.GetComponent(typeof (TextMesh))).text =weekLeft.ToString().Split("."[0])[0];
 	}
 	
 	public void StatusDisplay () {
@@ -162,13 +162,13 @@ public class DailyDisplaySc : MonoBehaviour {
 			// Each database line holds comma fields. Field 0 has at least two space-separated
 			// words placed around the target value. Field 1 is a PlayerPrefs key prefix read with
 			// "Week" or "Day" appended. Weekly keys are numbered from 1.
-			var text = ChallangeDatabaseLines[PlayerPrefs.GetInt("ChallengesTypeWeekly"+(i+1))].Split("\n"[0], ","[0]);
+			var fields = ChallangeDatabaseLines[PlayerPrefs.GetInt("ChallengesTypeWeekly"+(i+1))].Split("\n"[0], ","[0]);
 			
-			var TP = text[0].Split(" "[0]);
+			var TP = fields[0].Split(" "[0]);
 			
 			
 			
-			var TypeSP = float.Parse(PlayerPrefs.GetInt(text[1]+"Week").ToString());//get Current Value for demended type
+			var TypeSP = float.Parse(PlayerPrefs.GetInt(fields[1]+"Week").ToString());//get Current Value for demended type
 			// Both values become floats so the percentage keeps its fraction, e.g. 15 of 20 gives
 			// 75.
 			var TrgSP = float.Parse(PlayerPrefs.GetInt("ChallengesValueWeekly"+(i+1)).ToString());//get target
@@ -201,13 +201,13 @@ public class DailyDisplaySc : MonoBehaviour {
 				
 			// Prog indexes the current day's icon, so it must lie between 1 and the number of day
 			// icons.
-			var Texture = DayIcons[Prog-1].renderer.material.GetTexture("_MainTex");
+			var dayTexture = DayIcons[Prog-1].renderer.material.GetTexture("_MainTex");
 			
-			print(Texture);
+			print(dayTexture);
 			
 			// Index 4 of TimeModTr shows the current day's reward icon, so that array needs at
 			// least five entries.
-			TimeModTr[4].renderer.material.SetTexture("_MainTex",Texture);
+			TimeModTr[4].renderer.material.SetTexture("_MainTex",dayTexture);
 			
 		}else if(TimeDisplayMode == 2){
 			DailyStatusDisp.active = true;
@@ -223,17 +223,17 @@ public class DailyDisplaySc : MonoBehaviour {
 			var TypeS = PlayerPrefs.GetInt("ChallengesTypeDay"+Prog);
 			var TrgS = PlayerPrefs.GetInt("ChallengesValueDay"+Prog);
 			
-			var text = ChallangeDatabaseLines[TypeS].Split("\n"[0], ","[0]);
+			var fields = ChallangeDatabaseLines[TypeS].Split("\n"[0], ","[0]);
 		
 			
-			var TypeSP = float.Parse(PlayerPrefs.GetInt(text[1]+"Day").ToString());//get Current Value for demended type
+			var TypeSP = float.Parse(PlayerPrefs.GetInt(fields[1]+"Day").ToString());//get Current Value for demended type
 			
 			
 			((TextMesh)DailyStatusDisp.FindChild("ValueProgress").GetComponent(typeof (TextMesh))).text
 				= TypeSP+"/"+TrgS;
 			
 			
-			var TP = text[0].Split(" "[0]);
+			var TP = fields[0].Split(" "[0]);
 			
 			
 			((TextMesh)DailyStatusDisp.FindChild("TypeandValuetext").GetComponent(typeof (TextMesh))).text
@@ -254,65 +254,65 @@ public class DailyDisplaySc : MonoBehaviour {
 	
 	public void getCharIcon () {
 		
-		var DayProg = PlayerPrefs.GetInt("ChallengesDay5Reward");
+		var CharacterID = PlayerPrefs.GetInt("ChallengesDay5Reward");
 		
 		Texture Character_Texture = null;
 		
 		// Reward values 1 to 14 each select an icon pair, and any other value falls back to the
 		// pair for 1. Only the first of each pair is kept in the field.
-		if(DayProg == 1){
+		if(CharacterID == 1){
 			Character_TextureOn = (Texture)Resources.Load("store-icons-fixed/icons-all-033");
 			Character_Texture = (Texture)Resources.Load("store-icons-fixed/icons-all-034");
 		}
-		else if(DayProg == 2){
+		else if(CharacterID == 2){
 			Character_TextureOn = (Texture)Resources.Load("store-icons-fixed/icons-all-035");
 			Character_Texture = (Texture)Resources.Load("store-icons-fixed/icons-all-036");
 		}
-		else if(DayProg == 3){
+		else if(CharacterID == 3){
 		   Character_TextureOn = (Texture)Resources.Load("store-icons-fixed/icons-all-021");
 		   Character_Texture = (Texture)Resources.Load("store-icons-fixed/icons-all-022");
 		}
-		else if(DayProg == 4){
+		else if(CharacterID == 4){
 			Character_TextureOn = (Texture)Resources.Load("store-icons-fixed/icons-all-023");
 			Character_Texture = (Texture)Resources.Load("store-icons-fixed/icons-all-024");
 		}
-		else if(DayProg == 5){
+		else if(CharacterID == 5){
 			Character_TextureOn = (Texture)Resources.Load("store-icons-fixed/icons-all-025");
 			Character_Texture = (Texture)Resources.Load("store-icons-fixed/icons-all-026");
 		}
-		else if(DayProg == 6){
+		else if(CharacterID == 6){
 			Character_TextureOn = (Texture)Resources.Load("store-icons-fixed/store-icon-tinymess-1");
 			Character_Texture = (Texture)Resources.Load("store-icons-fixed/store-icon-tinymess-2");
 		}
-		else if(DayProg == 7){
+		else if(CharacterID == 7){
 			Character_TextureOn = (Texture)Resources.Load("store-icons-fixed/icons-all-031");
 			Character_Texture = (Texture)Resources.Load("store-icons-fixed/icons-all-032");
 		}
-		else if(DayProg == 8){
+		else if(CharacterID == 8){
 			Character_TextureOn = (Texture)Resources.Load("store-icons-fixed/icons-all-029");
 			Character_Texture = (Texture)Resources.Load("store-icons-fixed/icons-all-030");
 		}
-		else if(DayProg == 9){
+		else if(CharacterID == 9){
 			Character_TextureOn = (Texture)Resources.Load("store-icons-fixed/icons-all-unbrave02");
 			Character_Texture = (Texture)Resources.Load("store-icons-fixed/icons-all-unbrave01");
 		}
-		else if(DayProg == 10){
+		else if(CharacterID == 10){
 			Character_TextureOn = (Texture)Resources.Load("store-icons-fixed/addon-icons-4");
 			Character_Texture = (Texture)Resources.Load("store-icons-fixed/addon-icons-8");
 		}
-		else if(DayProg == 11){
+		else if(CharacterID == 11){
 			Character_TextureOn = (Texture)Resources.Load("store-icons-fixed/addon-icons-3");
 			Character_Texture = (Texture)Resources.Load("store-icons-fixed/addon-icons-7");
 		}
-		else if(DayProg == 12){
+		else if(CharacterID == 12){
 			Character_TextureOn = (Texture)Resources.Load("store-icons-fixed/addon-icons-2");
 			Character_Texture = (Texture)Resources.Load("store-icons-fixed/addon-icons-6");
 		}
-		else if(DayProg == 13){
+		else if(CharacterID == 13){
 			Character_TextureOn = (Texture)Resources.Load("store-icons-fixed/addon-icons-1");
 			Character_Texture = (Texture)Resources.Load("store-icons-fixed/addon-icons-5");
 		}
-		else if(DayProg == 14){
+		else if(CharacterID == 14){
 			Character_TextureOn = (Texture)Resources.Load("store-icons-fixed/store-icon-cupid-1");
 			Character_Texture = (Texture)Resources.Load("store-icons-fixed/store-icon-cupid-2");
 		}
