@@ -32,10 +32,10 @@ public class ActorControllerSc : MonoBehaviour
 		if (doors) {
 			// LerpAngle clamps its fraction at 1, so each door turns 105 degrees in 1/9 s (about
 			// 0.11 s) and then holds. Door2 goes from 178 to 283, door1 from 0 to -105.
-			float X = Mathf.LerpAngle(178, 283, (Time.time - doorTimer) * 9);
-			door2.localEulerAngles = new Vector3(door2.localEulerAngles.x, X, door2.localEulerAngles.z);
-			X = Mathf.LerpAngle(0, -105, (Time.time - doorTimer) * 9);
-			door1.localEulerAngles = new Vector3(door1.localEulerAngles.x, X, door1.localEulerAngles.z);
+			float angle = Mathf.LerpAngle(178, 283, (Time.time - doorTimer) * 9);
+			door2.localEulerAngles = new Vector3(door2.localEulerAngles.x, angle, door2.localEulerAngles.z);
+			angle = Mathf.LerpAngle(0, -105, (Time.time - doorTimer) * 9);
+			door1.localEulerAngles = new Vector3(door1.localEulerAngles.x, angle, door1.localEulerAngles.z);
 		}
 	}
 }

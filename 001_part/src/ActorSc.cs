@@ -16,8 +16,8 @@ public void Start ()
 {
 	AC = ActorControl.GetComponent<ActorControllerSc>();
 	if (MainChar){
-		int r=PlayerPrefs.GetInt("ActiveChar");
-		Charmesh=(Transform)Instantiate(Singleton<CharactersHolder>.Instance.GetCharacter(r), transform.position, transform.rotation);
+		int activeChar=PlayerPrefs.GetInt("ActiveChar");
+		Charmesh=(Transform)Instantiate(Singleton<CharactersHolder>.Instance.GetCharacter(activeChar), transform.position, transform.rotation);
 	}
 	else
 		Charmesh=(Transform)Instantiate(VillageMesh, transform.position, transform.rotation);
@@ -56,70 +56,70 @@ public void Update() {
 
 public void XmasHat()
 {
-	int r=PlayerPrefs.GetInt("ActiveChar");
+	int activeChar=PlayerPrefs.GetInt("ActiveChar");
 	Transform XmasHatMesh=null;
 	// Character 12 gets no hat; any other index starts from the default pose below, which index 9
 	// repeats.
-	if (r!=12){
+	if (activeChar!=12){
 		XmasHatMesh=(Transform)Instantiate(Resources.Load("addon-hat",typeof(Transform)),transform.position, transform.rotation);
 		// Throws if no object named "Base HumanHead" exists.
 		XmasHatMesh.parent=GameObject.Find("Base HumanHead").transform;
 		XmasHatMesh.transform.localPosition=new Vector3(-0.4f,-0.1f,0);
 		XmasHatMesh.transform.localEulerAngles=new Vector3(11,271,180);
-		if (r==0){
+		if (activeChar==0){
 			XmasHatMesh.transform.localPosition=new Vector3(-0.17f,-0.08f,0);
 			XmasHatMesh.transform.localEulerAngles=new Vector3(11,271,180);
 		}
-		if (r==1){
+		if (activeChar==1){
 			XmasHatMesh.transform.localPosition=new Vector3(-0.13f,-0.04f,0);
 			XmasHatMesh.transform.localEulerAngles=new Vector3(30,271,181);
 			XmasHatMesh.localScale=new Vector3(0.52f,0.52f,0.52f);	
 		}
-		if (r==2){
+		if (activeChar==2){
 			XmasHatMesh.transform.localPosition=new Vector3(-0.25f,-0.06f,0);
 			XmasHatMesh.transform.localEulerAngles=new Vector3(353,271,179);
 			XmasHatMesh.localScale=new Vector3(0.37f,0.5f,0.42f);		
 		}
-		if (r==3){
+		if (activeChar==3){
 			XmasHatMesh.transform.localPosition=new Vector3(-0.26f,-0.02f,0);
 			XmasHatMesh.transform.localEulerAngles=new Vector3(4,270,179);
 			XmasHatMesh.localScale=new Vector3(0.51f,0.57f,0.48f);		
 		}
-		if (r==4){
+		if (activeChar==4){
 			XmasHatMesh.transform.localPosition=new Vector3(-0.38f,-0.16f,0);
 			XmasHatMesh.transform.localEulerAngles=new Vector3(332,270,179);	
 			XmasHatMesh.localScale=new Vector3(0.6f,0.67f,0.56f);
 		}
-		if (r==5){
+		if (activeChar==5){
 			XmasHatMesh.transform.localPosition=new Vector3(-0.38f,-0.01f,0);
 			XmasHatMesh.transform.localEulerAngles=new Vector3(4.6f,271,179);	
 			XmasHatMesh.localScale=new Vector3(1,0.96f,0.96f);
 		}
-		if (r==6){
+		if (activeChar==6){
 			XmasHatMesh.transform.localPosition=new Vector3(-0.21f,0,0);
 			XmasHatMesh.transform.localEulerAngles=new Vector3(0.8f,270,179);	
 			XmasHatMesh.localScale=new Vector3(0.59f,0.66f,0.68f);
 		}
-		if (r==7){
+		if (activeChar==7){
 			XmasHatMesh.transform.localPosition=new Vector3(-0.25f,0,0);
 			XmasHatMesh.transform.localEulerAngles=new Vector3(354,271,177);	
 			XmasHatMesh.localScale=new Vector3(0.63f,0.63f,0.63f);
 		}
-		if (r==8){
+		if (activeChar==8){
 			XmasHatMesh.transform.localPosition=new Vector3(-0.24f,-0.17f,0);
 			XmasHatMesh.transform.localEulerAngles=new Vector3(2,270,179);
 			XmasHatMesh.localScale=new Vector3(0.82f,0.86f,0.86f);		
 		}
-		if (r==9){
+		if (activeChar==9){
 			XmasHatMesh.transform.localPosition=new Vector3(-0.4f,-0.1f,0);
 			XmasHatMesh.transform.localEulerAngles=new Vector3(11,271,180);
 		}
-		if (r==10){
+		if (activeChar==10){
 			XmasHatMesh.transform.localPosition=new Vector3(-0.14f,-0.03f,0);
 			XmasHatMesh.transform.localEulerAngles=new Vector3(5,271,180);
 			XmasHatMesh.localScale=new Vector3(0.68f,0.73f,0.73f);
 		}
-		if (r==11){
+		if (activeChar==11){
 			XmasHatMesh.transform.localPosition=new Vector3(-0.17f,-0.03f,0);
 			XmasHatMesh.transform.localEulerAngles=new Vector3(11,271,180);
 			XmasHatMesh.localScale=new Vector3(0.78f,0.82f,0.75f);

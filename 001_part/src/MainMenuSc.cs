@@ -256,14 +256,14 @@ public class MainMenuSc : MonoBehaviour {
 	}
 	//---------POUSE INI 2------
 	public virtual void  PouseIni2(){
-		Transform tempTransform = GameObject.Find("PauseCamera").transform;
+		Transform pauseCamera = GameObject.Find("PauseCamera").transform;
 		Transform PauseChild = (Transform)Instantiate(PousePref, Vector3.zero , transform.rotation);
-		PauseChild.parent = tempTransform;
+		PauseChild.parent = pauseCamera;
 		PauseChild.localPosition = Vector3.zero;
 		
 		
 		CurrentCamera.camera.enabled = false;
-		CurrentCamera = tempTransform;
+		CurrentCamera = pauseCamera;
 		CurrentCamera.camera.enabled = true;
 		
 		TouchControl.StatCamera = CurrentCamera;
@@ -278,7 +278,7 @@ public class MainMenuSc : MonoBehaviour {
 	}
 	//----------POUSE DEAC---------
 	public virtual IEnumerator PouseDeac() {
-		Transform temp;
+		Transform mainCamera;
 		TouchControl.TouchControlType = 1;
 		MusicState = 2;
 		TimeSlot = Time.realtimeSinceStartup;
@@ -286,10 +286,10 @@ public class MainMenuSc : MonoBehaviour {
 		((WhiteBodySc)GameObject.Find("WhiteBody").GetComponent(typeof(WhiteBodySc))).WhiteSuper();
 		// This short wait also runs on scaled time, which is near its minimum at this point.
 		yield return new WaitForSeconds(0.03f);
-		temp = GameObject.Find("Main Camera").transform;
+		mainCamera = GameObject.Find("Main Camera").transform;
 		
 		CurrentCamera.camera.enabled = false;
-		CurrentCamera = temp;
+		CurrentCamera = mainCamera;
 		CurrentCamera.camera.enabled = true;
 		
 		Destroy(GameObject.Find("PauseP(Clone)"));		
