@@ -35,11 +35,11 @@ public class BottonSc : MonoBehaviour {
 			if (TouchControl.ToushTarget == transform) {
 				// Moves 3·deltaTime of the remaining gap each frame, easing in rather than
 				// snapping.
-				var a = Mathf.Lerp(transform.localPosition.z, MyZ-0.01f, Time.deltaTime * 3); 
-				transform.localPosition = new Vector3 (transform.localPosition.x, transform.localPosition.y, a);
+				var easedZ = Mathf.Lerp(transform.localPosition.z, MyZ-0.01f, Time.deltaTime * 3); 
+				transform.localPosition = new Vector3 (transform.localPosition.x, transform.localPosition.y, easedZ);
 			} else {
-				var b = Mathf.Lerp(transform.localPosition.z, MyZ, Time.deltaTime * 3); 
-				transform.localPosition = new Vector3 (transform.localPosition.x, transform.localPosition.y, b);
+				var easedZ = Mathf.Lerp(transform.localPosition.z, MyZ, Time.deltaTime * 3); 
+				transform.localPosition = new Vector3 (transform.localPosition.x, transform.localPosition.y, easedZ);
 			}
 		}
 	}
