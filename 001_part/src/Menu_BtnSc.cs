@@ -45,7 +45,7 @@ public class Menu_BtnSc : UnityEngine.MonoBehaviour
 		if (UnityEngine.Input.GetButtonDown("Fire1"))
 		{
 			ray = GuiCam.ScreenPointToRay(UnityEngine.Input.mousePosition);
-			if (((UnityEngine.Collider)collider).Raycast(ray, out hit, 100f))
+			if (collider.Raycast(ray, out hit, 100f))
 			{
 				UnityEngine.Debug.DrawLine(ray.origin, hit.point);
 				Pressed = true;
@@ -68,7 +68,7 @@ public class Menu_BtnSc : UnityEngine.MonoBehaviour
 			ray = GuiCam.ScreenPointToRay(UnityEngine.Input.mousePosition);
 			// The release must also land on this collider, so pressing here and releasing
 			// elsewhere does nothing.
-			if (((UnityEngine.Collider)collider).Raycast(ray, out hit, 100f))
+			if (collider.Raycast(ray, out hit, 100f))
 			{
 				Active = true;
 				PlayBtnClick();

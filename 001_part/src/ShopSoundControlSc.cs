@@ -11,7 +11,7 @@ public class ShopSoundControlSc : MonoBehaviour {
 	public System.Boolean SoundActive;
 
 	public virtual void Start (){
-		if( (((int)(PlayerPrefs.GetInt(("SoundOn"))))) == 1 ){
+		if( PlayerPrefs.GetInt("SoundOn") == 1 ){
 			SoundActive = true;
 		}
 	}
@@ -31,7 +31,7 @@ public class ShopSoundControlSc : MonoBehaviour {
 		}
 		coinTimer = Time.time;
 		// Each click raises pitch by 0.008, so ten rapid clicks give 1.08 until the reset.
-		audio.pitch = (((float)(audio.pitch))) + 0.008f;
+		audio.pitch = audio.pitch + 0.008f;
 	}
 
 	public virtual void PlayBuy1 (){
