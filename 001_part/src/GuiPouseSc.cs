@@ -37,10 +37,10 @@ public class GuiPouseSc : MonoBehaviour {
 		
 		// Picks the first objective whose PlayerPrefs key is still 0. i counts the finished ones
 		// before it, so i ends as Current's index. If all are finished, i equals the array length.
-		foreach (Transform ObjTransf in ((ObjectiveHolderSc) ((Component)ObjHolder).GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray) {
+		foreach (Transform ObjTransf in ((ObjectiveHolderSc) ObjHolder.GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray) {
            if (!Current) {
-				if  (PlayerPrefs.GetInt(((ObjectiveSc) ((Component)ObjTransf).GetComponent(typeof(ObjectiveSc))).ObjectiveKey)
-			== 0) Current = (Transform) ObjTransf;
+				if  (PlayerPrefs.GetInt(((ObjectiveSc) ObjTransf.GetComponent(typeof(ObjectiveSc))).ObjectiveKey)
+			== 0) Current = ObjTransf;
 					else i++;
 
 			}
@@ -48,11 +48,11 @@ public class GuiPouseSc : MonoBehaviour {
 		
 		// Current is checked first so that ObjectiveArray[i] is never read when every objective is
 		// finished. In that case the slot keeps whatever it already showed.
-		if (Current && Current == ((ObjectiveHolderSc) ((Component)ObjHolder).GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray[i]) {
+		if (Current && Current == ((ObjectiveHolderSc) ObjHolder.GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray[i]) {
 			
-			((TextMesh) ObjSlotNext.Find("Name").GetComponent(typeof(TextMesh))).text =  ((ObjectiveSc) ((Component)((ObjectiveHolderSc) ((Component)ObjHolder).GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray[i]).GetComponent(typeof(ObjectiveSc))).ObjectiveName;
-			((TextMesh) ObjSlotNext.Find("Discr").GetComponent(typeof(TextMesh))).text =  ((ObjectiveSc) ((Component)((ObjectiveHolderSc) ((Component)ObjHolder).GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray[i]).GetComponent(typeof(ObjectiveSc))).ObjectiveDisc;
-			ObjSlotNext.Find("Icon").renderer.material.SetTexture("_MainTex",  ((ObjectiveSc) ((Component)((ObjectiveHolderSc) ((Component)ObjHolder).GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray[i]).GetComponent(typeof(ObjectiveSc))).ObjectiveIcon);
+			((TextMesh) ObjSlotNext.Find("Name").GetComponent(typeof(TextMesh))).text =  ((ObjectiveSc) ((Component)((ObjectiveHolderSc) ObjHolder.GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray[i]).GetComponent(typeof(ObjectiveSc))).ObjectiveName;
+			((TextMesh) ObjSlotNext.Find("Discr").GetComponent(typeof(TextMesh))).text =  ((ObjectiveSc) ((Component)((ObjectiveHolderSc) ObjHolder.GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray[i]).GetComponent(typeof(ObjectiveSc))).ObjectiveDisc;
+			ObjSlotNext.Find("Icon").renderer.material.SetTexture("_MainTex",  ((ObjectiveSc) ((Component)((ObjectiveHolderSc) ObjHolder.GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray[i]).GetComponent(typeof(ObjectiveSc))).ObjectiveIcon);
 		}	
 	}
 }
