@@ -26,7 +26,7 @@ public class WaterVer2Sc : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         // Destroy takes effect at the end of the frame, so the rest of Start still runs.
-        if (iosWater) UnityEngine.Object.Destroy((UnityEngine.Object) gameObject);
+        if (iosWater) UnityEngine.Object.Destroy(gameObject);
         Character = UnityEngine.GameObject.Find("Main Camera");
         MainCamera = UnityEngine.GameObject.Find("Main Camera");
         renderer.enabled = true;
@@ -35,7 +35,7 @@ public class WaterVer2Sc : UnityEngine.MonoBehaviour
     }
     public virtual void LateUpdate()
     {
-        UnityEngine.Vector2 temp = new UnityEngine.Vector2();
+        UnityEngine.Vector2 offset = new UnityEngine.Vector2();
         if (!MainMenu)
         {
             // Real time ignores Time.timeScale, so the water keeps flowing when game time is
@@ -45,34 +45,30 @@ public class WaterVer2Sc : UnityEngine.MonoBehaviour
             curTime += timedelta;
             // The plane follows the camera in x and z with a fixed rotation.
             transform.eulerAngles = new UnityEngine.Vector3(0, 90, 0);
-            float x = MainCamera.transform.position.x;
-            UnityEngine.Vector3 temp2 = transform.position;
-            temp2.x = x;
-            transform.position = temp2;
-            float z = MainCamera.transform.position.z;
-            UnityEngine.Vector3 temp4 = transform.position;
-            temp4.z = z;
-            transform.position = temp4;
+            UnityEngine.Vector3 posX = transform.position;
+            posX.x = MainCamera.transform.position.x;
+            transform.position = posX;
+            UnityEngine.Vector3 posZ = transform.position;
+            posZ.z = MainCamera.transform.position.z;
+            transform.position = posZ;
             if (!ground)
             {
-                float temp6;
-                temp6 = baseY + 2;
-                UnityEngine.Vector3 temp7 = transform.position;
-                temp7.y = temp6;
-                transform.position = temp7;
+                UnityEngine.Vector3 posY = transform.position;
+                posY.y = baseY + 2;
+                transform.position = posY;
                 // The offset follows camera position at 0.1335 per unit. After the 0.2 scale
                 // below, that becomes 0.0267, so z = 10 moves the texture 0.267.
                 test = new UnityEngine.Vector2(Character.transform.position.z * 0.1335f, Character.transform.position.x * 0.1335f);
                 if (MainCamera) renderer.material.SetTextureOffset("_Reflect", new UnityEngine.Vector2(MainCamera.transform.position.z * 0.055f, MainCamera.transform.position.x * -0.055f));
                 // Casting the Vector4 to Vector2 drops z and w. The time term adds a steady drift
                 // on top of the position term.
-                temp = new UnityEngine.Vector2(test.x, -test.y) + (UnityEngine.Vector2) new UnityEngine.Vector4(curTime * 0.08f, curTime * 0.03f);
+                offset = new UnityEngine.Vector2(test.x, -test.y) + (UnityEngine.Vector2) new UnityEngine.Vector4(curTime * 0.08f, curTime * 0.03f);
             }
             else
             {
                 // Ground water gets only the position term, with no time drift.
                 test = new UnityEngine.Vector2(Character.transform.position.z * 0.1335f, Character.transform.position.x * 0.1335f);
-                temp = new UnityEngine.Vector2(test.x, -test.y);
+                offset = new UnityEngine.Vector2(test.x, -test.y);
             }
         }
         else
@@ -82,32 +78,28 @@ public class WaterVer2Sc : UnityEngine.MonoBehaviour
             CostumTime += UnityEngine.Mathf.Lerp(UnityEngine.Time.deltaTime * 0.15f, UnityEngine.Time.deltaTime, AC.TimeSpeed);
             animation["WaterValves"].speed = UnityEngine.Mathf.Lerp(0.15f, 1.3f, AC.TimeSpeed);
             transform.eulerAngles = new UnityEngine.Vector3(0, 90, 0);
-            float x2 = MainCamera.transform.position.x;
-            UnityEngine.Vector3 temp9 = transform.position;
-            temp9.x = x2;
-            transform.position = temp9;
-            float z2 = MainCamera.transform.position.z;
-            UnityEngine.Vector3 temp11 = transform.position;
-            temp11.z = z2;
-            transform.position = temp11;
+            UnityEngine.Vector3 posX = transform.position;
+            posX.x = MainCamera.transform.position.x;
+            transform.position = posX;
+            UnityEngine.Vector3 posZ = transform.position;
+            posZ.z = MainCamera.transform.position.z;
+            transform.position = posZ;
             if (!ground)
             {
-                System.Single temp13;
-                temp13 = baseY + 2;
-                UnityEngine.Vector3 temp14 = transform.position;
-                temp14.y = temp13;
-                transform.position = temp14;
+                UnityEngine.Vector3 posY = transform.position;
+                posY.y = baseY + 2;
+                transform.position = posY;
                 test = new UnityEngine.Vector2(Character.transform.position.z * 0.1335f, Character.transform.position.x * 0.1335f);
                 if (MainCamera) renderer.material.SetTextureOffset("_Reflect", new UnityEngine.Vector2(MainCamera.transform.position.z * 0.055f, MainCamera.transform.position.x * -0.055f));
-                temp = new UnityEngine.Vector2(test.x, -test.y) + new UnityEngine.Vector2(CostumTime * 0.08f, CostumTime * 0.03f);
+                offset = new UnityEngine.Vector2(test.x, -test.y) + new UnityEngine.Vector2(CostumTime * 0.08f, CostumTime * 0.03f);
             }
             else
             {
                 test = new UnityEngine.Vector2(Character.transform.position.z * 0.1335f, Character.transform.position.x * 0.1335f);
-                temp = new UnityEngine.Vector2(test.x, -test.y);
+                offset = new UnityEngine.Vector2(test.x, -test.y);
             }
         }
         // This scales both the position and the time terms; curTime 10 adds (0.16, 0.06).
-        renderer.material.mainTextureOffset = temp * 0.2f;
+        renderer.material.mainTextureOffset = offset * 0.2f;
     }
 }
