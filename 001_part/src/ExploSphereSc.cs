@@ -46,28 +46,22 @@ public class ExploSphereSc : MonoBehaviour
         {
             // The time factor reaches 1 after 10 seconds. After that, SmoothStep returns crPos.x.
             float xSm = Mathf.SmoothStep(transform.position.x, crPos.x, (Time.time - timer) * 0.1f);
-            var xPos = transform.position;
-            transform.position = xPos = new Vector3(x: xSm, y: transform.position.y, z: transform.position.z);
+            transform.position = new Vector3(x: xSm, y: transform.position.y, z: transform.position.z);
             // PingPong adds a bob of up to 0.3 + rendfl on top of the eased height. Its length
             // varies per sphere by ±0.1.
             float ySm = Mathf.SmoothStep(transform.position.y, crPos.y, (Time.time - timer) * 0.1f) + Mathf.PingPong(Time.time * 0.3f + rendfl, 0.3f + rendfl);
-            var yPos = transform.position;
-            transform.position = yPos = new Vector3(x: transform.position.x, y: ySm, z: transform.position.z);
+            transform.position = new Vector3(x: transform.position.x, y: ySm, z: transform.position.z);
             float zSm = Mathf.SmoothStep(transform.position.z, crPos.z, (Time.time - timer) * 0.1f);
-            var zPos = transform.position;
-            transform.position = zPos = new Vector3(x: transform.position.x, y: transform.position.y, z: zSm);
+            transform.position = new Vector3(x: transform.position.x, y: transform.position.y, z: zSm);
         }
         if (stage == 2)
         {
             float xSm = Mathf.SmoothStep(transform.position.x, crPos.x, (Time.time - timer) * 0.1f);
-            var xPos = transform.position;
-            transform.position = xPos = new Vector3(x: xSm, y: transform.position.y, z: transform.position.z);
+            transform.position = new Vector3(x: xSm, y: transform.position.y, z: transform.position.z);
             float ySm = Mathf.SmoothStep(transform.position.y, crPos.y, (Time.time - timer) * 0.1f) + Mathf.PingPong(Time.time * 0.3f + rendfl, 0.3f + rendfl);
-            var yPos = transform.position;
-            transform.position = yPos = new Vector3(x: transform.position.x, y: ySm, z: transform.position.z);
+            transform.position = new Vector3(x: transform.position.x, y: ySm, z: transform.position.z);
             float zSm = Mathf.SmoothStep(transform.position.z, crPos.z, (Time.time - timer) * 0.1f);
-            var zPos = transform.position;
-            transform.position = zPos = new Vector3(x: transform.position.x, y: transform.position.y, z: zSm);
+            transform.position = new Vector3(x: transform.position.x, y: transform.position.y, z: zSm);
             // A square distance of 20 is about 4.5 units, so a sphere is absorbed before it
             // reaches the exact centre.
             if ((transform.position - crPos).sqrMagnitude < 20)

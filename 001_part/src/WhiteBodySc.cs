@@ -98,9 +98,8 @@ public class WhiteBodySc : MonoBehaviour
             if (guiTexture.color.a < 0.03f)
             {
                 State = 0;
-                int zero = 0; 
                 Color cleared = guiTexture.color; 
-                cleared.a = zero; 
+                cleared.a = 0; 
                 guiTexture.color = cleared;
 
 
@@ -217,9 +216,8 @@ public class WhiteBodySc : MonoBehaviour
     public virtual void FullMed()
     {
         // Alpha is cleared before the texture is shown, so the old alpha is not drawn first.
-        int a = 0;
         Color color = guiTexture.color; 
-        color.a = a; 
+        color.a = 0; 
         guiTexture.color = color;
         timer = Time.time;
         State = 8;
