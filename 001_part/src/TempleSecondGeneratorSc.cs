@@ -77,13 +77,12 @@ public class TempleSecondGeneratorSc : MonoBehaviour
 			{
 				// The roll is 1..5, each equally likely, and 1 is the hole.
 				Objseed = UnityEngine.Random.Range(1, 6);
-				UnityEngine.Object @object = base.transform;
 				// The chosen kind is appended to the segment's name, such as " Jump 3".
-				@object.name = RuntimeServices.op_Addition(@object.name, RuntimeServices.op_Addition(" Jump ", Objseed));
+				base.transform.name = RuntimeServices.op_Addition(base.transform.name, RuntimeServices.op_Addition(" Jump ", Objseed));
 				if (Objseed == 1)
 				{
 					ZombyGod.OnlyJump = false;
-					if ((bool)Hole)
+					if (Hole)
 					{
 						InstObj = (Transform)UnityEngine.Object.Instantiate(Hole, base.transform.position, base.transform.rotation);
 						// A pickup needs the SkillSpawn flag and at least 2 roads so far.
@@ -95,10 +94,9 @@ public class TempleSecondGeneratorSc : MonoBehaviour
 							SkillObj = (Transform)UnityEngine.Object.Instantiate(SkillSpawn, base.transform.position, base.transform.rotation);
 							((SkillSpawnerSc)SkillObj.FindChild("SkillSpawner").GetComponent(typeof(SkillSpawnerSc))).SkillType = UnityEngine.Random.Range(1, 5);
 							// The pickup sits 2 units above the segment origin.
-							float num = SkillObj.transform.position.y + 2f;
-							Vector3 position = SkillObj.transform.position;
-							position.y = num;
-							SkillObj.transform.position = position;
+							Vector3 pickupPos = SkillObj.transform.position;
+							pickupPos.y += 2f;
+							SkillObj.transform.position = pickupPos;
 							if (((SkillSpawnerSc)SkillObj.FindChild("SkillSpawner").GetComponent(typeof(SkillSpawnerSc))).SkillType == 1 && ZombyGod.SuperRunLevel == 0)
 							{
 								UnityEngine.Object.Destroy(SkillObj.gameObject);
@@ -125,7 +123,7 @@ public class TempleSecondGeneratorSc : MonoBehaviour
 				if (Objseed == 2)
 				{
 					ZombyGod.OnlyJump = false;
-					if ((bool)JumpObsticle)
+					if (JumpObsticle)
 					{
 						InstObj = (Transform)UnityEngine.Object.Instantiate(JumpObsticle, base.transform.position, base.transform.rotation);
 						if (ZombyGod.SkillSpawn && ZombyGod.ObscticleCounter <= 1 && ZombyGod.RoadCount >= 2)
@@ -133,10 +131,9 @@ public class TempleSecondGeneratorSc : MonoBehaviour
 							ZombyGod.ResetSkill();
 							SkillObj = (Transform)UnityEngine.Object.Instantiate(SkillSpawn, base.transform.position, base.transform.rotation);
 							((SkillSpawnerSc)SkillObj.FindChild("SkillSpawner").GetComponent(typeof(SkillSpawnerSc))).SkillType = UnityEngine.Random.Range(1, 5);
-							float num2 = SkillObj.transform.position.y + 2f;
-							Vector3 position2 = SkillObj.transform.position;
-							position2.y = num2;
-							SkillObj.transform.position = position2;
+							Vector3 pickupPos = SkillObj.transform.position;
+							pickupPos.y += 2f;
+							SkillObj.transform.position = pickupPos;
 							if (((SkillSpawnerSc)SkillObj.FindChild("SkillSpawner").GetComponent(typeof(SkillSpawnerSc))).SkillType == 1 && ZombyGod.SuperRunLevel == 0)
 							{
 								UnityEngine.Object.Destroy(SkillObj.gameObject);
@@ -159,7 +156,7 @@ public class TempleSecondGeneratorSc : MonoBehaviour
 				if (Objseed == 3)
 				{
 					ZombyGod.OnlyJump = false;
-					if ((bool)JumpObsticle2)
+					if (JumpObsticle2)
 					{
 						InstObj = (Transform)UnityEngine.Object.Instantiate(JumpObsticle2, base.transform.position, base.transform.rotation);
 						ObjectTile = true;
@@ -168,10 +165,9 @@ public class TempleSecondGeneratorSc : MonoBehaviour
 							ZombyGod.ResetSkill();
 							SkillObj = (Transform)UnityEngine.Object.Instantiate(SkillSpawn, base.transform.position, base.transform.rotation);
 							((SkillSpawnerSc)SkillObj.FindChild("SkillSpawner").GetComponent(typeof(SkillSpawnerSc))).SkillType = UnityEngine.Random.Range(1, 5);
-							float num3 = SkillObj.transform.position.y + 2f;
-							Vector3 position3 = SkillObj.transform.position;
-							position3.y = num3;
-							SkillObj.transform.position = position3;
+							Vector3 pickupPos = SkillObj.transform.position;
+							pickupPos.y += 2f;
+							SkillObj.transform.position = pickupPos;
 							if (((SkillSpawnerSc)SkillObj.FindChild("SkillSpawner").GetComponent(typeof(SkillSpawnerSc))).SkillType == 1 && ZombyGod.SuperRunLevel == 0)
 							{
 								UnityEngine.Object.Destroy(SkillObj.gameObject);
@@ -194,7 +190,7 @@ public class TempleSecondGeneratorSc : MonoBehaviour
 				if (Objseed == 4)
 				{
 					ZombyGod.OnlyJump = false;
-					if ((bool)JumpObsticle3)
+					if (JumpObsticle3)
 					{
 						InstObj = (Transform)UnityEngine.Object.Instantiate(JumpObsticle3, base.transform.position, base.transform.rotation);
 						ObjectTileX = true;
@@ -203,10 +199,9 @@ public class TempleSecondGeneratorSc : MonoBehaviour
 							ZombyGod.ResetSkill();
 							SkillObj = (Transform)UnityEngine.Object.Instantiate(SkillSpawn, base.transform.position, base.transform.rotation);
 							((SkillSpawnerSc)SkillObj.FindChild("SkillSpawner").GetComponent(typeof(SkillSpawnerSc))).SkillType = UnityEngine.Random.Range(1, 5);
-							float num4 = SkillObj.transform.position.y + 2f;
-							Vector3 position4 = SkillObj.transform.position;
-							position4.y = num4;
-							SkillObj.transform.position = position4;
+							Vector3 pickupPos = SkillObj.transform.position;
+							pickupPos.y += 2f;
+							SkillObj.transform.position = pickupPos;
 							if (((SkillSpawnerSc)SkillObj.FindChild("SkillSpawner").GetComponent(typeof(SkillSpawnerSc))).SkillType == 1 && ZombyGod.SuperRunLevel == 0)
 							{
 								UnityEngine.Object.Destroy(SkillObj.gameObject);
@@ -229,7 +224,7 @@ public class TempleSecondGeneratorSc : MonoBehaviour
 				if (Objseed == 5)
 				{
 					ZombyGod.OnlyJump = false;
-					if ((bool)JumpObsticle4)
+					if (JumpObsticle4)
 					{
 						InstObj = (Transform)UnityEngine.Object.Instantiate(JumpObsticle4, base.transform.position, base.transform.rotation);
 						ObjectTile = true;
@@ -238,10 +233,9 @@ public class TempleSecondGeneratorSc : MonoBehaviour
 							ZombyGod.ResetSkill();
 							SkillObj = (Transform)UnityEngine.Object.Instantiate(SkillSpawn, base.transform.position, base.transform.rotation);
 							((SkillSpawnerSc)SkillObj.FindChild("SkillSpawner").GetComponent(typeof(SkillSpawnerSc))).SkillType = UnityEngine.Random.Range(1, 5);
-							float num5 = SkillObj.transform.position.y + 2f;
-							Vector3 position5 = SkillObj.transform.position;
-							position5.y = num5;
-							SkillObj.transform.position = position5;
+							Vector3 pickupPos = SkillObj.transform.position;
+							pickupPos.y += 2f;
+							SkillObj.transform.position = pickupPos;
 							if (((SkillSpawnerSc)SkillObj.FindChild("SkillSpawner").GetComponent(typeof(SkillSpawnerSc))).SkillType == 1 && ZombyGod.SuperRunLevel == 0)
 							{
 								UnityEngine.Object.Destroy(SkillObj.gameObject);
@@ -266,14 +260,13 @@ public class TempleSecondGeneratorSc : MonoBehaviour
 			{
 				// The roll is 1 or 2.
 				Objseed = UnityEngine.Random.Range(1, 3);
-				UnityEngine.Object object3 = base.transform;
-				object3.name = RuntimeServices.op_Addition(object3.name, RuntimeServices.op_Addition(" Slide ", Objseed));
-				if (Objseed == 1 && (bool)Slide_1)
+				base.transform.name = RuntimeServices.op_Addition(base.transform.name, RuntimeServices.op_Addition(" Slide ", Objseed));
+				if (Objseed == 1 && Slide_1)
 				{
 					ObjectTile = true;
 					InstObj = (Transform)UnityEngine.Object.Instantiate(Slide_1, base.transform.position, base.transform.rotation);
 				}
-				if (Objseed == 2 && (bool)Slide_2)
+				if (Objseed == 2 && Slide_2)
 				{
 					ObjectTile = true;
 					InstObj = (Transform)UnityEngine.Object.Instantiate(Slide_2, base.transform.position, base.transform.rotation);
@@ -285,7 +278,7 @@ public class TempleSecondGeneratorSc : MonoBehaviour
 			// Empty segments raise the counter. Each obstacle resets it to 0, so the fish-trap
 			// test below can pass only on the first empty segment after an obstacle.
 			ZombyGod.ObscticleCounter = ZombyGod.ObscticleCounter + 1;
-			if (ZombyGod.FishSpawn && ZombyGod.ObscticleCounter <= 1 && !ZombyGod.TPresent && (bool)FishTrap)
+			if (ZombyGod.FishSpawn && ZombyGod.ObscticleCounter <= 1 && !ZombyGod.TPresent && FishTrap)
 			{
 				// The flag is cleared so one request yields one trap.
 				ZombyGod.FishSpawn = false;
@@ -330,14 +323,13 @@ public class TempleSecondGeneratorSc : MonoBehaviour
 		}
 		// The potion creature can appear on any segment, obstacle or not, once potency is above 10
 		// and no potion is active.
-		if (!((ZombieGodSc)ZombyGod.GetComponent(typeof(ZombieGodSc))).pothionActive && ((ZombieGodSc)ZombyGod.GetComponent(typeof(ZombieGodSc))).pothionPotency > 10 && (bool)PothionSnake)
+		if (!((ZombieGodSc)ZombyGod.GetComponent(typeof(ZombieGodSc))).pothionActive && ((ZombieGodSc)ZombyGod.GetComponent(typeof(ZombieGodSc))).pothionPotency > 10 && PothionSnake)
 		{
 			InstObj = (Transform)UnityEngine.Object.Instantiate(PothionSnake, base.transform.position, base.transform.rotation);
 			// y is set to an absolute 1.8, not an offset from the segment.
-			float num6 = 1.8f;
-			Vector3 position6 = InstObj.transform.position;
-			position6.y = num6;
-			InstObj.transform.position = position6;
+			Vector3 snakePos = InstObj.transform.position;
+			snakePos.y = 1.8f;
+			InstObj.transform.position = snakePos;
 		}
 		StartCoroutine(BigDecoSpawn());
 	}
@@ -348,7 +340,7 @@ public class TempleSecondGeneratorSc : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator BigDecoSpawn()
 	{
-		if (ZombyGod.ImprovedVisual && (bool)GenDeco)
+		if (ZombyGod.ImprovedVisual && GenDeco)
 		{
 			for (int i = 0; i < 2; i++)
 			{
