@@ -63,7 +63,7 @@ public class PothionSnakeSc : MonoBehaviour
 	{
 		MyTransform = transform;
 		MyTransform.eulerAngles = MyTransform.eulerAngles + new Vector3(0, 90, 0);
-		ZombyGod = (ZombieGodSc)((GameObject)GameObject.Find("ZombieGod")).GetComponent(typeof(ZombieGodSc));
+		ZombyGod = (ZombieGodSc)GameObject.Find("ZombieGod").GetComponent(typeof(ZombieGodSc));
 		if (ZombyGod.ImprovedPerformance)
 		{
 			pothion1 = pothion1_Low;
@@ -162,30 +162,26 @@ public class PothionSnakeSc : MonoBehaviour
 					}
 					if (CollType == 1)
 					{
-						var newX = hit.collider.transform.position.x;
 						Vector3 position = MyTransform.position;
-						position.x = newX;
+						position.x = hit.collider.transform.position.x;
 						MyTransform.position = position;
 					}
 					else
 					{
-						var newZ = hit.collider.transform.position.z;
 						Vector3 position = MyTransform.position;
-						position.z = newZ;
+						position.z = hit.collider.transform.position.z;
 						MyTransform.position = position;
 					}
 					if (UnityEngine.Random.Range(1, 11) > 5)
 					{
-						var newY = MyTransform.eulerAngles.y + -90;
 						Vector3 angles = MyTransform.eulerAngles;
-						angles.y = newY;
+						angles.y -= 90;
 						MyTransform.eulerAngles = angles;
 					}
 					else
 					{
-						var newY = MyTransform.eulerAngles.y + 90;
 						Vector3 angles = MyTransform.eulerAngles;
-						angles.y = newY;
+						angles.y += 90;
 						MyTransform.eulerAngles = angles;
 					}
 					// The side lane offset is re-applied after turning because the earlier offset
@@ -216,30 +212,26 @@ public class PothionSnakeSc : MonoBehaviour
 					}
 					if (CollType == 1)
 					{
-						var newX = hit.collider.transform.position.x;
 						Vector3 position = MyTransform.position;
-						position.x = newX;
+						position.x = hit.collider.transform.position.x;
 						MyTransform.position = position;
 					}
 					else
 					{
-						var newZ = hit.collider.transform.position.z;
 						Vector3 position = MyTransform.position;
-						position.z = newZ;
+						position.z = hit.collider.transform.position.z;
 						MyTransform.position = position;
 					}
 					if (hit.transform.tag == "Lroad")
 					{
-						var newY = MyTransform.eulerAngles.y + -90;
 						Vector3 angles = MyTransform.eulerAngles;
-						angles.y = newY;
+						angles.y -= 90;
 						MyTransform.eulerAngles = angles;
 					}
 					else
 					{
-						var newY = MyTransform.eulerAngles.y + 90;
 						Vector3 angles = MyTransform.eulerAngles;
-						angles.y = newY;
+						angles.y += 90;
 						MyTransform.eulerAngles = angles;
 					}
 					if (SnakeSide == 1)
@@ -323,16 +315,14 @@ public class PothionSnakeSc : MonoBehaviour
 					if (highFactor > 1)
 					{
 						highFactor += -1;
-						var newY = MyTransform.position.y + (-Step * 0.8f + highFactor * 0.5f);
 						Vector3 position = MyTransform.position;
-						position.y = newY;
+						position.y += -Step * 0.8f + highFactor * 0.5f;
 						MyTransform.position = position;
 					}
 					else
 					{
-						var newY = basePos;
 						Vector3 position = MyTransform.position;
-						position.y = newY;
+						position.y = basePos;
 						MyTransform.position = position;
 						highFactor = 0;
 					}
@@ -343,9 +333,8 @@ public class PothionSnakeSc : MonoBehaviour
 				// Falling over a gap: each miss lowers the drop per step, adding Step*0.8 minus a
 				// growing highFactor*0.5.
 				highFactor++;
-				var newY = MyTransform.position.y + (Step * 0.8f - highFactor * 0.5f);
 				Vector3 position = MyTransform.position;
-				position.y = newY;
+				position.y += Step * 0.8f - highFactor * 0.5f;
 				MyTransform.position = position;
 			}
 			// A jump over a barrier moves one extra step and lifts by Step*1.6, then descends over
@@ -353,9 +342,8 @@ public class PothionSnakeSc : MonoBehaviour
 			if (SnakeJump)
 			{
 				MyTransform.Translate(Vector3.forward * Step);
-				var newY = MyTransform.position.y + Step * 1.6f;
 				Vector3 position = MyTransform.position;
-				position.y = newY;
+				position.y += Step * 1.6f;
 				MyTransform.position = position;
 				highFactor = 3;
 				SnakeJump = false;
@@ -416,9 +404,8 @@ public class PothionSnakeSc : MonoBehaviour
 			}
 			// Bottles fan by rotDif degrees per remaining unit; bottle holds the last spawned one,
 			// and it stays unset if potLevel is outside 0 to 2.
-			int bottleRot = rotDif * potensy;
 			Vector3 bottleAngles = bottle.transform.eulerAngles;
-			bottleAngles.y = bottleRot;
+			bottleAngles.y = rotDif * potensy;
 			bottle.transform.eulerAngles = bottleAngles;
 		}
 		else
@@ -433,7 +420,7 @@ public class PothionSnakeSc : MonoBehaviour
 	/// </summary>
 	public virtual void Destr()
 	{
-		if ((GameObject)gameObject)
+		if (gameObject)
 		{
 			ZombyGod.pothionPotency += potensy;
 			SnakeJump = false;
