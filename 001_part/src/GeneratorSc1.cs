@@ -110,9 +110,8 @@ public class GeneratorSc1 : MonoBehaviour
             // The piece is turned 180° before moving. Self-space Translate then runs along the
             // flipped axis, so -40 along its right puts it 40 units ahead of this generator,
             // facing back.
-            float angleY = this.InstObj.eulerAngles.y + 180f;
             Vector3 angles = this.InstObj.eulerAngles;
-            angles.y = angleY;
+            angles.y += 180f;
             this.InstObj.eulerAngles = angles;
             this.InstObj.Translate(Vector3.right * -40f);
             this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
@@ -134,9 +133,8 @@ public class GeneratorSc1 : MonoBehaviour
                 // The shift happens before the rotation, so it runs along the pre-turn sideways
                 // axis. Rotating first would move the generator along the new axes.
                 this.InstObj.Translate(new Vector3(0.0f, 0.0f, 1f) * 20f);
-                float angleY = this.InstObj.transform.eulerAngles.y + -90f;
                 Vector3 angles = this.InstObj.transform.eulerAngles;
-                angles.y = angleY;
+                angles.y -= 90f;
                 this.InstObj.transform.eulerAngles = angles;
             }
             else if (this.ZombieGod.Command == 6)
@@ -147,9 +145,8 @@ public class GeneratorSc1 : MonoBehaviour
                 this.InstObj = (Transform) Instantiate(RandomObj, transform.position, transform.rotation);
                 this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                 this.InstObj.Translate(new Vector3(0.0f, 0.0f, -1f) * 20f);
-                float angleY = this.InstObj.transform.eulerAngles.y + 90f;
                 Vector3 angles = this.InstObj.transform.eulerAngles;
-                angles.y = angleY;
+                angles.y += 90f;
                 this.InstObj.transform.eulerAngles = angles;
             }
         }
@@ -205,9 +202,8 @@ public class GeneratorSc1 : MonoBehaviour
                             // Right turn: the next generator moves 20 units to local -z and then
                             // rotates +90° about y.
                             this.InstObj.Translate(new Vector3(0.0f, 0.0f, -1f) * 20f);
-                            float angleY = this.InstObj.transform.eulerAngles.y + 90f;
                             Vector3 angles = this.InstObj.transform.eulerAngles;
-                            angles.y = angleY;
+                            angles.y += 90f;
                             this.InstObj.transform.eulerAngles = angles;
                         }
                         else
@@ -232,9 +228,8 @@ public class GeneratorSc1 : MonoBehaviour
                             this.GenColl = false;
                             this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                             this.InstObj.Translate(new Vector3(0.0f, 0.0f, 1f) * 20f);
-                            float angleY = this.InstObj.transform.eulerAngles.y + -90f;
                             Vector3 angles = this.InstObj.transform.eulerAngles;
-                            angles.y = angleY;
+                            angles.y -= 90f;
                             this.InstObj.transform.eulerAngles = angles;
                         }
                         else
@@ -267,15 +262,13 @@ public class GeneratorSc1 : MonoBehaviour
                             // neither needs later handling.
                             this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                             this.InstObj.Translate(new Vector3(0.0f, 0.0f, 1f) * 20f);
-                            float leftAngleY = this.InstObj.transform.eulerAngles.y + -90f;
                             Vector3 leftAngles = this.InstObj.transform.eulerAngles;
-                            leftAngles.y = leftAngleY;
+                            leftAngles.y -= 90f;
                             this.InstObj.transform.eulerAngles = leftAngles;
                             this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                             this.InstObj.Translate(new Vector3(0.0f, 0.0f, -1f) * 20f);
-                            float rightAngleY = this.InstObj.transform.eulerAngles.y + 90f;
                             Vector3 rightAngles = this.InstObj.transform.eulerAngles;
-                            rightAngles.y = rightAngleY;
+                            rightAngles.y += 90f;
                             this.InstObj.transform.eulerAngles = rightAngles;
                         }
                         else
@@ -311,9 +304,8 @@ public class GeneratorSc1 : MonoBehaviour
                     this.InstObj.Translate(Vector3.right * 20f);
                     // The shift is applied before the 180° turn, so it runs along the original
                     // axis. The closing piece sits 20 ahead, facing back toward the section.
-                    float angleY = this.InstObj.eulerAngles.y + 180f;
                     Vector3 angles = this.InstObj.eulerAngles;
-                    angles.y = angleY;
+                    angles.y += 180f;
                     this.InstObj.eulerAngles = angles;
                     this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                     this.InstObj.Translate(Vector3.right * 40f);
@@ -363,9 +355,8 @@ public class GeneratorSc1 : MonoBehaviour
                             this.GenColl = false;
                             this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                             this.InstObj.Translate(new Vector3(0.0f, 0.0f, -1f) * 20f);
-                            float angleY = this.InstObj.transform.eulerAngles.y + 90f;
                             Vector3 angles = this.InstObj.transform.eulerAngles;
-                            angles.y = angleY;
+                            angles.y += 90f;
                             this.InstObj.transform.eulerAngles = angles;
                         }
                         else
@@ -390,9 +381,8 @@ public class GeneratorSc1 : MonoBehaviour
                             this.GenColl = false;
                             this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                             this.InstObj.Translate(new Vector3(0.0f, 0.0f, 1f) * 20f);
-                            float angleY = this.InstObj.transform.eulerAngles.y + -90f;
                             Vector3 angles = this.InstObj.transform.eulerAngles;
-                            angles.y = angleY;
+                            angles.y -= 90f;
                             this.InstObj.transform.eulerAngles = angles;
                         }
                         else
@@ -419,15 +409,13 @@ public class GeneratorSc1 : MonoBehaviour
                             this.ZombieGod.TPresent = true;
                             this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                             this.InstObj.Translate(new Vector3(0.0f, 0.0f, 1f) * 20f);
-                            float leftAngleY = this.InstObj.transform.eulerAngles.y + -90f;
                             Vector3 leftAngles = this.InstObj.transform.eulerAngles;
-                            leftAngles.y = leftAngleY;
+                            leftAngles.y -= 90f;
                             this.InstObj.transform.eulerAngles = leftAngles;
                             this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                             this.InstObj.Translate(new Vector3(0.0f, 0.0f, -1f) * 20f);
-                            float rightAngleY = this.InstObj.transform.eulerAngles.y + 90f;
                             Vector3 rightAngles = this.InstObj.transform.eulerAngles;
-                            rightAngles.y = rightAngleY;
+                            rightAngles.y += 90f;
                             this.InstObj.transform.eulerAngles = rightAngles;
                         }
                         else
@@ -483,9 +471,8 @@ public class GeneratorSc1 : MonoBehaviour
                     this.GenColl = false;
                     this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                     this.InstObj.Translate(new Vector3(0.0f, 0.0f, -1f) * 20f);
-                    float angleY = this.InstObj.transform.eulerAngles.y + 90f;
                     Vector3 angles = this.InstObj.transform.eulerAngles;
-                    angles.y = angleY;
+                    angles.y += 90f;
                     this.InstObj.transform.eulerAngles = angles;
                 }
                 else
@@ -500,9 +487,8 @@ public class GeneratorSc1 : MonoBehaviour
                     this.GenColl = false;
                     this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                     this.InstObj.Translate(new Vector3(0.0f, 0.0f, 1f) * 20f);
-                    float angleY = this.InstObj.transform.eulerAngles.y + -90f;
                     Vector3 angles = this.InstObj.transform.eulerAngles;
-                    angles.y = angleY;
+                    angles.y -= 90f;
                     this.InstObj.transform.eulerAngles = angles;
                 }
             }
@@ -608,9 +594,8 @@ public class GeneratorSc1 : MonoBehaviour
                             this.GenColl = false;
                             this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                             this.InstObj.Translate(new Vector3(0.0f, 0.0f, -1f) * 20f);
-                            float angleY = this.InstObj.transform.eulerAngles.y + 90f;
                             Vector3 angles = this.InstObj.transform.eulerAngles;
-                            angles.y = angleY;
+                            angles.y += 90f;
                             this.InstObj.transform.eulerAngles = angles;
                         }
                         else
@@ -635,9 +620,8 @@ public class GeneratorSc1 : MonoBehaviour
                             this.GenColl = false;
                             this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                             this.InstObj.Translate(new Vector3(0.0f, 0.0f, 1f) * 20f);
-                            float angleY = this.InstObj.transform.eulerAngles.y + -90f;
                             Vector3 angles = this.InstObj.transform.eulerAngles;
-                            angles.y = angleY;
+                            angles.y -= 90f;
                             this.InstObj.transform.eulerAngles = angles;
                         }
                         else
@@ -664,15 +648,13 @@ public class GeneratorSc1 : MonoBehaviour
                             this.ZombieGod.TPresent = true;
                             this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                             this.InstObj.Translate(new Vector3(0.0f, 0.0f, 1f) * 20f);
-                            float leftAngleY = this.InstObj.transform.eulerAngles.y + -90f;
                             Vector3 leftAngles = this.InstObj.transform.eulerAngles;
-                            leftAngles.y = leftAngleY;
+                            leftAngles.y -= 90f;
                             this.InstObj.transform.eulerAngles = leftAngles;
                             this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                             this.InstObj.Translate(new Vector3(0.0f, 0.0f, -1f) * 20f);
-                            float rightAngleY = this.InstObj.transform.eulerAngles.y + 90f;
                             Vector3 rightAngles = this.InstObj.transform.eulerAngles;
-                            rightAngles.y = rightAngleY;
+                            rightAngles.y += 90f;
                             this.InstObj.transform.eulerAngles = rightAngles;
                         }
                         else
@@ -741,9 +723,8 @@ public class GeneratorSc1 : MonoBehaviour
                         this.GenColl = false;
                         this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                         this.InstObj.Translate(new Vector3(0.0f, 0.0f, 1f) * 20f);
-                        float angleY = this.InstObj.transform.eulerAngles.y + -90f;
                         Vector3 angles = this.InstObj.transform.eulerAngles;
-                        angles.y = angleY;
+                        angles.y -= 90f;
                         this.InstObj.transform.eulerAngles = angles;
                     }
                     else
@@ -760,9 +741,8 @@ public class GeneratorSc1 : MonoBehaviour
                             this.GenColl = false;
                             this.InstObj = (Transform) Instantiate(Generator, transform.position, transform.rotation);
                             this.InstObj.Translate(new Vector3(0.0f, 0.0f, -1f) * 20f);
-                            float angleY = this.InstObj.transform.eulerAngles.y + 90f;
                             Vector3 angles = this.InstObj.transform.eulerAngles;
-                            angles.y = angleY;
+                            angles.y += 90f;
                             this.InstObj.transform.eulerAngles = angles;
                         }
                         else
