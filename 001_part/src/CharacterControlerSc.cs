@@ -173,18 +173,18 @@ public class CharacterControlerSc : MonoBehaviour
 		if (DeathState == 2)
 		{
 			Speed = Mathf.Lerp(DeathSpeedSlot, 0f, (Time.time - DeathTimer) * 0.8f);
-			Vector3 eulerAngles2 = CharMesh.eulerAngles;
-			eulerAngles2.y = Mathf.LerpAngle(CharMesh.eulerAngles.y, DeathRotSlot, Time.deltaTime * 3.8f);
-			CharMesh.eulerAngles = eulerAngles2;
+			Vector3 eulerAngles = CharMesh.eulerAngles;
+			eulerAngles.y = Mathf.LerpAngle(CharMesh.eulerAngles.y, DeathRotSlot, Time.deltaTime * 3.8f);
+			CharMesh.eulerAngles = eulerAngles;
 			MyTransform.Translate(Speed * Vector3.right * Time.deltaTime);
 			Distance += Speed * Time.deltaTime * 0.5f;
 		}
 		if (DeathState == 3)
 		{
 			Speed = Mathf.Lerp(-10f, 0f, (Time.time - DeathTimer) * 0.8f);
-			Vector3 eulerAngles3 = CharMesh.eulerAngles;
-			eulerAngles3.y = Mathf.LerpAngle(CharMesh.eulerAngles.y, DeathRotSlot, Time.deltaTime * 3.8f);
-			CharMesh.eulerAngles = eulerAngles3;
+			Vector3 eulerAngles = CharMesh.eulerAngles;
+			eulerAngles.y = Mathf.LerpAngle(CharMesh.eulerAngles.y, DeathRotSlot, Time.deltaTime * 3.8f);
+			CharMesh.eulerAngles = eulerAngles;
 			MyTransform.Translate(Speed * Vector3.right * Time.deltaTime);
 			Distance += Speed * Time.deltaTime * 0.5f;
 		}
@@ -201,23 +201,23 @@ public class CharacterControlerSc : MonoBehaviour
 		// falls below 2.86, and the turn is cut off before reaching NewRot.
 		if (!(Time.time - SmothRotTimer >= 0.35f))
 		{
-			Vector3 eulerAngles4 = MyTransform.eulerAngles;
-			eulerAngles4.y = Mathf.LerpAngle(OldRot, NewRot, (Time.time - SmothRotTimer) * (5 + (Speed - 33) * 0.2f));
-			MyTransform.eulerAngles = eulerAngles4;
+			Vector3 rootAngles = MyTransform.eulerAngles;
+			rootAngles.y = Mathf.LerpAngle(OldRot, NewRot, (Time.time - SmothRotTimer) * (5 + (Speed - 33) * 0.2f));
+			MyTransform.eulerAngles = rootAngles;
 			// During the turn, the path is pulled onto the junction collider's centre line along
 			// whichever world axis the collider reports. The 7 factor reaches it in about 0.14
 			// seconds.
 			if (SecondControl.CollType == 1)
 			{
 				Vector3 position = MyTransform.position;
-				position.x = Mathf.Lerp(((Component)this).transform.position.x, SecondControl.ColliderPos.x, (Time.time - SmothRotTimer) * 7f);
+				position.x = Mathf.Lerp(transform.position.x, SecondControl.ColliderPos.x, (Time.time - SmothRotTimer) * 7f);
 				MyTransform.position = position;
 			}
 			if (SecondControl.CollType == 2)
 			{
-				Vector3 position2 = MyTransform.position;
-				position2.z = Mathf.Lerp(((Component)this).transform.position.z, SecondControl.ColliderPos.z, (Time.time - SmothRotTimer) * 7f);
-				MyTransform.position = position2;
+				Vector3 position = MyTransform.position;
+				position.z = Mathf.Lerp(transform.position.z, SecondControl.ColliderPos.z, (Time.time - SmothRotTimer) * 7f);
+				MyTransform.position = position;
 			}
 		}
 		// Super speed profile. Speed eases toward 75 until 4 seconds before SuperSpeedTime, then
@@ -231,11 +231,11 @@ public class CharacterControlerSc : MonoBehaviour
 			}
 			else
 			{
-				Speed = Mathf.Lerp(Speed, (float)SpeedSlot, Time.deltaTime * 3f);
+				Speed = Mathf.Lerp(Speed, SpeedSlot, Time.deltaTime * 3f);
 			}
 			if (!(SuperSpeedTime >= Time.time))
 			{
-				Speed = (float)SpeedSlot;
+				Speed = SpeedSlot;
 				SecondControl.Run();
 				SuperRun = false;
 				ZombieGod.pothionTick = ZombieGodPotSlot;
@@ -261,14 +261,14 @@ public class CharacterControlerSc : MonoBehaviour
 	{
 		if (!Dead)
 		{
-			float num = CharMesh.localPosition.z;
-			float num2 = default(float);
+			float currentZ = CharMesh.localPosition.z;
+			float targetZ = 0f;
 			if (SideDamage == 0)
 			{
 				// Tilt is inverted and scaled by 6, then clamped to ±1.8. For example,
 				// acceleration.x 0.2 gives a target of -1.2, and 0.5 gives -1.8. Tilt is ignored
 				// while SideDamage is non-zero.
-				num2 = Mathf.Clamp(-(Input.acceleration.x * 6f), -1.8f, 1.8f);
+				targetZ = Mathf.Clamp(-(Input.acceleration.x * 6f), -1.8f, 1.8f);
 			}
 			// During rock fall, a character already past 1.79 on either side and not jumping is
 			// shoved out to ±4.1. This is past the tilt clamp, so tilt cannot bring it back while
@@ -278,19 +278,19 @@ public class CharacterControlerSc : MonoBehaviour
 				if (!(CharMesh.localPosition.z <= 0f))
 				{
 					SideDamage = 3;
-					num2 = 4.1f;
+					targetZ = 4.1f;
 				}
 				if (!(CharMesh.localPosition.z >= 0f))
 				{
 					SideDamage = 3;
-					num2 = -4.1f;
+					targetZ = -4.1f;
 				}
 			}
 			// Side damage pushes the character to 2.1 or -2.1 until SecondControl reports any
 			// junction active. Control then returns to tilt.
 			if (SideDamage == 1)
 			{
-				num2 = 2.1f;
+				targetZ = 2.1f;
 				if (SecondControl.AnyActive)
 				{
 					AccTimer = Time.time;
@@ -299,7 +299,7 @@ public class CharacterControlerSc : MonoBehaviour
 			}
 			if (SideDamage == 2)
 			{
-				num2 = -2.1f;
+				targetZ = -2.1f;
 				if (SecondControl.AnyActive)
 				{
 					AccTimer = Time.time;
@@ -308,11 +308,10 @@ public class CharacterControlerSc : MonoBehaviour
 			}
 			// The step size comes from the curve, not from a fixed rate. If the curve returns more
 			// than the gap, the mesh overshoots and oscillates around the target.
-			float num3 = ZSmooth.Evaluate(Mathf.Abs(num - num2));
-			num = ((!(num - num2 >= 0f)) ? (num += num3) : (num -= num3));
-			float num4 = num;
+			float step = ZSmooth.Evaluate(Mathf.Abs(currentZ - targetZ));
+			currentZ = ((!(currentZ - targetZ >= 0f)) ? (currentZ += step) : (currentZ -= step));
 			Vector3 localPosition = CharMesh.localPosition;
-			localPosition.z = num4;
+			localPosition.z = currentZ;
 			CharMesh.localPosition = localPosition;
 		}
 	}
@@ -475,7 +474,7 @@ public class CharacterControlerSc : MonoBehaviour
 						SecondControl.Audio.PlayTurn();
 						touchActive = 0;
 						StartCoroutine(EnableDisableinput());
-						OldRot = (int)((Component)this).transform.eulerAngles.y;
+						OldRot = (int)transform.eulerAngles.y;
 						NewRot = OldRot - 90;
 						SmothRotTimer = Time.time;
 						AddSpeed();
@@ -486,7 +485,7 @@ public class CharacterControlerSc : MonoBehaviour
 						SecondControl.Audio.PlayTurn();
 						touchActive = 0;
 						StartCoroutine(EnableDisableinput());
-						OldRot = (int)((Component)this).transform.eulerAngles.y;
+						OldRot = (int)transform.eulerAngles.y;
 						NewRot = OldRot + 90;
 						SmothRotTimer = Time.time;
 						AddSpeed();
@@ -498,7 +497,7 @@ public class CharacterControlerSc : MonoBehaviour
 					SecondControl.Audio.PlayTurn();
 					touchActive = 0;
 					StartCoroutine(EnableDisableinput());
-					OldRot = (int)((Component)this).transform.eulerAngles.y;
+					OldRot = (int)transform.eulerAngles.y;
 					NewRot = OldRot - 90;
 					SmothRotTimer = Time.time;
 					AddSpeed();
@@ -509,7 +508,7 @@ public class CharacterControlerSc : MonoBehaviour
 					SecondControl.Audio.PlayTurn();
 					touchActive = 0;
 					StartCoroutine(EnableDisableinput());
-					OldRot = (int)((Component)this).transform.eulerAngles.y;
+					OldRot = (int)transform.eulerAngles.y;
 					NewRot = OldRot + 90;
 					SmothRotTimer = Time.time;
 					AddSpeed();
@@ -526,7 +525,7 @@ public class CharacterControlerSc : MonoBehaviour
 					{
 						touchActive = 0;
 						StartCoroutine(EnableDisableinput());
-						OldRot = (int)((Component)this).transform.eulerAngles.y;
+						OldRot = (int)transform.eulerAngles.y;
 						NewRot = OldRot - 90;
 						SmothRotTimer = Time.time;
 						AddSpeed();
@@ -536,7 +535,7 @@ public class CharacterControlerSc : MonoBehaviour
 					{
 						touchActive = 0;
 						StartCoroutine(EnableDisableinput());
-						OldRot = (int)((Component)this).transform.eulerAngles.y;
+						OldRot = (int)transform.eulerAngles.y;
 						NewRot = OldRot + 90;
 						SmothRotTimer = Time.time;
 						AddSpeed();
@@ -547,7 +546,7 @@ public class CharacterControlerSc : MonoBehaviour
 				{
 					touchActive = 0;
 					StartCoroutine(EnableDisableinput());
-					OldRot = (int)((Component)this).transform.eulerAngles.y;
+					OldRot = (int)transform.eulerAngles.y;
 					NewRot = OldRot - 90;
 					SmothRotTimer = Time.time;
 					AddSpeed();
@@ -557,7 +556,7 @@ public class CharacterControlerSc : MonoBehaviour
 				{
 					touchActive = 0;
 					StartCoroutine(EnableDisableinput());
-					OldRot = (int)((Component)this).transform.eulerAngles.y;
+					OldRot = (int)transform.eulerAngles.y;
 					NewRot = OldRot + 90;
 					SmothRotTimer = Time.time;
 					AddSpeed();
@@ -574,9 +573,9 @@ public class CharacterControlerSc : MonoBehaviour
 		if (magnetActive && !(magnetTimer >= Time.time))
 		{
 			magnetActive = false;
-			if ((bool)MagnetSlot)
+			if (MagnetSlot)
 			{
-				UnityEngine.Object.Destroy(((Component)MagnetSlot).gameObject);
+				UnityEngine.Object.Destroy(MagnetSlot.gameObject);
 			}
 		}
 	}
@@ -590,8 +589,8 @@ public class CharacterControlerSc : MonoBehaviour
 	{
 		if (HeadStart1Swich)
 		{
-			int num = PlayerPrefs.GetInt("Sk_8");
-			PlayerPrefs.SetInt("Sk_8", num - 1);
+			int headStarts = PlayerPrefs.GetInt("Sk_8");
+			PlayerPrefs.SetInt("Sk_8", headStarts - 1);
 			HeadStart1.renderer.enabled = false;
 			HeadStart1Swich = false;
 			HeadStartGSwich = false;
@@ -603,8 +602,8 @@ public class CharacterControlerSc : MonoBehaviour
 		}
 		if (HeadStart2Swich)
 		{
-			int num2 = PlayerPrefs.GetInt("Sk_9");
-			PlayerPrefs.SetInt("Sk_9", num2 - 1);
+			int headStarts = PlayerPrefs.GetInt("Sk_9");
+			PlayerPrefs.SetInt("Sk_9", headStarts - 1);
 			HeadStart2.renderer.enabled = false;
 			HeadStart2Swich = false;
 			HeadStartGSwich = false;
@@ -627,9 +626,9 @@ public class CharacterControlerSc : MonoBehaviour
 			magnetActive = true;
 			MagnetSlot = (Transform)UnityEngine.Object.Instantiate(Magnet, CharMesh.position, CharMesh.rotation);
 			MagnetSlot.parent = CharMesh;
-			((Component)MagnetSlot).transform.localPosition = new Vector3(0f, 1.2f, 0f);
-			((Component)MagnetSlot).transform.localEulerAngles = new Vector3(0f, 90f, 0f);
-			((Component)MagnetSlot).transform.localScale = Vector3.one;
+			MagnetSlot.transform.localPosition = new Vector3(0f, 1.2f, 0f);
+			MagnetSlot.transform.localEulerAngles = new Vector3(0f, 90f, 0f);
+			MagnetSlot.transform.localScale = Vector3.one;
 			magnetTimer = Time.time + (float)(15 + ZombieGod.MagnetLevel * 5);
 		}
 		else
@@ -719,16 +718,16 @@ public class CharacterControlerSc : MonoBehaviour
 		{
 			if (!Immortal)
 			{
-				if ((bool)MagnetSlot)
+				if (MagnetSlot)
 				{
-					UnityEngine.Object.Destroy(((Component)MagnetSlot).gameObject);
+					UnityEngine.Object.Destroy(MagnetSlot.gameObject);
 				}
 				// Only positive yaw spin is cancelled; negative spin is left as it is.
-				if (!(((Component)CharMesh).rigidbody.angularVelocity.y <= 0f))
+				if (!(CharMesh.rigidbody.angularVelocity.y <= 0f))
 				{
-					Vector3 angularVelocity = ((Component)CharMesh).rigidbody.angularVelocity;
+					Vector3 angularVelocity = CharMesh.rigidbody.angularVelocity;
 					angularVelocity.y = 0f;
-					((Component)CharMesh).rigidbody.angularVelocity = angularVelocity;
+					CharMesh.rigidbody.angularVelocity = angularVelocity;
 				}
 				SecondControl.AudioFootsteps.audio.mute = true;
 				SecondControl.AudioFootsteps.audio.enabled = false;
@@ -776,21 +775,21 @@ public class CharacterControlerSc : MonoBehaviour
 				{
 					DeathState = 1;
 					CamerFollow.DeathCamera();
-					((Component)CharMesh).collider.enabled = false;
+					CharMesh.collider.enabled = false;
 					StartCoroutine(((CameraTrack)GameObject.Find("CameraTrack").GetComponent(typeof(CameraTrack))).CamShacke());
 				}
 				// The collider is restored for every death case, including case 5 where it was
 				// turned off, before the resurrection offer.
 				yield return new WaitForSeconds(1.5f);
-				((Component)CharMesh).collider.enabled = true;
+				CharMesh.collider.enabled = true;
 				ResCheck();
 				yield break;
 			}
 			if (Immortal && UnderWater)
 			{
-				if ((bool)MagnetSlot)
+				if (MagnetSlot)
 				{
-					UnityEngine.Object.Destroy(((Component)MagnetSlot).gameObject);
+					UnityEngine.Object.Destroy(MagnetSlot.gameObject);
 				}
 				SecondControl.AudioFootsteps.audio.mute = true;
 				SecondControl.AudioFootsteps.audio.enabled = false;
@@ -825,9 +824,9 @@ public class CharacterControlerSc : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator RessurectionFalse()
 	{
-		if ((bool)MagnetSlot)
+		if (MagnetSlot)
 		{
-			UnityEngine.Object.Destroy(((Component)MagnetSlot).gameObject);
+			UnityEngine.Object.Destroy(MagnetSlot.gameObject);
 		}
 		SecondControl.AudioFootsteps.audio.mute = true;
 		SecondControl.AudioFootsteps.audio.enabled = false;
@@ -882,93 +881,93 @@ public class CharacterControlerSc : MonoBehaviour
     SideDamage = 0;
     if (SecondControl.LastCollider.name == "Swamp_Road_Lturn(Clone)")
     {
-        targetResTrans = (Transform)SecondControl.LastCollider.Find("Swamp_Road_Lturn");
+        targetResTrans = SecondControl.LastCollider.Find("Swamp_Road_Lturn");
         StartCoroutine(EnableDisableinput());
         Vector3 position = transform.position;
         position.x = targetResTrans.position.x;
         transform.position = position;
-        Vector3 position2 = transform.position;
-        position2.z = targetResTrans.position.z;
-        transform.position = position2;
-        Vector3 position3 = CharMesh.transform.position;
-        position3.y = 2;
-        CharMesh.transform.position = position3;
+        Vector3 positionZ = transform.position;
+        positionZ.z = targetResTrans.position.z;
+        transform.position = positionZ;
+        Vector3 meshPosition = CharMesh.transform.position;
+        meshPosition.y = 2;
+        CharMesh.transform.position = meshPosition;
         MyTransform.Translate((float)(-16) * Vector3.right);
     }
     else if (SecondControl.LastCollider.name == "Tample_Road_Lturn(Clone)")
     {
-        targetResTrans = (Transform)SecondControl.LastCollider.Find("temple-bridge-corner");
+        targetResTrans = SecondControl.LastCollider.Find("temple-bridge-corner");
         StartCoroutine(EnableDisableinput());
         Vector3 position = transform.position;
         position.x = targetResTrans.position.x;
         transform.position = position;
-        Vector3 position2 = transform.position;
-        position2.z = targetResTrans.position.z;
-        transform.position = position2;
-        Vector3 position3 = CharMesh.transform.position;
-        position3.y = 2;
-        CharMesh.transform.position = position3;
+        Vector3 positionZ = transform.position;
+        positionZ.z = targetResTrans.position.z;
+        transform.position = positionZ;
+        Vector3 meshPosition = CharMesh.transform.position;
+        meshPosition.y = 2;
+        CharMesh.transform.position = meshPosition;
         MyTransform.Translate((float)(-16) * Vector3.right);
     }
     else if (SecondControl.LastCollider.name == "Swamp_Road_Rturn(Clone)")
     {
-        targetResTrans = (Transform)SecondControl.LastCollider.Find("Swamp_Road_Rturn");
+        targetResTrans = SecondControl.LastCollider.Find("Swamp_Road_Rturn");
         StartCoroutine(EnableDisableinput());
         Vector3 position = transform.position;
         position.x = targetResTrans.position.x;
         transform.position = position;
-        Vector3 position2 = transform.position;
-        position2.z = targetResTrans.position.z;
-        transform.position = position2;
-        Vector3 position3 = CharMesh.transform.position;
-        position3.y = 2;
-        CharMesh.transform.position = position3;
+        Vector3 positionZ = transform.position;
+        positionZ.z = targetResTrans.position.z;
+        transform.position = positionZ;
+        Vector3 meshPosition = CharMesh.transform.position;
+        meshPosition.y = 2;
+        CharMesh.transform.position = meshPosition;
         MyTransform.Translate((float)(-16) * Vector3.right);
     }
     else if (SecondControl.LastCollider.name == "Tample_Road_Rturn(Clone)")
     {
-        targetResTrans = (Transform)SecondControl.LastCollider.Find("Swamp_Road_Rturn");
+        targetResTrans = SecondControl.LastCollider.Find("Swamp_Road_Rturn");
         StartCoroutine(EnableDisableinput());
         Vector3 position = transform.position;
         position.x = targetResTrans.position.x;
         transform.position = position;
-        Vector3 position2 = transform.position;
-        position2.z = targetResTrans.position.z;
-        transform.position = position2;
-        Vector3 position3 = CharMesh.transform.position;
-        position3.y = 2;
-        CharMesh.transform.position = position3;
+        Vector3 positionZ = transform.position;
+        positionZ.z = targetResTrans.position.z;
+        transform.position = positionZ;
+        Vector3 meshPosition = CharMesh.transform.position;
+        meshPosition.y = 2;
+        CharMesh.transform.position = meshPosition;
         MyTransform.Translate((float)(-16) * Vector3.right);
     }
     else if (SecondControl.LastCollider.name == "Swamp_Troad(Clone)" ||
              SecondControl.LastCollider.name == "Tample_Troad(Clone)")
     {
-        targetResTrans = (Transform)SecondControl.LastCollider.Find("Cave_Troad");
+        targetResTrans = SecondControl.LastCollider.Find("Cave_Troad");
         StartCoroutine(EnableDisableinput());
         Vector3 position = transform.position;
         position.x = targetResTrans.position.x;
         transform.position = position;
-        Vector3 position2 = transform.position;
-        position2.z = targetResTrans.position.z;
-        transform.position = position2;
-        Vector3 position3 = CharMesh.transform.position;
-        position3.y = 2;
-        CharMesh.transform.position = position3;
+        Vector3 positionZ = transform.position;
+        positionZ.z = targetResTrans.position.z;
+        transform.position = positionZ;
+        Vector3 meshPosition = CharMesh.transform.position;
+        meshPosition.y = 2;
+        CharMesh.transform.position = meshPosition;
         MyTransform.Translate((float)(-16) * Vector3.right);
     }
     else if (SecondControl.LastCollider.name == "Rock_Troad(Clone)")
     {
-        targetResTrans = (Transform)SecondControl.LastCollider.Find("Cave_Troad");
+        targetResTrans = SecondControl.LastCollider.Find("Cave_Troad");
         StartCoroutine(EnableDisableinput());
         Vector3 position = transform.position;
         position.x = targetResTrans.position.x;
         transform.position = position;
-        Vector3 position2 = transform.position;
-        position2.z = targetResTrans.position.z;
-        transform.position = position2;
-        Vector3 position3 = CharMesh.transform.position;
-        position3.y = 2;
-        CharMesh.transform.position = position3;
+        Vector3 positionZ = transform.position;
+        positionZ.z = targetResTrans.position.z;
+        transform.position = positionZ;
+        Vector3 meshPosition = CharMesh.transform.position;
+        meshPosition.y = 2;
+        CharMesh.transform.position = meshPosition;
         Vector3 localPosition = CharMesh.transform.localPosition;
         localPosition.z = 0;
         CharMesh.transform.localPosition = localPosition;
@@ -979,9 +978,9 @@ public class CharacterControlerSc : MonoBehaviour
         Vector3 position = transform.position;
         position.x = SecondControl.LastCollider.position.x;
         transform.position = position;
-        Vector3 position2 = transform.position;
-        position2.z = SecondControl.LastCollider.position.z;
-        transform.position = position2;
+        Vector3 positionZ = transform.position;
+        positionZ.z = SecondControl.LastCollider.position.z;
+        transform.position = positionZ;
         Vector3 localPosition = CharMesh.transform.localPosition;
         localPosition.y = -1f;
         CharMesh.transform.localPosition = localPosition;
@@ -992,9 +991,9 @@ public class CharacterControlerSc : MonoBehaviour
         Vector3 position = transform.position;
         position.x = SecondControl.LastCollider.position.x;
         transform.position = position;
-        Vector3 position2 = transform.position;
-        position2.z = SecondControl.LastCollider.position.z;
-        transform.position = position2;
+        Vector3 positionZ = transform.position;
+        positionZ.z = SecondControl.LastCollider.position.z;
+        transform.position = positionZ;
         Vector3 localPosition = CharMesh.transform.localPosition;
         localPosition.y = -1f;
         CharMesh.transform.localPosition = localPosition;
@@ -1006,15 +1005,15 @@ public class CharacterControlerSc : MonoBehaviour
         Vector3 position = transform.position;
         position.x = SecondControl.LastCollider.position.x;
         transform.position = position;
-        Vector3 position2 = transform.position;
-        position2.z = SecondControl.LastCollider.position.z;
-        transform.position = position2;
+        Vector3 positionZ = transform.position;
+        positionZ.z = SecondControl.LastCollider.position.z;
+        transform.position = positionZ;
         Vector3 localPosition = CharMesh.transform.localPosition;
         localPosition.z = 0;
         CharMesh.transform.localPosition = localPosition;
-        Vector3 position3 = CharMesh.transform.position;
-        position3.y = 1.35f;
-        CharMesh.transform.position = position3;
+        Vector3 meshPosition = CharMesh.transform.position;
+        meshPosition.y = 1.35f;
+        CharMesh.transform.position = meshPosition;
         MyTransform.Translate(15 * Vector3.right);
     }
     else if (SecondControl.LastCollider.name == "ground-base-Road")
@@ -1022,15 +1021,15 @@ public class CharacterControlerSc : MonoBehaviour
         Vector3 position = transform.position;
         position.x = SecondControl.LastCollider.position.x;
         transform.position = position;
-        Vector3 position2 = transform.position;
-        position2.z = SecondControl.LastCollider.position.z;
-        transform.position = position2;
+        Vector3 positionZ = transform.position;
+        positionZ.z = SecondControl.LastCollider.position.z;
+        transform.position = positionZ;
         Vector3 localPosition = CharMesh.transform.localPosition;
         localPosition.z = 0;
         CharMesh.transform.localPosition = localPosition;
-        Vector3 position3 = CharMesh.transform.position;
-        position3.y = 1.35f;
-        CharMesh.transform.position = position3;
+        Vector3 meshPosition = CharMesh.transform.position;
+        meshPosition.y = 1.35f;
+        CharMesh.transform.position = meshPosition;
         MyTransform.Translate(5 * Vector3.right);
     }
     else if (SecondControl.LastCollider.name == "bridge-hole-top2")
@@ -1038,15 +1037,15 @@ public class CharacterControlerSc : MonoBehaviour
         Vector3 position = transform.position;
         position.x = SecondControl.LastCollider.position.x;
         transform.position = position;
-        Vector3 position2 = transform.position;
-        position2.z = SecondControl.LastCollider.position.z;
-        transform.position = position2;
+        Vector3 positionZ = transform.position;
+        positionZ.z = SecondControl.LastCollider.position.z;
+        transform.position = positionZ;
         Vector3 localPosition = CharMesh.transform.localPosition;
         localPosition.z = 0;
         CharMesh.transform.localPosition = localPosition;
-        Vector3 position3 = CharMesh.transform.position;
-        position3.y = 2.15f;
-        CharMesh.transform.position = position3;
+        Vector3 meshPosition = CharMesh.transform.position;
+        meshPosition.y = 2.15f;
+        CharMesh.transform.position = meshPosition;
         MyTransform.Translate(25 * Vector3.right);
     }
     else if (SecondControl.LastCollider.name == "Rock_SmallHole(Clone)")
@@ -1054,51 +1053,51 @@ public class CharacterControlerSc : MonoBehaviour
         Vector3 position = transform.position;
         position.x = SecondControl.LastCollider.position.x;
         transform.position = position;
-        Vector3 position2 = transform.position;
-        position2.z = SecondControl.LastCollider.position.z;
-        transform.position = position2;
+        Vector3 positionZ = transform.position;
+        positionZ.z = SecondControl.LastCollider.position.z;
+        transform.position = positionZ;
         Vector3 localPosition = CharMesh.transform.localPosition;
         localPosition.z = 0;
         CharMesh.transform.localPosition = localPosition;
-        Vector3 position3 = CharMesh.transform.position;
-        position3.y = 2.15f;
-        CharMesh.transform.position = position3;
+        Vector3 meshPosition = CharMesh.transform.position;
+        meshPosition.y = 2.15f;
+        CharMesh.transform.position = meshPosition;
         MyTransform.Translate(8 * Vector3.right);
     }
     else if (SecondControl.LastCollider.name == "Rock_Road_Lturn(Clone)")
     {
-        targetResTrans = (Transform)SecondControl.LastCollider.Find("Rock_Road_Lturn");
+        targetResTrans = SecondControl.LastCollider.Find("Rock_Road_Lturn");
         StartCoroutine(EnableDisableinput());
         Vector3 position = transform.position;
         position.x = targetResTrans.position.x;
         transform.position = position;
-        Vector3 position2 = transform.position;
-        position2.z = targetResTrans.position.z;
-        transform.position = position2;
+        Vector3 positionZ = transform.position;
+        positionZ.z = targetResTrans.position.z;
+        transform.position = positionZ;
         Vector3 localPosition = CharMesh.transform.localPosition;
         localPosition.z = 0;
         CharMesh.transform.localPosition = localPosition;
-        Vector3 position3 = CharMesh.transform.position;
-        position3.y = 2.15f;
-        CharMesh.transform.position = position3;
+        Vector3 meshPosition = CharMesh.transform.position;
+        meshPosition.y = 2.15f;
+        CharMesh.transform.position = meshPosition;
         MyTransform.Translate((float)(-16) * Vector3.right);
     }
     else if (SecondControl.LastCollider.name == "Rock_Road_Rturn(Clone)")
     {
-        targetResTrans = (Transform)SecondControl.LastCollider.Find("Stone_Road_Rturn");
+        targetResTrans = SecondControl.LastCollider.Find("Stone_Road_Rturn");
         StartCoroutine(EnableDisableinput());
         Vector3 position = transform.position;
         position.x = targetResTrans.position.x;
         transform.position = position;
-        Vector3 position2 = transform.position;
-        position2.z = targetResTrans.position.z;
-        transform.position = position2;
+        Vector3 positionZ = transform.position;
+        positionZ.z = targetResTrans.position.z;
+        transform.position = positionZ;
         Vector3 localPosition = CharMesh.transform.localPosition;
         localPosition.z = 0;
         CharMesh.transform.localPosition = localPosition;
-        Vector3 position3 = CharMesh.transform.position;
-        position3.y = 2.15f;
-        CharMesh.transform.position = position3;
+        Vector3 meshPosition = CharMesh.transform.position;
+        meshPosition.y = 2.15f;
+        CharMesh.transform.position = meshPosition;
         MyTransform.Translate((float)(-16) * Vector3.right);
     }
     else if (SecondControl.LastCollider.name == "ForceRoad" ||
@@ -1107,17 +1106,17 @@ public class CharacterControlerSc : MonoBehaviour
         Vector3 position = transform.position;
         position.x = SecondControl.LastCollider.position.x;
         transform.position = position;
-        Vector3 position2 = transform.position;
-        position2.z = SecondControl.LastCollider.position.z;
-        transform.position = position2;
+        Vector3 positionZ = transform.position;
+        positionZ.z = SecondControl.LastCollider.position.z;
+        transform.position = positionZ;
         Vector3 localPosition = CharMesh.transform.localPosition;
         localPosition.z = 0;
         CharMesh.transform.localPosition = localPosition;
-        Vector3 position3 = CharMesh.transform.position;
+        Vector3 meshPosition = CharMesh.transform.position;
         // These pieces sit at varying heights, so the spawn height is taken from the collider plus
         // 1.5 instead of a fixed value.
-        position3.y = SecondControl.LastCollider.position.y + 1.5f;
-        CharMesh.transform.position = position3;
+        meshPosition.y = SecondControl.LastCollider.position.y + 1.5f;
+        CharMesh.transform.position = meshPosition;
         MyTransform.Translate(5 * Vector3.right);
     }
     else
@@ -1125,12 +1124,12 @@ public class CharacterControlerSc : MonoBehaviour
         Vector3 position = transform.position;
         position.x = SecondControl.LastCollider.position.x;
         transform.position = position;
-        Vector3 position2 = transform.position;
-        position2.z = SecondControl.LastCollider.position.z;
-        transform.position = position2;
-        Vector3 position3 = CharMesh.transform.position;
-        position3.y = 4;
-        CharMesh.transform.position = position3;
+        Vector3 positionZ = transform.position;
+        positionZ.z = SecondControl.LastCollider.position.z;
+        transform.position = positionZ;
+        Vector3 meshPosition = CharMesh.transform.position;
+        meshPosition.y = 4;
+        CharMesh.transform.position = meshPosition;
         Vector3 localPosition = CharMesh.transform.localPosition;
         localPosition.z = 0;
         CharMesh.transform.localPosition = localPosition;
@@ -1144,10 +1143,10 @@ public class CharacterControlerSc : MonoBehaviour
     }
     // UnderWater is cleared only when the new position is above -7.
     if (UnderWater && CharMesh.transform.position.y > -7) UnderWater = false;
-    Transform mEmm =
+    Transform dust =
         (Transform)
-            UnityEngine.Object.Instantiate(BlueDust, CharMesh.transform.position, ((Component)this).transform.rotation);
-    mEmm.parent = CharMesh;
+            UnityEngine.Object.Instantiate(BlueDust, CharMesh.transform.position, transform.rotation);
+    dust.parent = CharMesh;
     SecondControl.AnimTarget.animation.CrossFade("Run", 0.1f);
     // The run pose is frozen at speed 0 until Run() is called after the wait.
     SecondControl.AnimTarget.animation["Run"].speed = 0;
