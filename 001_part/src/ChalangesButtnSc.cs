@@ -21,18 +21,18 @@ public class ChalangesButtnSc : MonoBehaviour {
 		
 		// Badge count is one for an available daily challenge plus one for each of weekly
 		// challenges 1 to 3 not marked complete, so 0 to 4.
-		int MergeInt = 0;
+		int openCount = 0;
 		
 		
 		if(TimeUpdate())
-			MergeInt +=1;
+			openCount +=1;
 			
 		for(int i = 1; i < 4; i += 1) 
 			if(PlayerPrefs.GetInt("ChallengesCompleteWeekly"+i) != 1)
-				MergeInt +=1;
+				openCount +=1;
 		
 		
-		((TextMesh)transform.FindChild("ChalText").GetComponent(typeof(TextMesh))).text = MergeInt.ToString();
+		((TextMesh)transform.FindChild("ChalText").GetComponent(typeof(TextMesh))).text = openCount.ToString();
 	
 	}
 	
@@ -41,12 +41,12 @@ public class ChalangesButtnSc : MonoBehaviour {
 		var SysTim = DateTime.Now;
 		
 		var LastTime = DateTime.Parse(PlayerPrefs.GetString("ChallengesLastTime"));
-		var TimeSpan = (DateTime.Now.Subtract(LastTime) - new TimeSpan(12,0,0));
+		var overdue = (DateTime.Now.Subtract(LastTime) - new TimeSpan(12,0,0));
 		
 		
 		// True once more than 12 hours have passed since ChallengesLastTime, which must hold a
 		// parseable date.
-		return (TimeSpan > new TimeSpan(0,0,0) ) ? true : false;
+		return (overdue > new TimeSpan(0,0,0) ) ? true : false;
 		
 	}
 	
