@@ -50,9 +50,9 @@ public class GuiPouseSc : MonoBehaviour {
 		// finished. In that case the slot keeps whatever it already showed.
 		if (Current && Current == ((ObjectiveHolderSc) ObjHolder.GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray[i]) {
 			
-			((TextMesh) ObjSlotNext.Find("Name").GetComponent(typeof(TextMesh))).text =  ((ObjectiveSc) ((Component)((ObjectiveHolderSc) ObjHolder.GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray[i]).GetComponent(typeof(ObjectiveSc))).ObjectiveName;
-			((TextMesh) ObjSlotNext.Find("Discr").GetComponent(typeof(TextMesh))).text =  ((ObjectiveSc) ((Component)((ObjectiveHolderSc) ObjHolder.GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray[i]).GetComponent(typeof(ObjectiveSc))).ObjectiveDisc;
-			ObjSlotNext.Find("Icon").renderer.material.SetTexture("_MainTex",  ((ObjectiveSc) ((Component)((ObjectiveHolderSc) ObjHolder.GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray[i]).GetComponent(typeof(ObjectiveSc))).ObjectiveIcon);
+			((TextMesh) ObjSlotNext.Find("Name").GetComponent(typeof(TextMesh))).text =  ((ObjectiveSc) ((ObjectiveHolderSc) ObjHolder.GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray[i].GetComponent(typeof(ObjectiveSc))).ObjectiveName;
+			((TextMesh) ObjSlotNext.Find("Discr").GetComponent(typeof(TextMesh))).text =  ((ObjectiveSc) ((ObjectiveHolderSc) ObjHolder.GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray[i].GetComponent(typeof(ObjectiveSc))).ObjectiveDisc;
+			ObjSlotNext.Find("Icon").renderer.material.SetTexture("_MainTex",  ((ObjectiveSc) ((ObjectiveHolderSc) ObjHolder.GetComponent(typeof(ObjectiveHolderSc))).ObjectiveArray[i].GetComponent(typeof(ObjectiveSc))).ObjectiveIcon);
 		}	
 	}
 }
