@@ -28,135 +28,135 @@ public partial class Menu_HatselectorSc : MonoBehaviour
 	/// assignments are the default pose, kept for any index without its own branch below (0, 16,
 	/// and anything above 23).
 	/// </summary>
-	public void SetHellowHatPos(Transform SantaHat)
+	public void SetHellowHatPos(Transform hat)
 	{
 		int t = PlayerPrefs.GetInt("ActiveChar");
 
 		// Base offset of the hat tip. Each branch below overwrites position, rotation and scale
 		// together, so a character's fit never mixes with the default.
-		SantaHat.transform.localPosition = new Vector3(0.2177856f, -0.07975847f, 0f); // Отвечает за концевое смещение шапки
-		SantaHat.transform.localEulerAngles = new Vector3(321f, 270.0f, 0.0f);
-		SantaHat.localScale = new Vector3(1.49241f, 1.659438f, 1.5710141f);
+		hat.transform.localPosition = new Vector3(0.2177856f, -0.07975847f, 0f); // Отвечает за концевое смещение шапки
+		hat.transform.localEulerAngles = new Vector3(321f, 270.0f, 0.0f);
+		hat.localScale = new Vector3(1.49241f, 1.659438f, 1.5710141f);
 		if (t == 1) {
-			SantaHat.transform.localPosition = new Vector3(0.1287404f, -0.02074069f, 0f); // Отвечает за концевое смещение шапки
-			SantaHat.transform.localEulerAngles = new Vector3(321f, 270.0f, 0.0f);
-			SantaHat.localScale = new Vector3(1.232623f, 1.370577f, 1.297545f);
+			hat.transform.localPosition = new Vector3(0.1287404f, -0.02074069f, 0f); // Отвечает за концевое смещение шапки
+			hat.transform.localEulerAngles = new Vector3(321f, 270.0f, 0.0f);
+			hat.localScale = new Vector3(1.232623f, 1.370577f, 1.297545f);
 		}
 		if (t == 2) {
-			SantaHat.transform.localPosition = new Vector3(0.08173364f, -0.06210264f, 0f); // Отвечает за концевое смещение шапки
-			SantaHat.transform.localEulerAngles = new Vector3(321f, 270.0f, 0.0f);
-			SantaHat.localScale = new Vector3(1.402865f, 1.559871f, 1.476753f);
+			hat.transform.localPosition = new Vector3(0.08173364f, -0.06210264f, 0f); // Отвечает за концевое смещение шапки
+			hat.transform.localEulerAngles = new Vector3(321f, 270.0f, 0.0f);
+			hat.localScale = new Vector3(1.402865f, 1.559871f, 1.476753f);
 		}
 		if (t == 3) {
-			SantaHat.transform.localPosition = new Vector3(0.1023849f, -0.04165198f, 0f); // Отвечает за концевое смещение шапки
-			SantaHat.transform.localEulerAngles = new Vector3(330f, 270.0f, 0.0f);
-			SantaHat.localScale = new Vector3(1.207889f, 1.343074f, 1.271508f);
+			hat.transform.localPosition = new Vector3(0.1023849f, -0.04165198f, 0f); // Отвечает за концевое смещение шапки
+			hat.transform.localEulerAngles = new Vector3(330f, 270.0f, 0.0f);
+			hat.localScale = new Vector3(1.207889f, 1.343074f, 1.271508f);
 		}
 		if (t == 4) {
-			SantaHat.transform.localPosition = new Vector3(0.02502129f, -0.22005f, 0f); // Отвечает за концевое смещение шапки
-			SantaHat.transform.localEulerAngles = new Vector3(320f, 270.0f, 0.0f);
-			SantaHat.localScale = new Vector3(1.292441f, 1.437089f, 1.360513f);
+			hat.transform.localPosition = new Vector3(0.02502129f, -0.22005f, 0f); // Отвечает за концевое смещение шапки
+			hat.transform.localEulerAngles = new Vector3(320f, 270.0f, 0.0f);
+			hat.localScale = new Vector3(1.292441f, 1.437089f, 1.360513f);
 		}
 		if (t == 5) {
-			SantaHat.transform.localPosition = new Vector3(0.1912397f, 0.1100352f, 0f); // Отвечает за концевое смещение шапки
-			SantaHat.transform.localEulerAngles = new Vector3(353f, 270.0f, 0.0f);
-			SantaHat.localScale = new Vector3(1.797074f, 1.710241f, 1.891725f);
+			hat.transform.localPosition = new Vector3(0.1912397f, 0.1100352f, 0f); // Отвечает за концевое смещение шапки
+			hat.transform.localEulerAngles = new Vector3(353f, 270.0f, 0.0f);
+			hat.localScale = new Vector3(1.797074f, 1.710241f, 1.891725f);
 		}
 		if (t == 6) {
-			SantaHat.transform.localPosition = new Vector3(0.1098367f, 0.01445568f, 0.00719214f); // Отвечает за концевое смещение шапки
-			SantaHat.transform.localEulerAngles = new Vector3(335f, 269.0f, 0.0f);
-			SantaHat.localScale = new Vector3(1.268548f, 1.410522f, 1.335362f);
+			hat.transform.localPosition = new Vector3(0.1098367f, 0.01445568f, 0.00719214f); // Отвечает за концевое смещение шапки
+			hat.transform.localEulerAngles = new Vector3(335f, 269.0f, 0.0f);
+			hat.localScale = new Vector3(1.268548f, 1.410522f, 1.335362f);
 		}
 		// Same values as index 6; the two characters share one fit.
 		if (t == 7) {
-			SantaHat.transform.localPosition = new Vector3(0.1098367f, 0.01445568f, 0.00719214f); // Отвечает за концевое смещение шапки
-			SantaHat.transform.localEulerAngles = new Vector3(335f, 269.0f, 0.0f);
-			SantaHat.localScale = new Vector3(1.268548f, 1.410522f, 1.335362f);
+			hat.transform.localPosition = new Vector3(0.1098367f, 0.01445568f, 0.00719214f); // Отвечает за концевое смещение шапки
+			hat.transform.localEulerAngles = new Vector3(335f, 269.0f, 0.0f);
+			hat.localScale = new Vector3(1.268548f, 1.410522f, 1.335362f);
 		}
 		if (t == 8) {
-			SantaHat.transform.localPosition = new Vector3(0.1587053f, -0.2248422f, -0.00496854f); // Отвечает за концевое смещение шапки
-			SantaHat.transform.localEulerAngles = new Vector3(335f, 269.0f, 0.1674602f);
-			SantaHat.localScale = new Vector3(1.49241f, 1.659438f, 1.5710141f);
+			hat.transform.localPosition = new Vector3(0.1587053f, -0.2248422f, -0.00496854f); // Отвечает за концевое смещение шапки
+			hat.transform.localEulerAngles = new Vector3(335f, 269.0f, 0.1674602f);
+			hat.localScale = new Vector3(1.49241f, 1.659438f, 1.5710141f);
 		}
 		if (t == 9) {
-			SantaHat.transform.localPosition = new Vector3(0.2419619f, -0.1029756f, 0.006094844f); // Отвечает за концевое смещение шапки
-			SantaHat.transform.localEulerAngles = new Vector3(335f, 269.0f, 0.1674611f);
-			SantaHat.localScale = new Vector3(1.833082f, 2.038239f, 2.081118f);
+			hat.transform.localPosition = new Vector3(0.2419619f, -0.1029756f, 0.006094844f); // Отвечает за концевое смещение шапки
+			hat.transform.localEulerAngles = new Vector3(335f, 269.0f, 0.1674611f);
+			hat.localScale = new Vector3(1.833082f, 2.038239f, 2.081118f);
 		}
 		if (t == 10) {
-			SantaHat.transform.localPosition = new Vector3(0.2023645f, 0.02246983f, 0.01712024f); // Отвечает за концевое смещение шапки
-			SantaHat.transform.localEulerAngles = new Vector3(335f, 269.0f, 0.167462f);
-			SantaHat.localScale = new Vector3(1.492275f, 1.47103f, 1.584043f);
+			hat.transform.localPosition = new Vector3(0.2023645f, 0.02246983f, 0.01712024f); // Отвечает за концевое смещение шапки
+			hat.transform.localEulerAngles = new Vector3(335f, 269.0f, 0.167462f);
+			hat.localScale = new Vector3(1.492275f, 1.47103f, 1.584043f);
 		}
 		// Same values as index 10.
 		if (t == 11) {
-			SantaHat.transform.localPosition = new Vector3(0.2023645f, 0.02246983f, 0.01712024f); // Отвечает за концевое смещение шапки
-			SantaHat.transform.localEulerAngles = new Vector3(335f, 269.0f, 0.167462f);
-			SantaHat.localScale = new Vector3(1.492275f, 1.47103f, 1.584043f);
+			hat.transform.localPosition = new Vector3(0.2023645f, 0.02246983f, 0.01712024f); // Отвечает за концевое смещение шапки
+			hat.transform.localEulerAngles = new Vector3(335f, 269.0f, 0.167462f);
+			hat.localScale = new Vector3(1.492275f, 1.47103f, 1.584043f);
 		}
 		if (t == 12) {
-			SantaHat.transform.localPosition = new Vector3(0.2590357f, 0.02406045f, 0.01773064f); // Отвечает за концевое смещение шапки
-			SantaHat.transform.localEulerAngles = new Vector3(335f, 269.0f, 0.1674639f);
-			SantaHat.localScale = new Vector3(1.984726f, 1.95647f, 2.106778f);
+			hat.transform.localPosition = new Vector3(0.2590357f, 0.02406045f, 0.01773064f); // Отвечает за концевое смещение шапки
+			hat.transform.localEulerAngles = new Vector3(335f, 269.0f, 0.1674639f);
+			hat.localScale = new Vector3(1.984726f, 1.95647f, 2.106778f);
 		}
 		if (t == 13) {
-			SantaHat.transform.localPosition = new Vector3(0.1840188f, 0.01815f, 0.01494816f); // Отвечает за концевое смещение шапки
-			SantaHat.transform.localEulerAngles = new Vector3(342f, 269.0f, 0.3347339f);
-			SantaHat.localScale = new Vector3(1.536605f, 1.514727f, 1.631098f);
+			hat.transform.localPosition = new Vector3(0.1840188f, 0.01815f, 0.01494816f); // Отвечает за концевое смещение шапки
+			hat.transform.localEulerAngles = new Vector3(342f, 269.0f, 0.3347339f);
+			hat.localScale = new Vector3(1.536605f, 1.514727f, 1.631098f);
 		}
 		if (t == 14) {
-			SantaHat.transform.localPosition = new Vector3(0.1941542f, 0.01791793f, 0.01473133f); // Отвечает за концевое смещение шапки
-			SantaHat.transform.localEulerAngles = new Vector3(342f, 269.0f, 0.334734f);
-			SantaHat.localScale = new Vector3(2.264799f, 1.939418f, 2.088417f);
+			hat.transform.localPosition = new Vector3(0.1941542f, 0.01791793f, 0.01473133f); // Отвечает за концевое смещение шапки
+			hat.transform.localEulerAngles = new Vector3(342f, 269.0f, 0.334734f);
+			hat.localScale = new Vector3(2.264799f, 1.939418f, 2.088417f);
 		}
 		if (t == 15) {
-			SantaHat.transform.localPosition = new Vector3(0.1941542f, 0.01791815f, 0.01473128f); // Отвечает за концевое смещение шапки
-			SantaHat.transform.localEulerAngles = new Vector3(342f, 269.0f, 0.334734f);
-			SantaHat.localScale = new Vector3(1.756132f, 1.769559f, 1.905508f);
+			hat.transform.localPosition = new Vector3(0.1941542f, 0.01791815f, 0.01473128f); // Отвечает за концевое смещение шапки
+			hat.transform.localEulerAngles = new Vector3(342f, 269.0f, 0.334734f);
+			hat.localScale = new Vector3(1.756132f, 1.769559f, 1.905508f);
 		}
 		if (t == 17)
 		{
-			SantaHat.transform.localPosition = new Vector3(0.157f, 0.205f, 0.001f);
-			SantaHat.transform.localEulerAngles = new Vector3(87.20333f, 93.00000f, 3.00000f);
-			SantaHat.localScale = new Vector3(1.492412f, 1.49241f, 1.5710141f);
+			hat.transform.localPosition = new Vector3(0.157f, 0.205f, 0.001f);
+			hat.transform.localEulerAngles = new Vector3(87.20333f, 93.00000f, 3.00000f);
+			hat.localScale = new Vector3(1.492412f, 1.49241f, 1.5710141f);
 		}
 		if (t == 18)
 		{
-			SantaHat.transform.localPosition = new Vector3(0.038f, 0.005f, 0.01f);
-			SantaHat.transform.localEulerAngles = new Vector3(350.9638f, 267.9384f, 0.0f);
-			SantaHat.localScale = new Vector3(0.9586036f, 0.9586036f, 0.9586036f);
+			hat.transform.localPosition = new Vector3(0.038f, 0.005f, 0.01f);
+			hat.transform.localEulerAngles = new Vector3(350.9638f, 267.9384f, 0.0f);
+			hat.localScale = new Vector3(0.9586036f, 0.9586036f, 0.9586036f);
 		}
 		if (t == 19)
 		{
-			SantaHat.transform.localPosition = new Vector3(0.10489f, -0.016136f, 0.0076683f);
-			SantaHat.transform.localEulerAngles = new Vector3(337.1f, 267.9383f, 0.0f);
-			SantaHat.localScale = new Vector3(0.9153997f, 0.9153997f, 0.9153997f);
+			hat.transform.localPosition = new Vector3(0.10489f, -0.016136f, 0.0076683f);
+			hat.transform.localEulerAngles = new Vector3(337.1f, 267.9383f, 0.0f);
+			hat.localScale = new Vector3(0.9153997f, 0.9153997f, 0.9153997f);
 		}
 		// Same fit as index 18.
 		if (t == 20)
 		{
-			SantaHat.transform.localPosition = new Vector3(0.038f, 0.005f, 0.01f);
-			SantaHat.transform.localEulerAngles = new Vector3(350.9638f, 267.9384f, 0.0f);
-			SantaHat.localScale = new Vector3(0.9586036f, 0.9586036f, 0.9586036f);
+			hat.transform.localPosition = new Vector3(0.038f, 0.005f, 0.01f);
+			hat.transform.localEulerAngles = new Vector3(350.9638f, 267.9384f, 0.0f);
+			hat.localScale = new Vector3(0.9586036f, 0.9586036f, 0.9586036f);
 		}
 		if (t == 21)
 		{
-			SantaHat.transform.localPosition = new Vector3(0.12f, 0.076f, 0.015f);
-			SantaHat.transform.localEulerAngles = new Vector3(350.9637f, 267.9383f, 0.0000f);
-			SantaHat.localScale = new Vector3(0.9586036f, 0.9586036f, 0.9586036f);
+			hat.transform.localPosition = new Vector3(0.12f, 0.076f, 0.015f);
+			hat.transform.localEulerAngles = new Vector3(350.9637f, 267.9383f, 0.0000f);
+			hat.localScale = new Vector3(0.9586036f, 0.9586036f, 0.9586036f);
 		}
 		// Indices 21, 22 and 23 share one fit.
 		if (t == 22)
 		{
-			SantaHat.transform.localPosition = new Vector3(0.12f, 0.076f, 0.015f);
-			SantaHat.transform.localEulerAngles = new Vector3(350.9637f, 267.9383f, 0.0000f);
-			SantaHat.localScale = new Vector3(0.9586036f, 0.9586036f, 0.9586036f);
+			hat.transform.localPosition = new Vector3(0.12f, 0.076f, 0.015f);
+			hat.transform.localEulerAngles = new Vector3(350.9637f, 267.9383f, 0.0000f);
+			hat.localScale = new Vector3(0.9586036f, 0.9586036f, 0.9586036f);
 		}
 		if (t == 23)
 		{
-			SantaHat.transform.localPosition = new Vector3(0.12f, 0.076f, 0.015f);
-			SantaHat.transform.localEulerAngles = new Vector3(350.9637f, 267.9383f, 0.0000f);
-			SantaHat.localScale = new Vector3(0.9586036f, 0.9586036f, 0.9586036f);
+			hat.transform.localPosition = new Vector3(0.12f, 0.076f, 0.015f);
+			hat.transform.localEulerAngles = new Vector3(350.9637f, 267.9383f, 0.0000f);
+			hat.localScale = new Vector3(0.9586036f, 0.9586036f, 0.9586036f);
 		}
 	}
 

@@ -25,7 +25,7 @@ public class RopeRenderSc : MonoBehaviour {
 	public	float YHigh;
 	public	Transform Lightern;
 	public	bool DecorateLight;
-	bool Active2;
+	bool DrawingOff;
 	public	bool AnimRope;
 	
 	public	RopeRenderSc() {
@@ -50,9 +50,9 @@ public class RopeRenderSc : MonoBehaviour {
 	
 	public	virtual	void FixedUpdate () {
 		// SimpleGen switches rope drawing off for good.
-		if (!Active2 && ((ZombieGodSc)ZombyGod.GetComponent(typeof(ZombieGodSc))).SimpleGen == true)
-			Active2 = true;
-		if (!Active2)
+		if (!DrawingOff && ((ZombieGodSc)ZombyGod.GetComponent(typeof(ZombieGodSc))).SimpleGen == true)
+			DrawingOff = true;
+		if (!DrawingOff)
 		{
 		if (!Active && Target2) Active = true;
 		if (Active && Target1 && Target2)
